@@ -1,0 +1,414 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Data.SqlClient;
+using System.IO;
+using Fenreno.BLL;
+using FenrenoExtendion;
+using SelteRia.UserControl;
+
+namespace SelteRia.Report
+{
+    public class AssemblyIncomeLensByDay : PageBase
+    {
+        private int TotalPageCount;
+        private int TotalRecordCount;
+        protected Label lblFunctionTitle;
+        protected DropDownList ddltopN;
+        protected ImageButton ImgBtn_Hide_show;
+        protected ImageButton ImgBtnExport;
+        protected ImageButton ImgBtnQuery;
+        protected UpdatePanel UpdatePanel4;
+        protected HtmlGenericControl div_condition;
+        protected Label lbstartdate;
+        protected TextBox txtStartDate;
+        protected AjaxControlToolkit.CalendarExtender CalendarExtender2;
+        protected Label lblMachineType;
+        protected DropDownList ddlMachineType;
+        protected Label Label3;
+        protected DropDownList ddlShift;
+        protected Label Label5;
+        protected DropDownList ddlShiftGroup;
+        protected HtmlGenericControl divData;
+        protected AjaxControlToolkit.TabContainer TabContainer1;
+        protected AjaxControlToolkit.TabPanel TabPanel1;
+        protected HtmlGenericControl Div1;
+        protected GridView gvData;
+        protected GridPagingControl ucPaging;
+        protected Syncfusion.Web.UI.WebControls.Shared.WaitingPopup WaitingPopup1;
+
+        private int pageSize = 15;
+        private string userID = "Admin";
+        private string fileName = "AssemblyIncomeLensByDay.xls";
+        RpsManage rpsManage = new RpsManage();
+        FenrenoExtendion.Common.DataBaseLayer DBlayer = new FenrenoExtendion.Common.DataBaseLayer();
+        DataTable dv = new DataTable();
+        #region 页面初始化
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            this.checkUserPermission("AssemblyIncomeLensByDay.aspx");
+
+            lblFunctionTitle.Text = this.GetProName("AssemblyIncomeLensByDay.aspx");//根据页面名称读取功能名称 
+            if (!IsPostBack)
+            {
+                txtStartDate.Attributes.Add("readonly", "true");
+                userID = Session["UserID"].ToString();
+                SetControlsCallbackArgument();
+                BindType();
+                BindShiftGroup();
+                txtStartDate.Text = DateTime.Now.ToShortDateString().Replace("-", "/");
+            }
+        }
+
+        private void SetControlsCallbackArgument()
+        {
+            ImgBtnQuery.Attributes.Add("CallbackArgument", "ImgBtnQuery");
+            ddltopN.Attributes.Add("CallbackArgument", "ddltopN");
+            ImgBtnQuery.Attributes.Add("CallbackArgument", "ImgBtnQuery");
+            ImgBtn_Hide_show.Attributes.Add("CallbackArgument", "ImgBtn_Hide_show");
+            ucPaging.Attributes.Add("CallbackArgument", "ucPaging");
+        }
+        #endregion
+
+        #region  AJAX调用方法
+
+        protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
+        {
+            WebControl ctrl = null;
+            GridPagingControl pagingCtrl = null;
+            if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
+            {
+                pagingCtrl = (GridPagingControl)sender;
+                onDataTableMovePaged();
+            }
+            else
+            {
+                ctrl = (WebControl)sender;
+                switch (ctrl.Attributes["CallbackArgument"])
+                {
+                    case "ImgBtnQuery":
+                        QueryData(0);
+                        break;
+
+                    case "ddltopN":
+                        ddltopN_SelectedIndexChanged();
+                        break;
+
+                    case "ImgBtn_Hide_show":
+                        ShowOrHide();
+                        break;
+
+                    case "ucPaging":
+                        break;
+
+                    default:
+                        break;
+                }
+            }
+        }
+        #endregion
+
+        #region 查询，初始化界面
+
+        //第一次进入页面，对页面进行绑定（查询）
+        protected void QueryData(int pageIndex)
+        {
+            try
+            {
+                dv.Clear();
+                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                string strSql = SQLDataString();
+                if (strSql == null) return;
+                strSql = strSql + rowFilter;
+                TotalRecordCount = 0;
+                DataTable dt = rpsManage.QueryLikeCondition(strSql, pageIndex, pageSize, out TotalRecordCount);
+                Session["AssemblyIncomeLensByDay:dtTotal"] = rpsManage.ABClearInOutQueryData(strSql);
+                TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
+                if (dt != null)
+                {
+                    ucPaging.BindUI(this.gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
+                    Session["AssemblyIncomeLensByDay:gvData"] = dt;
+                    dv.Merge(dt);
+                    gvData.DataSource = dv;
+                    gvData.DataBind();
+                }
+            }
+            catch (Exception)
+            {
+                WriteClientMessageForAjax(Master.Page, MessageType.Error, Resources.SelteRiaFace.SearchFail);
+            }
+        }
+
+        //拼装SQL语句
+        private string SQLDataString()
+        {
+            if (txtStartDate.Text.Trim().Length == 0)
+            {
+                WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.Message.MustInput, lbstartdate.Text);
+                return null;
+            }
+            string d1, d2, sql;
+            d1 = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " 20:00:00";
+            d2 = Convert.ToDateTime(d1).AddDays(1).ToString();
+            sql = @"select  substr(dateshift(t.create_date),1,8) as create_date,--日期
+                                        t.partno_category_no,--机种
+                                        t.match_code, --配对
+                                        sum(t.qty) qty,  --镜头数量
+                                        substr(dateshift(t.create_date),9,2) dshift,--班别,
+                                        t.deptname,
+                                        sum(t.black_qty) black_qty --黑料接料量
+                                        from zz_assemblyiclens_summary t 
+                                        where Create_Date >= to_date('" + d1 + @"','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + d2 + @"','yyyy/MM/dd hh24:mi:ss') and t.partno_category_no like '" + EscapeSql(ddlMachineType.SelectedValue) + "%' and substr(dateshift(t.create_date),9,2) like '" + EscapeSql(ddlShift.SelectedValue) + @"'  and t.deptname like '" + EscapeSql(ddlShiftGroup.SelectedValue) + "%'";
+                                 
+            sql = sql + @" group by substr(dateshift(t.create_date),1,8),t.partno_category_no,t.match_code, substr(dateshift(t.create_date),9,2), t.deptname";
+            return sql;
+        }
+
+        private static string EscapeSql(string value)
+        {
+            return value == null ? value : value.Replace("'", "''");
+        }
+
+        #endregion
+
+        #region 分页排序
+
+        protected void gvData_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            gvData.PageIndex = e.NewPageIndex;
+            gvData.DataSource = (DataTable)Session["AssemblyIncomeLensByDay:gvData"];
+            gvData.DataBind();
+        }
+
+        //分页控件
+        private void onDataTableMovePaged()
+        {
+            try
+            {
+                //每页条数
+                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                BindgvData();
+            }
+            catch (Exception ex)
+            {
+                WriteClientMessageForAjax(Page, MessageType.Error, ex.Message);
+            }
+        }
+
+        protected void gvData_RowCreated(object sender, GridViewRowEventArgs e)
+        {
+            try
+            {
+                switch (e.Row.RowType)
+                {
+                    case DataControlRowType.Header:
+                        break;
+
+                    case DataControlRowType.DataRow:
+                        e.Row.Attributes.Add("onmouseover", "SetNewStyle(this);");
+                        e.Row.Attributes.Add("onmouseout", "SetOldStyle(this);");
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                WriteClientMessage(Page, MessageType.Error, ex.Message);
+            }
+        }
+
+        //绑定到GridView
+
+        protected void gvData_RowDataBound(object sender, GridViewRowEventArgs e)
+        {
+            if (e.Row.RowType == DataControlRowType.DataRow)
+            {
+                e.Row.Attributes.Add("onmouseover", "aa=this.style.backgroundColor;this.style.backgroundColor='#B7B7B7'");
+                e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=aa;");
+                e.Row.Cells[3].Text = string.Format("{0:N0}", Convert.ToDecimal(e.Row.Cells[3].Text));
+                e.Row.Cells[4].Text = string.Format("{0:N0}", Convert.ToDecimal(e.Row.Cells[4].Text));
+
+            }
+            else if (e.Row.RowType == DataControlRowType.Footer)
+            {
+                DataTable dt = SummaryData((DataTable)Session["AssemblyIncomeLensByDay:dtTotal"]);
+                e.Row.Cells[0].Text = Resources.SelteRiaFace.Summary;
+                e.Row.Cells[3].Text = string.Format("{0:N0}", Convert.ToDecimal(dt.Rows[0]["qty"].ToString()));
+                e.Row.Cells[4].Text = string.Format("{0:N0}", Convert.ToDecimal(dt.Rows[0]["black_qty"].ToString()));
+
+            }
+        }
+
+
+        #endregion
+
+        #region 导出Excel
+
+        protected void ImgBtnExportToExcel(object sender, ImageClickEventArgs e)
+        {
+            try
+            {
+                //从Table对象构建到Excel
+                string filePath = "";
+                GridView new_gvData = this.gvData;
+                new_gvData.AllowPaging = false;
+                new_gvData.DataSource = (DataTable)Session["AssemblyIncomeLensByDay:dtTotal"];
+                new_gvData.DataBind();
+                if (ExcelUtil.SaveToExcel(fileName, new_gvData, Response, out filePath))
+                {
+                    WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
+                }
+                else
+                {
+                    WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportFail);
+                }
+            }
+            catch (Exception ex)
+            {
+                WriteClientMessageForAjax(Master.Page, MessageType.Error, ex.Message);
+            }
+
+        }
+
+        private static void DeleteFolder(string dir, string userID)
+        {
+            try
+            {
+                string[] fileList = Directory.GetFileSystemEntries(dir);
+
+                foreach (string file in fileList)
+                {
+                    if (!file.Contains(userID)) continue;
+
+                    if (File.Exists(file))
+                    {
+                        FileInfo fi = new FileInfo(file);
+                        if (fi.Attributes.ToString().IndexOf("Readonly") != 1)
+                            fi.Attributes = FileAttributes.Normal;
+                        File.Delete(file);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+        #endregion
+
+        #region 事件
+        //设置TOP
+        protected void ddltopN_SelectedIndexChanged()
+        {
+            if (ddltopN.SelectedValue != "*")
+            {
+                gvData.PageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+            }
+            Page.Focus();
+            QueryData(0);
+        }
+
+        //排序
+        protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
+        {
+            string sortExpression = e.SortExpression.ToString();
+            if (!IsSortableColumn(sortExpression)) return;
+            string sortDir = "ASC";
+            if (sortExpression == gvData.Attributes["SortExpression"])
+            {
+                sortDir = gvData.Attributes["SortDirection"].ToString() == sortDir ? "DESC" : "ASC";
+
+            }
+            gvData.Attributes["SortExpression"] = sortExpression;
+            gvData.Attributes["SortDirection"] = sortDir;
+            BindgvData();
+        }
+        private void BindgvData()
+        {
+            string sortExpression = gvData.Attributes["SortExpression"];
+            string sortDir = gvData.Attributes["SortDirection"];
+
+            if (!string.IsNullOrEmpty(sortExpression) && !string.IsNullOrEmpty(sortDir))
+            {
+                rowFilter = " order by " + string.Format("{0} {1}", sortExpression, sortDir);
+            }
+
+            QueryData(ucPaging.PageIndex);
+        }
+
+        private bool IsSortableColumn(string sortExpression)
+        {
+            if (string.IsNullOrEmpty(sortExpression)) return false;
+            foreach (DataControlField field in gvData.Columns)
+            {
+                if (string.Equals(field.SortExpression, sortExpression, StringComparison.OrdinalIgnoreCase)) return true;
+            }
+            DataTable dt = Session["AssemblyIncomeLensByDay:gvData"] as DataTable;
+            return dt != null && dt.Columns.Contains(sortExpression);
+        }
+
+        private DataTable SummaryData(DataTable dt)
+        {
+            try {
+                DataTable dtSummary = dt.Clone();
+                DataRow drNew = dtSummary.NewRow();
+                drNew["qty"] = 0;
+                drNew["black_qty"] = 0;
+
+                foreach (DataRow dr in dt.Rows)
+                {
+                    drNew["qty"] = Convert.ToInt32(drNew["qty"].ToString()) + Convert.ToInt32((dr["qty"].ToString() == "" ? "0" : dr["qty"].ToString()));
+                    drNew["black_qty"] = Convert.ToInt32(drNew["black_qty"].ToString()) + Convert.ToInt32((dr["black_qty"].ToString() == "" ? "0" : dr["black_qty"].ToString()));
+                }
+
+                dtSummary.Rows.Add(drNew);
+                return dtSummary;
+            }
+            catch (Exception) { throw; }
+            
+        }
+        #endregion
+
+        protected void BindType()
+        {
+            try
+            {
+                // PARTNO_CATEGORY_NO　機種類型
+                ddlMachineType.Items.Clear();
+                string strSql = @"select  distinct p.PARTNO_CATEGORY_NO 
+                        from ZZ_MATCH_LABEL p ";
+
+                Session["AssemblyIncomeLensDetail:Type"] = DBlayer.ExecuteQuery(strSql);
+                ddlMachineType.DataSource = (DataTable)Session["AssemblyIncomeLensDetail:Type"];
+                ddlMachineType.DataTextField = "PARTNO_CATEGORY_NO";
+                ddlMachineType.DataValueField = "PARTNO_CATEGORY_NO";
+                ddlMachineType.DataBind();
+                ddlMachineType.Items.Add(new ListItem("==选择全部机种==", "%"));
+                ddlMachineType.SelectedValue = "%";
+            }
+            catch (Exception ex)
+            {
+                WriteClientMessageForAjax(Master.Page, MessageType.Error, ex.Message);
+            }
+        }
+
+        public void BindShiftGroup()
+        {
+            string cmdShift = "SELECT DISTINCT deptname FROM zz_assemblyiclens_summary where deptname is not null";
+            ddlShiftGroup.DataSource = DBlayer.ExecuteQuery(cmdShift);
+            ddlShiftGroup.DataTextField = "deptname";
+            ddlShiftGroup.DataValueField = "deptname";
+            ddlShiftGroup.DataBind();
+            ddlShiftGroup.Items.Add(new ListItem("==选择全部班组==", "%"));
+            ddlShiftGroup.SelectedValue = "%";
+
+        }
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelteRia.Account
+{
+    public partial class Login
+    {
+        protected global::System.Web.UI.WebControls.HyperLink RegisterHyperLink;
+
+        protected global::System.Web.UI.WebControls.Login LoginUser;
+    }
+}

@@ -1,0 +1,29 @@
+namespace SelteRia.Report
+{
+    public partial class BlackPartOnStorageWIPMaster
+    {
+        protected global::System.Web.UI.WebControls.Label lblFunctionTitle;
+        protected global::System.Web.UI.WebControls.DropDownList ddltopN;
+        protected global::System.Web.UI.WebControls.ImageButton ImgBtn_Hide_show;
+        protected global::System.Web.UI.WebControls.ImageButton ImgBtnExport;
+        protected global::System.Web.UI.WebControls.ImageButton ImgBtnQuery;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel4;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl div_condition;
+        protected global::System.Web.UI.WebControls.Label lblProduct;
+        protected global::System.Web.UI.WebControls.DropDownList ddlProduct;
+        protected global::System.Web.UI.WebControls.Label lblMoldType;
+        protected global::System.Web.UI.WebControls.DropDownList ddlMoldType;
+        protected global::System.Web.UI.WebControls.Label lblMoldCave;
+        protected global::System.Web.UI.WebControls.DropDownList ddlMoldCave;
+        protected global::System.Web.UI.WebControls.Label lblStatus;
+        protected global::System.Web.UI.WebControls.CheckBoxList cblStatus;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divData;
+        protected global::AjaxControlToolkit.TabContainer TabContainer1;
+        protected global::AjaxControlToolkit.TabPanel TabPanel1;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Div1;
+        protected global::System.Web.UI.WebControls.GridView gvData;
+        protected global::System.Web.UI.WebControls.Label lblQuantity;
+        protected global::SelteRia.UserControl.GridPagingControl ucPaging;
+        protected global::Syncfusion.Web.UI.WebControls.Shared.WaitingPopup WaitingPopup1;
+    }
+}

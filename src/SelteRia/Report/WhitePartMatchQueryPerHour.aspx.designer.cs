@@ -1,0 +1,44 @@
+namespace SelteRia.Report
+{
+    public partial class WhitePartMatchQueryPerHour
+    {
+        protected global::System.Web.UI.WebControls.Label lblFunctionTitle;
+        protected global::System.Web.UI.WebControls.Localize Localize1;
+        protected global::System.Web.UI.WebControls.DropDownList ddltopN;
+        protected global::System.Web.UI.WebControls.ImageButton ImgBtn_Hide_show;
+        protected global::System.Web.UI.WebControls.ImageButton ImgBtnExport;
+        protected global::System.Web.UI.WebControls.ImageButton ImgBtnQuery;
+        protected global::System.Web.UI.UpdatePanel UpdatePanel4;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl div_condition;
+        protected global::System.Web.UI.WebControls.Label lbstartdate;
+        protected global::System.Web.UI.WebControls.TextBox txtStartDate;
+        protected global::AjaxControlToolkit.CalendarExtender CalendarExtender1;
+        protected global::System.Web.UI.WebControls.DropDownList ddlStartTime;
+        protected global::System.Web.UI.WebControls.Label lblenddate;
+        protected global::System.Web.UI.WebControls.TextBox txtEndDate;
+        protected global::AjaxControlToolkit.CalendarExtender CalendarExtender2;
+        protected global::System.Web.UI.WebControls.DropDownList ddlEndTime;
+        protected global::System.Web.UI.WebControls.Label Label1;
+        protected global::System.Web.UI.WebControls.DropDownList ddlShiftGroup;
+        protected global::System.Web.UI.WebControls.Label Label4;
+        protected global::System.Web.UI.WebControls.DropDownList ddlType;
+        protected global::System.Web.UI.WebControls.Label Label3;
+        protected global::System.Web.UI.WebControls.TextBox TxtTargetValue;
+        protected global::System.Web.UI.WebControls.Label Label5;
+        protected global::System.Web.UI.WebControls.Label Label2;
+        protected global::System.Web.UI.WebControls.DropDownList ddlShift;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divData;
+        protected global::AjaxControlToolkit.TabContainer TabContainer1;
+        protected global::AjaxControlToolkit.TabPanel TabPanel1;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Div1;
+        protected global::System.Web.UI.WebControls.GridView gvData;
+        protected global::SelteRia.UserControl.GridPagingControl ucPaging;
+        protected global::AjaxControlToolkit.TabPanel TabPanel2;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Div3;
+        protected global::System.Web.UI.DataVisualization.Charting.Chart DataChartLot;
+        protected global::AjaxControlToolkit.TabPanel TabPanel3;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Div2;
+        protected global::System.Web.UI.DataVisualization.Charting.Chart DataChartNum;
+        protected global::Syncfusion.Web.UI.WebControls.Shared.WaitingPopup WaitingPopup1;
+    }
+}

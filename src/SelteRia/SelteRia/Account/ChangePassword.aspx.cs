@@ -1,0 +1,19 @@
+using System;
+using Fenreno.BLL;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+namespace SelteRia.Account
+{
+    public partial class ChangePassword : System.Web.UI.Page
+    {
+
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

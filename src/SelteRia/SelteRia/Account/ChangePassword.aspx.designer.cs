@@ -1,0 +1,7 @@
+namespace SelteRia.Account
+{
+    public partial class ChangePassword
+    {
+        protected global::System.Web.UI.WebControls.ChangePassword ChangeUserPassword;
+    }
+}
