@@ -128,7 +128,7 @@ namespace SelteRia
                 Session.RemoveAll();
 
                 this.Page.Dispose();
-                Response.Redirect("~/login.aspx");
+                Response.Redirect("~/Login.aspx");
             }
             catch (Exception)
             {

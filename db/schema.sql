@@ -1,0 +1,1 @@
+-- Tables and columns the report pages read (the factory's Oracle database, here PostgreSQL + orafce).
