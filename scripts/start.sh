@@ -23,7 +23,7 @@ if [ -z "$(psql_pg -tAc "SELECT 1 FROM pg_database WHERE datname='selteria'")" ]
   psql_pg -c "CREATE DATABASE selteria OWNER selteria"
   psql_pg -d selteria -c "CREATE EXTENSION orafce"
   psql_pg -c "ALTER DATABASE selteria SET search_path = oracle, \"\$user\", public, pg_catalog"
-  psql -h 127.0.0.1 -p "$PG_PORT" -U selteria -d selteria -v ON_ERROR_STOP=1 -q -f "$ROOT/db/schema.sql"
+  PGOPTIONS="-c search_path=public" psql -h 127.0.0.1 -p "$PG_PORT" -U selteria -d selteria -v ON_ERROR_STOP=1 -q -f "$ROOT/db/schema.sql"
 fi
 
 # fastcgi-mono-server4 for the site and for the authority stand-in, nginx in front of both

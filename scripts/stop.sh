@@ -3,7 +3,11 @@
 . "$(dirname "$0")/env.sh"
 [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null
 for name in site menu; do
-  [ -f "$RUN/$name.pid" ] && kill "$(cat "$RUN/$name.pid")" 2>/dev/null && rm -f "$RUN/$name.pid"
+  if [ -f "$RUN/$name.pid" ]; then
+    pid=$(cat "$RUN/$name.pid"); kill "$pid" 2>/dev/null
+    while kill -0 "$pid" 2>/dev/null; do sleep 0.2; done
+    rm -f "$RUN/$name.pid"
+  fi
 done
 [ -f "$RUN/pg/PG_VERSION" ] && as_pg "$PG_BIN/pg_ctl" -D "$RUN/pg" -w stop >/dev/null 2>&1
 exit 0

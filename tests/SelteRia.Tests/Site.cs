@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using NPOI.HSSF.UserModel;
 using Xunit;
+
+// one site, one database, and PageBase.hidedstr is shared by every page: tests run one at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SelteRia.Tests
 {
@@ -18,6 +23,8 @@ namespace SelteRia.Tests
         public string Url { get; private set; }
         public string Html { get; private set; }
         public HttpResponseMessage Response { get; private set; }
+        /// <summary>The last response that was not a page, such as an export.</summary>
+        public byte[] Body { get; private set; }
 
         public Site()
         {
@@ -44,9 +51,9 @@ namespace SelteRia.Tests
         }
 
         /// <summary>A postback raised by a control, as __doPostBack does.</summary>
-        public Task<string> PostBack(string eventTarget, Dictionary<string, string> values = null)
+        public Task<string> PostBack(string eventTarget, string eventArgument = "", Dictionary<string, string> values = null)
         {
-            var all = new Dictionary<string, string>(values ?? new()) { ["__EVENTTARGET"] = eventTarget, ["__EVENTARGUMENT"] = "" };
+            var all = new Dictionary<string, string>(values ?? new()) { ["__EVENTTARGET"] = eventTarget, ["__EVENTARGUMENT"] = eventArgument };
             return Post(all);
         }
 
@@ -64,6 +71,8 @@ namespace SelteRia.Tests
             var media = response.Content.Headers.ContentType?.MediaType ?? "";
             if (media.StartsWith("text/"))
                 Html = await response.Content.ReadAsStringAsync();
+            else
+                Body = await response.Content.ReadAsByteArrayAsync();
             return Html;
         }
 
@@ -94,6 +103,19 @@ namespace SelteRia.Tests
             var m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
             return m.Success ? m.Groups[1].Value : null;
         }
+
+        /// <summary>The rows of the first sheet of the exported workbook, each as its cells' text.</summary>
+        public List<string[]> Sheet()
+        {
+            var sheet = Workbook().GetSheetAt(0);
+            var rows = new List<string[]>();
+            for (int i = sheet.FirstRowNum; i <= sheet.LastRowNum; i++)
+                if (sheet.GetRow(i) != null)
+                    rows.Add(sheet.GetRow(i).Cells.Select(c => c.ToString()).ToArray());
+            return rows;
+        }
+
+        public HSSFWorkbook Workbook() => new HSSFWorkbook(new MemoryStream(Body));
 
         /// <summary>The alerts the page registered.</summary>
         public IEnumerable<string> Alerts() => Regex.Matches(Html, "alert\\('([^']*)'\\)").Select(m => m.Groups[1].Value);

@@ -48,5 +48,14 @@ namespace SelteRia.Tests
             await site.Get("/Default.aspx");
             Assert.Equal("/Login.aspx", site.Url);
         }
+
+        [Fact]
+        public async Task APageMissingFromTheUsersMenuGoesToTheErrorPage()
+        {
+            var site = await Site.LoggedIn("guest");
+            Assert.DoesNotContain("MTFCheckOutByDay.aspx", site.Html);
+            await site.Get("/Report/MTFCheckOutByDay.aspx");
+            Assert.Equal("/Report/ErrorPage.aspx", site.Url);
+        }
     }
 }

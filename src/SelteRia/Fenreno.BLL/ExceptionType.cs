@@ -1,0 +1,10 @@
+namespace Fenreno.BLL
+{
+    /// <summary>
+    /// 异常类别
+    /// </summary>
+    public enum ExceptionType
+    {
+        Deal
+    }
+}

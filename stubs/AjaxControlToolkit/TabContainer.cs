@@ -1,0 +1,106 @@
+// Stand-in for AjaxControlToolkit's TabContainer and TabPanel: the tab headers are links that post
+// back to choose a tab; only the active tab's content is shown. ActiveTabIndex is kept in view state.
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace AjaxControlToolkit
+{
+    [ParseChildren(true, "Tabs"), PersistChildren(false)]
+    public class TabContainer : WebControl, IPostBackEventHandler
+    {
+        readonly TabPanelCollection tabs;
+
+        public TabContainer()
+        {
+            tabs = new TabPanelCollection(this);
+        }
+
+        [PersistenceMode(PersistenceMode.InnerDefaultProperty)]
+        public TabPanelCollection Tabs
+        {
+            get { return tabs; }
+        }
+
+        public int ActiveTabIndex
+        {
+            get { return (int)(ViewState["ActiveTabIndex"] ?? 0); }
+            set { ViewState["ActiveTabIndex"] = value; }
+        }
+
+        public void RaisePostBackEvent(string eventArgument)
+        {
+            ActiveTabIndex = int.Parse(eventArgument);
+        }
+
+        protected override HtmlTextWriterTag TagKey
+        {
+            get { return HtmlTextWriterTag.Div; }
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Class, "tab_header");
+            writer.RenderBeginTag(HtmlTextWriterTag.Div);
+            for (int i = 0; i < tabs.Count; i++)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Href, Page.ClientScript.GetPostBackClientHyperlink(this, i.ToString()));
+                if (i == ActiveTabIndex)
+                    writer.AddAttribute(HtmlTextWriterAttribute.Class, "tab_active");
+                writer.RenderBeginTag(HtmlTextWriterTag.A);
+                writer.WriteEncodedText(tabs[i].HeaderText);
+                writer.RenderEndTag();
+            }
+            writer.RenderEndTag();
+            for (int i = 0; i < tabs.Count; i++)
+            {
+                if (i != ActiveTabIndex)
+                    tabs[i].Style[HtmlTextWriterStyle.Display] = "none";
+                tabs[i].RenderControl(writer);
+            }
+        }
+    }
+
+    /// <summary>The tabs, each also a child control of the container.</summary>
+    public class TabPanelCollection : Collection<TabPanel>
+    {
+        readonly Control owner;
+
+        public TabPanelCollection(Control owner)
+        {
+            this.owner = owner;
+        }
+
+        protected override void InsertItem(int index, TabPanel item)
+        {
+            base.InsertItem(index, item);
+            owner.Controls.AddAt(index, item);
+        }
+    }
+
+    [ParseChildren(true), PersistChildren(false)]
+    public class TabPanel : WebControl
+    {
+        public string HeaderText { get; set; }
+
+        ITemplate contentTemplate;
+
+        /// <summary>Instantiated once, when the page sets it, so that its controls are the page's fields.</summary>
+        [PersistenceMode(PersistenceMode.InnerProperty), TemplateInstance(TemplateInstance.Single), Browsable(false)]
+        public ITemplate ContentTemplate
+        {
+            get { return contentTemplate; }
+            set
+            {
+                contentTemplate = value;
+                value.InstantiateIn(this);
+            }
+        }
+
+        protected override HtmlTextWriterTag TagKey
+        {
+            get { return HtmlTextWriterTag.Div; }
+        }
+    }
+}
