@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using System.IO;
 using Fenreno.BLL;
 using AjaxControlToolkit;
-using SelteRia.AppCode;
 using FenrenoExtendion.Common;
 using System.Web.UI.DataVisualization.Charting;
 using System.Xml.Schema;

@@ -164,7 +164,7 @@ namespace SelteRia.Report
 
                 toExcelSQL = gvDataSQL;
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(gvDataSQL, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(gvDataSQL, pageIndex, pageSize, out TotalRecordCount);
                 TotalPageCount = (TotalRecordCount % pageSize == 0) ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
 
                 ucPaging.BindUI(gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount); //分頁數據顯示
@@ -363,7 +363,7 @@ namespace SelteRia.Report
                 gv.DataSource = dt;
                 gv.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileName, gv, Response, ref fullPath))
+                if (ExcelUtil.SaveToExcel(fileName, gv, Response, out fullPath))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.E_MES02, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -127,7 +127,7 @@ namespace SelteRia.Report_Coated
                 sql += stor;
                 toExcelSQL = sql;
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
                 ucPaging.BindUI(gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
                 if (dt != null && dt.Rows.Count > 0)
@@ -311,7 +311,7 @@ namespace SelteRia.Report_Coated
                 }
                 grid.DataSource = dt;
                 grid.DataBind();
-                if (ExcelUtil.SaveToExcel(fileNameForData, grid, Response, ref message))
+                if (ExcelUtil.SaveToExcel(fileNameForData, grid, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
                 }

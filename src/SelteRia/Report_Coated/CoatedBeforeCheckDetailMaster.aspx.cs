@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Fenreno.BLL;
 using Resources;
-using Fenreno.Utilitys;
 using Syncfusion.Web.UI.WebControls.Shared;
 using FenrenoExtendion.Common;
 
@@ -138,7 +137,7 @@ namespace SelteRia.Report_Coated
                 sql += stor;
                 toExcelSQL = sql;
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? (TotalRecordCount / pageSize) : (TotalRecordCount / pageSize + 1);
                 ucPaging.BindUI(gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
 
@@ -361,7 +360,7 @@ namespace SelteRia.Report_Coated
                 gridView.DataSource = dtToExcel;
                 gridView.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileNameForData, gridView, Response, ref msg))
+                if (ExcelUtil.SaveToExcel(fileNameForData, gridView, Response, out msg))
                 //下载Excel文件,这样写的话，客户端可以弹出下载提示框
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Information, Resources.SelteRiaFace.ExportSuccess);
