@@ -1,0 +1,146 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace SelteRia.Tests
+{
+    /// <summary>The coated-part reports on tests/data/coated_*.sql. Where a page's Oracle SQL cannot run on PostgreSQL,
+    /// the test shows the error the page reports.</summary>
+    public class CoatedPartsTests
+    {
+        const string M = "ctl00$MainContent$", Grid = "ctl00_MainContent_gvData";
+
+        static async Task<Site> Opened(string page)
+        {
+            var site = await Site.LoggedIn();
+            await site.Get(page);
+            return site;
+        }
+
+        static async Task<Site> Queried(string page, Dictionary<string, string> values)
+        {
+            var site = await Opened(page);
+            await site.Click(M + "ImgBtnQuery", values);
+            return site;
+        }
+
+        static string Span(Site site, string id, string text) => "id=\"ctl00_MainContent_" + id + "\">" + text + "</span>";
+
+        [Fact]
+        public async Task CoatedQCByDayQueryFailsOnItsBareDayAlias()
+        {
+            var site = await Queried("/Report/CoatedQCByDay.aspx", new() { [M + "txtStartDate"] = "2026/02/10", [M + "txtEndDate"] = "2026/02/10" });
+            Assert.Contains("镀膜每日QC报表", site.Html);
+            Assert.Equal(new[] { "查询失败！" }, site.Alerts());
+        }
+
+        [Fact]
+        public async Task CoatedQCByDayTakesTheStartDateAsEndDateAndAtMostOneDay()
+        {
+            var site = await Opened("/Report/CoatedQCByDay.aspx");
+            await site.PostBack(M + "txtStartDate", "", new() { [M + "txtStartDate"] = "2026/02/10" });
+            Assert.Equal("2026/02/10", site.FormFields()[M + "txtEndDate"]);
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtEndDate"] = "2026/02/09" });
+            Assert.Equal(new[] { "结束时间不能大于开始时间!" }, site.Alerts());
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtEndDate"] = "2026/02/11" });
+            Assert.Equal(new[] { "查询区间不得大于1天!" }, site.Alerts());
+        }
+
+        [Fact]
+        public async Task CoatedPartPairOnStorageShowsTheShiftDaysRowsTotalsAndExport()
+        {
+            const string page = "/Report/CoatedPartPairOnStorageDataHistoryMaster.aspx";
+            var site = await Queried(page, new() { [M + "txtDATE"] = "2026/02/12" });
+            Assert.Contains("CO-02 镀膜日入库明细", site.Html);
+            Assert.Equal(new[] { "MN-203", "MN-201", "MN-202" }, site.Table(Grid).Skip(1).Select(r => r[1]));
+            Assert.Equal(new[] { "CS-P2", "MN-203", "CT-B2", "MC203-01", "1", "100", "镀膜二组", "夜班", "2026/2/11 22:00:00", "李四" }, site.Table(Grid)[1]);
+            Assert.Contains(Span(site, "lblCount", "600"), site.Html);
+            Assert.Contains(Span(site, "lblOnStorage", "6"), site.Html);
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("ProStorageReport.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(site.Table(Grid), site.Sheet());
+        }
+
+        [Fact]
+        public async Task CoatedPartPairOnStorageDayAndNightShifts()
+        {
+            const string page = "/Report/CoatedPartPairOnStorageDataHistoryMaster.aspx";
+            var site = await Queried(page, new() { [M + "txtDATE"] = "2026/02/12", [M + "ddlCoatedClass"] = "日班" });
+            Assert.Equal(new[] { "MN-201", "MN-202" }, site.Table(Grid).Skip(1).Select(r => r[1]));
+            Assert.Contains(Span(site, "lblCount", "500"), site.Html);
+            await site.Click(M + "ImgBtnQuery", new() { [M + "ddlCoatedClass"] = "夜班" });
+            Assert.Equal(new[] { "MN-203" }, site.Table(Grid).Skip(1).Select(r => r[1]));
+        }
+
+        [Fact]
+        public async Task CoatedIncomePartHistoryShowsTotalsButItsRowsFailOnSysdate()
+        {
+            var site = await Queried("/Report/CoatedIncomePartHistoryMaster.aspx", new() { [M + "txtDATE"] = "2026/02/13" });
+            Assert.Contains("CO-01 镀膜日收料明细", site.Html);
+            Assert.Contains(Span(site, "lblCount", "700"), site.Html);
+            Assert.Contains(Span(site, "lblOnStorage", "7"), site.Html);
+            Assert.Matches("sysdate.* does not exist", Assert.Single(site.Alerts()));
+        }
+
+        [Fact]
+        public async Task CoatedIncomePartAndPairQueryFailsOnItsSubqueryWithoutAlias()
+        {
+            var site = await Queried("/Report/CoatedIncomePartAndPairOnStorageDataHistoryMaster.aspx",
+                new() { [M + "txtDATE"] = "2026/02/12", [M + "txtOnStorageDate"] = "2026/02/13" });
+            Assert.Contains("CO-03 鍍膜收料入库查询", site.Html);
+            Assert.Contains("subquery in FROM must have an alias", Assert.Single(site.Alerts()));
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(new[] { "没有数据可导出" }, site.Alerts());
+        }
+
+        [Fact]
+        public async Task CoatedIncomePartAndPairWantsADateAndAtMost24Hours()
+        {
+            const string page = "/Report/CoatedIncomePartAndPairOnStorageDataHistoryMaster.aspx";
+            var site = await Queried(page, new() { [M + "txtDATE"] = "", [M + "txtOnStorageDate"] = "" });
+            Assert.Equal(new[] { "收料和入库日期必须选择一个" }, site.Alerts());
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtDATE"] = "2026/02/11", [M + "txtOnStorageDate"] = "2026/02/13" });
+            Assert.Equal(new[] { "时间差不能大于24小时" }, site.Alerts());
+        }
+
+        [Fact]
+        public async Task CoatedBeforeCheckByDayShowsRowsAndExportsButItsTotalsFail()
+        {
+            var site = await Queried("/Report_Coated/CoatedBeforeCheckDetailByDay.aspx", new() { [M + "txtStartDate"] = "2026/02/15" });
+            Assert.Contains("C0-07 镀前检验日报表", site.Html);
+            var rows = site.Table(Grid);
+            Assert.Equal(new[] { "检验时间", "班别", "产品", "镜片", "flare", "白点" }, rows[0].Take(6));
+            Assert.Equal(new[] { "2026/2/15 9:00:00", "日班", "镀膜镜片B1", "1", "5", "0" }, rows[1].Take(6));
+            Assert.Equal(3, rows.Count - 1);
+            Assert.Contains("subquery in FROM must have an alias", Assert.Single(site.Alerts()));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("CoatedBeforeCheckDetailByDay.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(rows, site.Sheet());
+        }
+
+        [Fact]
+        public async Task CoatedBeforeCheckMasterShowsRowsWithDepartmentsAndExports()
+        {
+            const string page = "/Report_Coated/CoatedBeforeCheckDetailMaster.aspx";
+            var site = await Queried(page, new() { [M + "txtStartDate"] = "2026/02/15", [M + "txtEndDate"] = "2026/02/15", [M + "ddlEndTime"] = "23" });
+            Assert.Contains("C0-05 镀前检验明细", site.Html);
+            var rows = site.Table(Grid);
+            Assert.Equal(new[] { "2026/2/15 14:30:00", "日班", "C502", "镀前二组", "镀膜镜片B2", "A1B2C3D4", "2", "15", "4", "2" }, rows[3].Take(10));
+            Assert.Contains("subquery in FROM must have an alias", Assert.Single(site.Alerts()));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("AssemblyMTFFirstMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(rows, site.Sheet());
+        }
+
+        [Fact]
+        public async Task CoatedBeforeCheckMasterWantsTheEndAfterTheStart()
+        {
+            var site = await Queried("/Report_Coated/CoatedBeforeCheckDetailMaster.aspx", new() { [M + "txtStartDate"] = "2026/02/15", [M + "txtEndDate"] = "2026/02/15" });
+            Assert.Equal(new[] { "结束时间必须大于开始时间" }, site.Alerts());
+        }
+    }
+}
