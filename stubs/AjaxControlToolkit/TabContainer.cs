@@ -1,5 +1,6 @@
-// Stand-in for AjaxControlToolkit's TabContainer and TabPanel: the tab headers are links that post
-// back to choose a tab; only the active tab's content is shown. ActiveTabIndex is kept in view state.
+// Stand-in for AjaxControlToolkit's TabContainer and TabPanel: the tab headers are links that choose a
+// tab on the client as the toolkit's do (without script they post back); only the active tab's content
+// is shown. ActiveTabIndex is kept in view state.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Web.UI;
@@ -46,6 +47,8 @@ namespace AjaxControlToolkit
             for (int i = 0; i < tabs.Count; i++)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Href, Page.ClientScript.GetPostBackClientHyperlink(this, i.ToString()));
+                writer.AddAttribute(HtmlTextWriterAttribute.Onclick, "var h=this.parentNode,t=h.parentNode.children;for(var k=0;k<h.children.length;k++)"
+                    + "{h.children[k].className=k==" + i + "?'tab_active':'';t[k+1].style.display=k==" + i + "?'':'none';}return false;");
                 if (i == ActiveTabIndex)
                     writer.AddAttribute(HtmlTextWriterAttribute.Class, "tab_active");
                 writer.RenderBeginTag(HtmlTextWriterTag.A);
