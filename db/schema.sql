@@ -7,3 +7,53 @@ CREATE TABLE zz_mtfcheckout_summary (
     oklot_qty integer,
     shift     varchar(10)
 );
+
+-- Reports: assembly income lens, VCM single lens, LV lock finish: AssemblyIncomeLensByDay, AssemblyIncomeLensByHour, AssemblyIncomeLensDetail, VCMSingleLensDetail, LVLockFinishDetail
+CREATE TABLE IF NOT EXISTS zz_assemblyiclens_summary ();
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS create_date timestamp;
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS partno_category_no varchar(40);
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS match_code varchar(40);
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS qty numeric;
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS partno varchar(40);
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS black_qty integer;
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS dc_piao varchar(40);
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS fan_no varchar(40);
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS mx_num varchar(40);
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS create_user varchar(40);
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS create_username varchar(40);
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS deptname varchar(40);
+ALTER TABLE zz_assemblyiclens_summary ADD COLUMN IF NOT EXISTS ablot varchar(40);
+CREATE TABLE IF NOT EXISTS zz_match_label ();
+ALTER TABLE zz_match_label ADD COLUMN IF NOT EXISTS partno_category_no varchar(40);
+CREATE TABLE IF NOT EXISTS wp_lot ();
+ALTER TABLE wp_lot ADD COLUMN IF NOT EXISTS lot_type varchar(40);
+ALTER TABLE wp_lot ADD COLUMN IF NOT EXISTS attribute_01 varchar(40);
+CREATE TABLE IF NOT EXISTS zz_vcmsingle_summary ();
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS create_date timestamp;
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS vcmcode varchar(40);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS plateno varchar(40);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS partno varchar(40);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS matchno varchar(40);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS gseo_pn varchar(40);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS qty integer;
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS customer varchar(40);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS create_user varchar(40);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS deptname varchar(40);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS sdate varchar(8);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS shift varchar(10);
+ALTER TABLE zz_vcmsingle_summary ADD COLUMN IF NOT EXISTS wo varchar(40);
+CREATE TABLE IF NOT EXISTS zz_lvlockfinish_summary ();
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS lot varchar(40);
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS create_user varchar(40);
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS create_date timestamp;
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS shift varchar(10);
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS mtype varchar(40);
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS customer varchar(40);
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS qty integer;
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS period_endtime varchar(40);
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS shiftgroup varchar(40);
+ALTER TABLE zz_lvlockfinish_summary ADD COLUMN IF NOT EXISTS sdate varchar(8);
+-- the factory database's dateshift(create_date): shift date yyyyMMdd and shift, D 08:00-19:59, N 20:00-07:59 counted to the next day
+CREATE OR REPLACE FUNCTION dateshift(d timestamp) RETURNS varchar AS $$
+  SELECT to_char(d + interval '4 hours', 'yyyymmdd') || CASE WHEN to_char(d, 'hh24') BETWEEN '08' AND '19' THEN 'D' ELSE 'N' END
+$$ LANGUAGE sql;

@@ -2,7 +2,7 @@ using AjaxControlToolkit;
 using Syncfusion.Web.UI.WebControls.Shared;
 using Fenreno.BLL;
 using FenrenoExtendion.Common;
-using SelteRia.Resources;
+using Resources;
 using SelteRia.UserControl;
 using System;
 using System.Data;

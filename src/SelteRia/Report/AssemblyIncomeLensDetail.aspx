@@ -1,0 +1,83 @@
+<%@ Page Title="" Language="C#" MasterPageFile="~/SiteMaster.Master" AutoEventWireup="true" CodeBehind="AssemblyIncomeLensDetail.aspx.cs" Inherits="SelteRia.Report.AssemblyIncomeLensDetail" %>
+<%@ Register Src="~/UserControl/GridPagingControl.ascx" TagName="GridPagingControl" TagPrefix="uc1" %>
+<asp:Content ID="BodyContent" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel4" runat="server">
+        <ContentTemplate>
+            <div class="toolbar">
+                <asp:Label ID="lblFunctionTitle" runat="server" CssClass="title"></asp:Label>
+                <asp:ImageButton ID="ImgBtnQuery" runat="server" ImageUrl="~/images/query.gif" ToolTip="查询" OnClick="UpdatePanel1_AJAXRefresh" />
+                <asp:ImageButton ID="ImgBtnExport" runat="server" ImageUrl="~/images/excel.gif" ToolTip="导出Excel" OnClick="ImgBtnExportToExcel" />
+                <asp:ImageButton ID="ImgBtn_Hide_show" runat="server" ImageUrl="~/images/hide_show.gif" ToolTip="隐藏/显示条件" OnClick="UpdatePanel1_AJAXRefresh" />
+                每页
+                <asp:DropDownList ID="ddltopN" runat="server" AutoPostBack="true" OnSelectedIndexChanged="UpdatePanel1_AJAXRefresh">
+                    <asp:ListItem>15</asp:ListItem>
+                    <asp:ListItem>30</asp:ListItem>
+                    <asp:ListItem>50</asp:ListItem>
+                    <asp:ListItem>100</asp:ListItem>
+                </asp:DropDownList>
+            </div>
+            <div id="div_condition" runat="server" class="condition">
+                <asp:Label ID="lbstartdate" runat="server" Text="日期"></asp:Label>
+                <asp:TextBox ID="txtStartDate" runat="server"></asp:TextBox>
+                <ajaxToolkit:CalendarExtender ID="CalendarExtender2" runat="server" TargetControlID="txtStartDate" Format="yyyy/MM/dd" />
+                <asp:Label ID="lblMachineType" runat="server" Text="机种"></asp:Label>
+                <asp:DropDownList ID="ddlMachineType" runat="server"></asp:DropDownList>
+                <asp:Label ID="lblMatchCode" runat="server" Text="配对"></asp:Label>
+                <asp:TextBox ID="txtMatchCode" runat="server"></asp:TextBox>
+                <asp:Label ID="lblMoldAndCavityNo" runat="server" Text="模穴号"></asp:Label>
+                <asp:TextBox ID="txtMoldAndCavityNo" runat="server"></asp:TextBox>
+                <asp:Label ID="lblDCPiaoNo" runat="server" Text="DC票号"></asp:Label>
+                <asp:TextBox ID="txtDCPiao" runat="server"></asp:TextBox>
+                <asp:Label ID="lblABNo" runat="server" Text="AB批号"></asp:Label>
+                <asp:TextBox ID="txtABNo" runat="server" AutoPostBack="true" OnTextChanged="UpdatePanel1_AJAXRefresh"></asp:TextBox>
+                <asp:Label ID="lblBlackPartNo" runat="server" Text="黑料料号"></asp:Label>
+                <asp:DropDownList ID="ddlBlackPartNo" runat="server"></asp:DropDownList>
+                <asp:Label ID="lblEmpNo" runat="server" Text="工号"></asp:Label>
+                <asp:TextBox ID="txtEmpNo" runat="server"></asp:TextBox>
+                <asp:Label ID="Label3" runat="server" Text="班别"></asp:Label>
+                <asp:DropDownList ID="ddlShift" runat="server">
+                    <asp:ListItem Value="%">全部</asp:ListItem>
+                    <asp:ListItem Value="D">白班</asp:ListItem>
+                    <asp:ListItem Value="N">夜班</asp:ListItem>
+                </asp:DropDownList>
+                <asp:Label ID="Label5" runat="server" Text="班组"></asp:Label>
+                <asp:DropDownList ID="ddlShiftGroup" runat="server"></asp:DropDownList>
+            </div>
+            <div id="divData" runat="server">
+                <ajaxToolkit:TabContainer ID="TabContainer1" runat="server">
+                    <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="数据">
+                        <ContentTemplate>
+                            <div id="Div1" runat="server">
+                                <asp:GridView ID="gvData" runat="server" AutoGenerateColumns="false" AllowSorting="true" ShowFooter="true"
+                                    OnRowCreated="gvData_RowCreated" OnRowDataBound="gvData_RowDataBound" OnSorting="gvData_Sorting" OnPageIndexChanging="gvData_PageIndexChanging">
+                                    <Columns>
+                                        <asp:BoundField DataField="day" HeaderText="日期" SortExpression="day" />
+                                        <asp:BoundField DataField="time" HeaderText="时间" SortExpression="time" />
+                                        <asp:BoundField DataField="partno_category_no" HeaderText="机种" SortExpression="partno_category_no" />
+                                        <asp:BoundField DataField="match_code" HeaderText="配对" SortExpression="match_code" />
+                                        <asp:BoundField DataField="qty" HeaderText="镜头数量" SortExpression="qty" />
+                                        <asp:BoundField DataField="partno" HeaderText="黑料料号" SortExpression="partno" />
+                                        <asp:BoundField DataField="dc_piao" HeaderText="DC票号" SortExpression="dc_piao" />
+                                        <asp:BoundField DataField="black_qty" HeaderText="黑料接料量" SortExpression="black_qty" />
+                                        <asp:BoundField DataField="fan_no" HeaderText="番号" SortExpression="fan_no" />
+                                        <asp:BoundField DataField="mx_num" HeaderText="模穴号" SortExpression="mx_num" />
+                                        <asp:BoundField DataField="create_user" HeaderText="工号" SortExpression="create_user" />
+                                        <asp:BoundField DataField="create_username" HeaderText="姓名" SortExpression="create_username" />
+                                        <asp:BoundField DataField="dshift" HeaderText="班别" SortExpression="dshift" />
+                                        <asp:BoundField DataField="deptname" HeaderText="班组" SortExpression="deptname" />
+                                        <asp:BoundField DataField="ABLot" HeaderText="AB批号" SortExpression="ABLot" />
+                                    </Columns>
+                                </asp:GridView>
+                            </div>
+                            <uc1:GridPagingControl ID="ucPaging" runat="server" OnonDataTableMovePaged="UpdatePanel1_AJAXRefresh" />
+                        </ContentTemplate>
+                    </ajaxToolkit:TabPanel>
+                </ajaxToolkit:TabContainer>
+            </div>
+        </ContentTemplate>
+        <Triggers>
+            <asp:PostBackTrigger ControlID="ImgBtnExport" />
+        </Triggers>
+    </asp:UpdatePanel>
+    <syncfusion:WaitingPopup ID="WaitingPopup1" runat="server" />
+</asp:Content>
