@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Fenreno.BLL;
 using System.IO;
-using ExcelLibrary.SpreadSheet;
 using FenrenoExtendion.Common;
 
 namespace SelteRia.Report

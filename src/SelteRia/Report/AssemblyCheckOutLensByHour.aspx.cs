@@ -247,7 +247,7 @@ group by to_char(create_date,'HH24')";
             string strResult = "";
             try
             {
-                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, placePath, base.Response, ref strResult))
+                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, placePath, base.Response, out strResult))
                 {
                     base.WriteClientMessageForAjax(base.Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -101,7 +101,7 @@ namespace SelteRia.Report
                 DataTable results;
                 TotalRecordCount = 0;
 
-                results = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, ref TotalRecordCount);
+                results = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                 //合计数据
                 Session["MTFCheckOutDetail:dtTotal"] = rpsManage.ABClearInOutQueryData(sql);
                 TotalPageCount = (TotalRecordCount % pageSize) == 0 ? (TotalRecordCount / pageSize) : (TotalRecordCount / pageSize) + 1;
@@ -242,7 +242,7 @@ namespace SelteRia.Report
                 gv.AllowPaging = false;
                 gv.DataSource = (DataTable)Session["MTFCheckOutDetail:dtTotal"];
                 gv.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, gv, this.Response, ref exportFile))
+                if (ExcelUtil.SaveToExcel(fileName, gv, this.Response, out exportFile))
                 {
                     this.WriteClientMessageForAjax(this.Master.Page, Fenreno.BLL.MessageType.Debug, Resources.SelteRiaFace.ExportSuccess);
                     return;

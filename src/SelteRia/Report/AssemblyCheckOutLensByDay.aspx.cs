@@ -116,7 +116,7 @@ namespace SelteRia.Report
                 }
                     strSQL = strSQL + rowFilter;
                     TotalRecordCount = 0;
-                    DataTable dt = rpsManage.QueryLikeCondition(strSQL, pageIndex, pageSize, ref TotalRecordCount);
+                    DataTable dt = rpsManage.QueryLikeCondition(strSQL, pageIndex, pageSize, out TotalRecordCount);
                     Session["AssemblyCheckOutLensByDay:dtTotal"] = rpsManage.ABClearInOutQueryData(strSQL);
                     TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
 
@@ -254,7 +254,7 @@ namespace SelteRia.Report
                 export.DataSource = (DataTable)Session["AssemblyCheckOutLensByDay:dtTotal"];
                 export.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileName, export, Response, ref filePath))
+                if (ExcelUtil.SaveToExcel(fileName, export, Response, out filePath))
                 {
 
                     WriteClientMessageForAjax(Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);

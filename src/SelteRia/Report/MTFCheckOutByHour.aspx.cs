@@ -236,7 +236,7 @@ group by to_char(create_date,'HH24')";
             {
                 string[] images = new string[] { HttpRuntime.AppDomainAppPath + "ReportImages\\" + userID + "_" + numChartLotName };
                 string errMsg = "";
-                if (ExcelUtil.SaveToExcel(fileName, images, this.Response, ref errMsg))
+                if (ExcelUtil.SaveToExcel(fileName, images, this.Response, out errMsg))
                 {
                     this.WriteClientMessageForAjax(Master.Page, MessageType.Alarm, Resources.SelteRiaFace.ExportSuccess);
                 }
