@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace SelteRia.Tests
+{
+    /// <summary>The MTF and assembly check-out lens reports on tests/data/mtf_checkout_by_hour_and_detail.sql and assembly_checkout_lens.sql.</summary>
+    public class CheckOutReportsTests
+    {
+        static async Task<Site> Queried(string page, string date, Dictionary<string, string> values = null)
+        {
+            var site = await Site.LoggedIn();
+            await site.Get("/Report/" + page + ".aspx");
+            await site.Click("ctl00$MainContent$ImgBtnQuery", new(values ?? new()) { ["ctl00$MainContent$txtStartDate"] = date });
+            return site;
+        }
+
+        /// <summary>The chart's points that are not 0, as hour = thousands.</summary>
+        static string[] Points(Site site) =>
+            site.Table("ctl00_MainContent_DataChartLot").Skip(1).Where(p => p[2] != "0").Select(p => p[1] + "=" + p[2]).ToArray();
+
+        [Theory]
+        [InlineData("MTFCheckOutByHour", "MTF每小时出站报表", "2026/02/10", new[] { "20=2.5", "23=1.2", "07=1.5", "19=0.3" })]
+        [InlineData("AssemblyCheckOutLensByHour", "组装镜片每小时出站报表", "2026/02/12", new[] { "21=3.4", "02=2", "10=0.9" })]
+        public async Task ByHourChartsTheShiftDaysThousandsPerHourAndExportsTheChart(string page, string title, string date, string[] points)
+        {
+            var site = await Queried(page, date);
+            Assert.Contains(title, site.Html);
+            Assert.Equal(25, site.Table("ctl00_MainContent_DataChartLot").Count);
+            Assert.Equal(points, Points(site));
+
+            await site.Click("ctl00$MainContent$ImgBtnExport");
+            Assert.Equal(page + ".xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Single(site.Workbook().GetAllPictures());
+        }
+
+        [Fact]
+        public async Task ByHourFiltersByShiftGroupAndAsksForANumericTarget()
+        {
+            var site = await Queried("AssemblyCheckOutLensByHour", "2026/02/12", new() { ["ctl00$MainContent$ddlShiftGroup"] = "丙班" });
+            Assert.Equal(new[] { "21=3.4", "02=0.2" }, Points(site));
+
+            await site.Click("ctl00$MainContent$ImgBtnQuery", new() { ["ctl00$MainContent$TxtTargetValue"] = "abc" });
+            Assert.Contains("目标置请输入数字！", site.Alerts());
+            Assert.Empty(Points(site));
+        }
+
+        // MTFCheckOutDetail: PostgreSQL takes no bare column alias "day" (syntax error at or near "day");
+        // AssemblyCheckOutLens ByDay and Detail: the factory database's function dateshift() is not in PostgreSQL + orafce
+        [Theory]
+        [InlineData("MTFCheckOutDetail", "MTF出站明细报表", "2026/02/10")]
+        [InlineData("AssemblyCheckOutLensByDay", "组装镜片每日出站报表", "2026/02/12")]
+        [InlineData("AssemblyCheckOutLensDetail", "组装镜片出站明细报表", "2026/02/12")]
+        public async Task PagesWhoseSqlPostgreSqlCannotRunOpenAndReportTheFailedQuery(string page, string title, string date)
+        {
+            var site = await Queried(page, date);
+            Assert.Contains(title, site.Html);
+            Assert.Contains("查询失败！", site.Alerts());
+            Assert.DoesNotContain("ctl00_MainContent_gvData", site.Html);
+        }
+    }
+}
