@@ -150,7 +150,7 @@ namespace SelteRia.Report
                 toExcelSQL = strSql;//把SQL记录下来用来导出到Excel
                 TotalRecordCount = 0;
 
-                DataTable dt = rpsManage.QueryLikeCondition(strSql, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(strSql, pageIndex, pageSize, out TotalRecordCount);
 
                 TotalPageCount = (TotalRecordCount % pageSize) == 0 ? (TotalRecordCount / pageSize) : (TotalRecordCount / pageSize) + 1;
                 ucPaging.BindUI(gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
@@ -352,7 +352,7 @@ namespace SelteRia.Report
                     }
                     g.DataSource = dt;
                     g.DataBind();
-                    if (ExcelUtil.SaveToExcel(fileName, g, Response, ref msg))
+                    if (ExcelUtil.SaveToExcel(fileName, g, Response, out msg))
                     {
                         WriteClientMessageForAjax(Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                     }

@@ -138,7 +138,7 @@ namespace SelteRia.Report
                 sqlResults = sqlResults + stor;
                 toExcelSQL = sqlResults;
                 TotalRecordCount = 0;
-                DataTable rptApplyConstDt = rpsManage.QueryLikeCondition(sqlResults, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable rptApplyConstDt = rpsManage.QueryLikeCondition(sqlResults, pageIndex, pageSize, out TotalRecordCount);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
                 ucPaging.BindUI(gvData.ID, rptApplyConstDt, pageIndex, TotalRecordCount, TotalPageCount);
                 if (rptApplyConstDt != null && rptApplyConstDt.Rows.Count > 0)
@@ -339,7 +339,7 @@ namespace SelteRia.Report
                 }
                 grd.DataSource = dt;
                 grd.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, grd, Response, ref msg))
+                if (ExcelUtil.SaveToExcel(fileName, grd, Response, out msg))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Information, SelteRiaFace.ExportSuccess);
                 }

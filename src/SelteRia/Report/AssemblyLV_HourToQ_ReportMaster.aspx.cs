@@ -167,7 +167,7 @@ namespace SelteRia.Report
                 sql = sql + stor;
                 toExcelSQL = sql;
                 this.TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, ref this.TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out this.TotalRecordCount);
 
                 this.TotalPageCount = (TotalRecordCount % pageSize == 0) ? this.TotalRecordCount / pageSize : this.TotalRecordCount / pageSize + 1;
 
@@ -378,7 +378,7 @@ namespace SelteRia.Report
                     }
                     gv.DataSource = dt;
                     gv.DataBind();
-                    if (ExcelUtil.SaveToExcel(fileNameForData, gv, Response, ref message))
+                    if (ExcelUtil.SaveToExcel(fileNameForData, gv, Response, out message))
                     {
                         WriteClientMessageForAjax(Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                     }
@@ -391,7 +391,7 @@ namespace SelteRia.Report
                 {
                     string[] files = { System.Web.HttpRuntime.AppDomainAppPath + "ReportImages\\" + userID + "_" + numChartLotName };
                     string message = "";
-                    if (ExcelUtil.SaveToExcel(fileNameForChart, files, Response, ref message))
+                    if (ExcelUtil.SaveToExcel(fileNameForChart, files, Response, out message))
                     {
                         WriteClientMessageForAjax(Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                     }

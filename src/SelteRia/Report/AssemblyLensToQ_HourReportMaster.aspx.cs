@@ -167,7 +167,7 @@ namespace SelteRia.Report
                 sq += stor;
                 toExcelSQL = sq;
                 this.TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(sq, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sq, pageIndex, pageSize, out TotalRecordCount);
                 // 计算页数
                 TotalPageCount = (TotalRecordCount % pageSize == 0) ? (TotalRecordCount / pageSize) : (TotalRecordCount / pageSize) + 1;
 
@@ -297,7 +297,7 @@ namespace SelteRia.Report
                 }
                 myGrid.DataSource = NoPageBeday_dt;
                 myGrid.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, myGrid, base.Response, ref location))
+                if (ExcelUtil.SaveToExcel(fileName, myGrid, base.Response, out location))
                 {
                     base.WriteClientMessageForAjax(base.Master.Page, MessageType.Information, SelteRiaFace.ExportSuccess);
                 }

@@ -1,0 +1,73 @@
+<%@ Page Title="" Language="C#" MasterPageFile="~/SiteMaster.Master" AutoEventWireup="true" CodeBehind="AssemblyLensToQ_HourReportMaster.aspx.cs" Inherits="SelteRia.Report.AssemblyLensToQ_HourReportMaster" %>
+<%@ Register Src="~/UserControl/GridPagingControl.ascx" TagName="GridPagingControl" TagPrefix="uc1" %>
+<asp:Content ID="BodyContent" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel4" runat="server">
+        <ContentTemplate>
+            <div class="toolbar">
+                <asp:Label ID="lblFunctionTitle" runat="server" CssClass="title"></asp:Label>
+                <asp:ImageButton ID="ImgBtnQuery" runat="server" ImageUrl="~/images/query.gif" ToolTip="查询" OnClick="UpdatePanel1_AJAXRefresh" />
+                <asp:ImageButton ID="ImgBtnExport" runat="server" ImageUrl="~/images/excel.gif" ToolTip="导出Excel" OnClick="ImgBtnExportToExcel" />
+                <asp:ImageButton ID="ImgBtn_Hide_show" runat="server" ImageUrl="~/images/hide_show.gif" ToolTip="隐藏/显示条件" OnClick="UpdatePanel1_AJAXRefresh" />
+                每页
+                <asp:DropDownList ID="ddltopN" runat="server" AutoPostBack="true" OnSelectedIndexChanged="UpdatePanel1_AJAXRefresh">
+                    <asp:ListItem>15</asp:ListItem>
+                    <asp:ListItem>30</asp:ListItem>
+                    <asp:ListItem>50</asp:ListItem>
+                    <asp:ListItem>100</asp:ListItem>
+                </asp:DropDownList>
+            </div>
+            <div id="div_condition" runat="server" class="condition">
+                <asp:Label ID="lblStartDate" runat="server" Text="开始日期"></asp:Label>
+                <asp:TextBox ID="txtStartDate" runat="server"></asp:TextBox>
+                <ajaxToolkit:CalendarExtender ID="CalendarExtender2" runat="server" TargetControlID="txtStartDate" Format="yyyy/MM/dd" />
+                <asp:DropDownList ID="ddlStartTime" runat="server"></asp:DropDownList>
+                <asp:Label ID="lblEndDate" runat="server" Text="结束日期"></asp:Label>
+                <asp:TextBox ID="txtEndDate" runat="server"></asp:TextBox>
+                <ajaxToolkit:CalendarExtender ID="CalendarExtender1" runat="server" TargetControlID="txtEndDate" Format="yyyy/MM/dd" />
+                <asp:DropDownList ID="ddlEndTime" runat="server"></asp:DropDownList>
+                <asp:Label ID="lblTeam" runat="server" Text="班组"></asp:Label>
+                <asp:TextBox ID="txtTeam" runat="server"></asp:TextBox>
+                <asp:Label ID="lblProduct" runat="server" Text="产品"></asp:Label>
+                <asp:DropDownList ID="ddlProduct" runat="server"></asp:DropDownList>
+                <asp:Label ID="lblTargetValue" runat="server" Text="目标值"></asp:Label>
+                <asp:TextBox ID="txtTargetValue" runat="server"></asp:TextBox>
+            </div>
+            <div id="divData" runat="server">
+                <ajaxToolkit:TabContainer ID="TabContainer1" runat="server">
+                    <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="数据">
+                        <ContentTemplate>
+                            <div id="Div1" runat="server">
+                                <asp:GridView ID="gvData" runat="server" AutoGenerateColumns="false" AllowSorting="true"
+                                    OnRowCreated="gvData_RowCreated" OnRowDataBound="gvData_RowDataBound" OnSorting="gvData_Sorting" OnPageIndexChanging="gvData_PageIndexChanging">
+                                    <Columns>
+                                        <asp:BoundField DataField="PERIOD" HeaderText="时段" SortExpression="PERIOD" />
+                                        <asp:BoundField DataField="SHIFTCODE" HeaderText="班组" SortExpression="SHIFTCODE" />
+                                        <asp:BoundField DataField="PRODUCT" HeaderText="产品" SortExpression="PRODUCT" />
+                                        <asp:BoundField DataField="CUSTOMER" HeaderText="客户" SortExpression="CUSTOMER" />
+                                        <asp:BoundField DataField="SHIFT" HeaderText="班别" SortExpression="SHIFT" />
+                                        <asp:BoundField DataField="LENSTOQCOUNT" HeaderText="送Q单数" SortExpression="LENSTOQCOUNT" />
+                                        <asp:BoundField DataField="LENSTOQLOTCOUNT" HeaderText="送Q批数" SortExpression="LENSTOQLOTCOUNT" />
+                                        <asp:BoundField DataField="LENSQTY" HeaderText="送Q数量" SortExpression="LENSQTY" />
+                                    </Columns>
+                                </asp:GridView>
+                                送Q总数量：<asp:Label ID="lblCount" runat="server"></asp:Label>
+                            </div>
+                            <uc1:GridPagingControl ID="ucPaging" runat="server" OnonDataTableMovePaged="UpdatePanel1_AJAXRefresh" />
+                        </ContentTemplate>
+                    </ajaxToolkit:TabPanel>
+                    <ajaxToolkit:TabPanel ID="TabPanel2" runat="server" HeaderText="图表">
+                        <ContentTemplate>
+                            <div id="Div3" runat="server">
+                                <asp:Chart ID="DataChartLot" runat="server" Width="600" Height="300"><ChartAreas><asp:ChartArea Name="ChartArea1" /></ChartAreas></asp:Chart>
+                            </div>
+                        </ContentTemplate>
+                    </ajaxToolkit:TabPanel>
+                </ajaxToolkit:TabContainer>
+            </div>
+        </ContentTemplate>
+        <Triggers>
+            <asp:PostBackTrigger ControlID="ImgBtnExport" />
+        </Triggers>
+    </asp:UpdatePanel>
+    <syncfusion:WaitingPopup ID="WaitingPopup1" runat="server" />
+</asp:Content>
