@@ -180,9 +180,6 @@ ALTER TABLE zz_partno_category_custpn ADD COLUMN IF NOT EXISTS type varchar;
 CREATE TABLE IF NOT EXISTS zz_hr_emp_info ();
 ALTER TABLE zz_hr_emp_info ADD COLUMN IF NOT EXISTS empno varchar;
 ALTER TABLE zz_hr_emp_info ADD COLUMN IF NOT EXISTS deptname varchar;
--- the factory database's function giving a user's department (its body was not kept): the employee's DEPTNAME
-CREATE OR REPLACE FUNCTION fn_get_user_department(varchar) RETURNS varchar LANGUAGE sql
-    AS 'SELECT deptname FROM zz_hr_emp_info WHERE empno = $1';
 CREATE TABLE IF NOT EXISTS zz_assemly_first_qc ();
 ALTER TABLE zz_assemly_first_qc ADD COLUMN IF NOT EXISTS create_date timestamp;
 ALTER TABLE zz_assemly_first_qc ADD COLUMN IF NOT EXISTS matchlabelno varchar;

@@ -5,11 +5,11 @@
 set -euo pipefail
 . "$(dirname "$0")/env.sh"
 "$ROOT/scripts/install.sh"
-dotnet build "$ROOT/src/SelteRia/SelteRia.csproj" -nologo -v q
-mkdir -p "$RUN"
 # the chart pages list the folder "ReportImages\" (their Windows folder) before saving a chart: a folder of
 # that very name here; MSBuild reads that name as "ReportImages/", so that folder must be there too
 mkdir -p "$ROOT/src/SelteRia/ReportImages\\" "$ROOT/src/SelteRia/ReportImages"
+dotnet build "$ROOT/src/SelteRia/SelteRia.csproj" -nologo -v q
+mkdir -p "$RUN"
 
 # PostgreSQL with orafce, search_path as Oracle's names need it
 if [ ! -f "$RUN/pg/PG_VERSION" ]; then

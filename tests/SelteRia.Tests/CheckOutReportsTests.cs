@@ -46,18 +46,32 @@ namespace SelteRia.Tests
             Assert.Empty(Points(site));
         }
 
-        // MTFCheckOutDetail: PostgreSQL takes no bare column alias "day" (syntax error at or near "day");
-        // AssemblyCheckOutLens ByDay and Detail: the factory database's function dateshift() is not in PostgreSQL + orafce
-        [Theory]
-        [InlineData("MTFCheckOutDetail", "MTF出站明细报表", "2026/02/10")]
-        [InlineData("AssemblyCheckOutLensByDay", "组装镜片每日出站报表", "2026/02/12")]
-        [InlineData("AssemblyCheckOutLensDetail", "组装镜片出站明细报表", "2026/02/12")]
-        public async Task PagesWhoseSqlPostgreSqlCannotRunOpenAndReportTheFailedQuery(string page, string title, string date)
+        [Fact]
+        public async Task ByDayTotalsTheShiftDaysCheckOutsPerTypeAndShiftAndExportsThem()
         {
-            var site = await Queried(page, date);
-            Assert.Contains(title, site.Html);
-            Assert.Contains("查询失败！", site.Alerts());
-            Assert.DoesNotContain("ctl00_MainContent_gvData", site.Html);
+            var site = await Queried("AssemblyCheckOutLensByDay", "2026/02/12");
+            var rows = site.Table("ctl00_MainContent_gvData");
+            Assert.Equal(5, rows.Count);
+            Assert.Contains(new[] { "20260212", "AS-A", "N", "3,600" }, rows);
+            Assert.Equal(new[] { "合计", "", "", "6,300" }, rows.Last());
+
+            await site.Click("ctl00$MainContent$ImgBtnExport");
+            Assert.Equal("AssemblyCheckOutLensByDay.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(4, site.Sheet().Count);
+        }
+
+        [Fact]
+        public async Task DetailListsTheShiftDaysCheckOutsWithTheirTotal()
+        {
+            var site = await Queried("AssemblyCheckOutLensDetail", "2026/02/12");
+            var rows = site.Table("ctl00_MainContent_gvData");
+            Assert.Equal(6, rows.Count);
+            Assert.DoesNotContain(rows, r => r.Contains("AL0213-01"));
+            Assert.Equal("6,300", rows.Last()[6]);
+
+            await site.Click("ctl00$MainContent$ImgBtnExport");
+            Assert.Equal("AssemblyCheckOutLensDetail.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(5, site.Sheet().Count);
         }
     }
 }

@@ -6,6 +6,8 @@ INSERT INTO zz_partno_category_pd_pag (partno_category_sid, customers) VALUES ('
 INSERT INTO zz_partno_category_custpn (partno_category_sid, customers, gseo_partno, type) VALUES
 ('T6P1', 'T6CUST', 'T6GSEO-1', 'VCM'), ('T6P1', 'T6CUST', 'T6GSEO-2', 'VCM'), ('T6P2', 'T6CUST2', 'T6GSEO-3', 'VCM');
 INSERT INTO zz_hr_emp_info (empno, deptname) VALUES ('T6E01', 'T6组装一课'), ('T6E02', 'T6组装二课');
+INSERT INTO ad_department (dept_sid, department) VALUES ('T6D1', 'T6组装一课'), ('T6D2', 'T6组装二课');
+INSERT INTO ad_user (account_no, dept_sid) VALUES ('T6E01', 'T6D1'), ('T6E02', 'T6D2');
 
 -- MTF WIP: three lots waiting at MTF1 (120 + 80 + 200 = 400), one already running
 INSERT INTO wp_lot (lot_sid, lot, wo, attribute_01, attribute_02, quantity, status, operation, fun_name, update_user, update_date) VALUES
