@@ -244,6 +244,12 @@ namespace Resources {
             }
         }
         
+        internal static string DealFail {
+            get {
+                return ResourceManager.GetString("DealFail", resourceCulture);
+            }
+        }
+        
         internal static string DefaultFailing {
             get {
                 return ResourceManager.GetString("DefaultFailing", resourceCulture);
@@ -457,6 +463,12 @@ namespace Resources {
         internal static string ListNoSelectItem {
             get {
                 return ResourceManager.GetString("ListNoSelectItem", resourceCulture);
+            }
+        }
+        
+        internal static string LoadDataFail {
+            get {
+                return ResourceManager.GetString("LoadDataFail", resourceCulture);
             }
         }
         

@@ -114,7 +114,7 @@ namespace SelteRia.Report
                     return;
                 sql += rowFilter;
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                 Session["ProductByMTypeQtySummary:dtTotal"] = rpsManage.ABClearInOutQueryData(sql);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
                 if (dt != null)
@@ -237,7 +237,7 @@ namespace SelteRia.Report
                 gvExcel.AllowPaging = false;
                 gvExcel.DataSource = (DataTable)Session["ProductByMTypeQtySummary:dtTotal"];
                 gvExcel.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, imgNames, gvExcel, Response, ref message))
+                if (ExcelUtil.SaveToExcel(fileName, imgNames, gvExcel, Response, out message))
                 {
                     WriteClientMessageForAjax(this.Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -142,7 +142,7 @@ namespace SelteRia.Report
 
                 DataTable dt;
                 TotalRecordCount = Convert.ToInt32(0);
-                dt = rpsManage.QueryLikeCondition(sqlDataString, pageIndex, pageSize, ref TotalRecordCount);
+                dt = rpsManage.QueryLikeCondition(sqlDataString, pageIndex, pageSize, out TotalRecordCount);
 
                 Session["ABCleanOutDetail:dtTotal"] = rpsManage.ABClearInOutQueryData(sqlDataString);
 
@@ -301,7 +301,7 @@ namespace SelteRia.Report
                 gv.AllowPaging = false;
                 gv.DataSource = (DataTable)this.Session["ABCleanOutDetail:dtTotal"];
                 gv.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, gv, this.Response, ref returnMessage))
+                if (ExcelUtil.SaveToExcel(fileName, gv, this.Response, out returnMessage))
                     WriteClientMessageForAjax(Master.Page, MessageType.Success, SelteRiaFace.ExportSuccess);
                 else
                     WriteClientMessageForAjax(Master.Page, MessageType.Success, SelteRiaFace.ExportFail);

@@ -276,7 +276,7 @@ namespace SelteRia.Report
                 gvImprotToExcel.DataSource = (DataTable)this.Session["ABCleanInOutByMType:dtTotal"];
                 gvImprotToExcel.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileName, chartPath, gvImprotToExcel, Response, ref mailPath))
+                if (ExcelUtil.SaveToExcel(fileName, chartPath, gvImprotToExcel, Response, out mailPath))
                 {
                     //导出数据成功
                     WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
