@@ -1,0 +1,52 @@
+using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace SelteRia.Tests
+{
+    /// <summary>Report/ABCleanOutDetail on tests/data/ab_clean_out_detail.sql, and the time window it shares with Report/ABCleanSCRAP.</summary>
+    public class ABCleanOutDetailTests
+    {
+        const string M = "ctl00$MainContent$";
+
+        static async Task<Site> Opened(string page)
+        {
+            var site = await Site.LoggedIn();
+            await site.Get(page);
+            await site.PostBack(M + "txtStartDate", "", new() { [M + "txtStartDate"] = "2026/03/05" });
+            Assert.Equal("2026/03/05", site.FormFields()[M + "txtEndDate"]);   // the end date follows the start date
+            return site;
+        }
+
+        [Fact]
+        public async Task QueryShowsTheDaysPlatesWithTheirCountAndExportsThem()
+        {
+            var site = await Opened("/Report/ABCleanOutDetail.aspx");
+            await site.Click(M + "ImgBtnQuery");
+            var table = site.Table("ctl00_MainContent_gvData");
+            Assert.Equal(5, table.Count);
+            Assert.Contains(new[] { "2026/3/5 21:40:00", "N", "L0305C", "AB7-F71#A", "R03", "K03", "U801" }, table);
+            Assert.Equal(new[] { "合计", "3", "", "", "", "", "" }, table.Last());
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("AB清洗出站明细报表ABCleanOutDetail.xls", WebUtility.UrlDecode(site.Response.Content.Headers.ContentDisposition.FileName));
+            var sheet = site.Sheet();
+            Assert.Equal(new[] { "出站时间", "班别", "批号", "机种番号", "AB版批号", "架号", "出站人员" }, sheet[0]);
+            Assert.Equal(4, sheet.Count);
+        }
+
+        [Theory]
+        [InlineData("/Report/ABCleanOutDetail.aspx", "2026/03/04", "23", "结束时间不能大于开始时间!")]
+        [InlineData("/Report/ABCleanOutDetail.aspx", "2026/03/06", "00", "查询区间不得大于1天!")]
+        [InlineData("/Report/ABCleanSCRAP.aspx", "2026/03/04", "23", "结束时间不能大于开始时间!")]
+        [InlineData("/Report/ABCleanSCRAP.aspx", "2026/03/06", "00", "查询区间不得大于1天!")]
+        public async Task AnEndBeforeTheStartOrOverADayLaterIsRefused(string page, string end, string endHour, string alert)
+        {
+            var site = await Opened(page);
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtEndDate"] = end, [M + "ddlEndTime"] = endHour });
+            Assert.Contains(alert, site.Alerts());
+            Assert.DoesNotContain("ctl00_MainContent_gvData", site.Html);
+        }
+    }
+}

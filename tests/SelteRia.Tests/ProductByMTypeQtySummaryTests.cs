@@ -1,0 +1,22 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace SelteRia.Tests
+{
+    /// <summary>Report/ProductByMTypeQtySummary on tests/data/product_by_mtype_qty_summary.sql.</summary>
+    public class ProductByMTypeQtySummaryTests
+    {
+        [Fact]
+        public async Task QueryShowsEachDaysMachineTypesWithTotals()
+        {
+            const string M = "ctl00$MainContent$";
+            var site = await Site.LoggedIn();
+            await site.Get("/Report/ProductByMTypeQtySummary.aspx");
+            Assert.Contains("机种产量汇总报表", site.Html);
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/10", [M + "txtEndDate"] = "2026/03/11" });
+            Assert.Equal(new[] { "2026/03/10 PM81 150 130 20", "2026/03/10 PM82 200 180 20", "2026/03/11 PM81 0 70 5", "合计  350 380 45" },
+                site.Table("ctl00_MainContent_gvData").Skip(1).Select(r => string.Join(" ", r)).OrderBy(r => r));
+        }
+    }
+}

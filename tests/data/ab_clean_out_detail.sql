@@ -1,0 +1,6 @@
+-- ABCleanOutDetail: three AB plates cleaned out on 2026-03-05, one on the next day
+INSERT INTO zz_abcleanoutdetail_summary (create_date, shift, lot, att02, lot_1, attribute_11, create_user, deptname) VALUES
+('2026-03-05 08:30:00', 'D', 'L0305A', 'AB7-F71#A', 'R01', 'K01', 'U801', 'AB7课'),
+('2026-03-05 09:10:00', 'D', 'L0305B', 'AB7-F72#B', 'R02', 'K02', 'U802', 'AB7课'),
+('2026-03-05 21:40:00', 'N', 'L0305C', 'AB7-F71#A', 'R03', 'K03', 'U801', 'AB7课'),
+('2026-03-06 09:00:00', 'D', 'L0306A', 'AB7-F71#A', 'R04', 'K04', 'U801', 'AB7课');

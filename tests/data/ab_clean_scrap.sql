@@ -1,0 +1,6 @@
+-- ABCleanSCRAP: AB plates scrapped on 2026-03-07 (two at the same second, summed), one on the next day
+INSERT INTO zz_ab_clean_scrap_summary (create_date, shift, create_user, fh, mtype, lot, ptype, holes, reason) VALUES
+('2026-03-07 10:15:00', 'D', 'U803', 'F71', 'AB7', 'S0307A', 'A', 2, '刮伤'),
+('2026-03-07 10:15:00', 'D', 'U803', 'F71', 'AB7', 'S0307A', 'A', 3, '刮伤'),
+('2026-03-07 22:05:00', 'N', 'U804', 'F72', 'AB7', 'S0307B', 'B', 1, '脏污'),
+('2026-03-08 10:00:00', 'D', 'U803', 'F71', 'AB7', 'S0308A', 'A', 9, '刮伤');
