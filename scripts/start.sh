@@ -5,8 +5,10 @@
 set -euo pipefail
 . "$(dirname "$0")/env.sh"
 "$ROOT/scripts/install.sh"
+rmdir "$ROOT/src/SelteRia/ReportImages\\" 2>/dev/null || true   # MSBuild cannot glob past that folder: it is there only while the site runs
 dotnet build "$ROOT/src/SelteRia/SelteRia.csproj" -nologo -v q
 mkdir -p "$RUN"
+mkdir -p "$ROOT/src/SelteRia/ReportImages\\"   # the chart pages list "ReportImages\" (their Windows folder) before saving a chart: a folder of that name here
 
 # PostgreSQL with orafce, search_path as Oracle's names need it
 if [ ! -f "$RUN/pg/PG_VERSION" ]; then

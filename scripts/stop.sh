@@ -10,4 +10,5 @@ for name in site menu; do
   fi
 done
 [ -f "$RUN/pg/PG_VERSION" ] && as_pg "$PG_BIN/pg_ctl" -D "$RUN/pg" -w stop >/dev/null 2>&1
+rmdir "$ROOT/src/SelteRia/ReportImages\\" 2>/dev/null   # see start.sh
 exit 0
