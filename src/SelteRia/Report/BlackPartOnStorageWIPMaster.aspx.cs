@@ -146,7 +146,7 @@ namespace SelteRia.Report
 
                 toExcelSQL = SQL;
                 TotalRecordCount = 0;
-                DataTable dtResult = rpsManage.QueryLikeCondition(SQL, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dtResult = rpsManage.QueryLikeCondition(SQL, pageIndex, pageSize, out TotalRecordCount);
 
                 TotalPageCount = (TotalRecordCount % pageSize) == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
                 ucPaging.BindUI(gvData.ID, dtResult, pageIndex, TotalRecordCount, TotalPageCount);
@@ -359,7 +359,7 @@ namespace SelteRia.Report
                     }
                     GridViewToAssist.DataSource = QueryTable;
                     GridViewToAssist.DataBind();
-                    if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileNameForData, GridViewToAssist, Response, ref Message))
+                    if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileNameForData, GridViewToAssist, Response, out Message))
                     {
                         this.WriteClientMessageForAjax(this.Master.Page, MessageType.Information, Resources.SelteRiaFace.ExportSuccess);
                     }

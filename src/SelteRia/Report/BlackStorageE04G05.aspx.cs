@@ -129,7 +129,7 @@ namespace SelteRia.Report
                 else
                     sqlDataString = sqlDataString + rowFilter;
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(sqlDataString, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sqlDataString, pageIndex, pageSize, out TotalRecordCount);
                 Session["BlackStorageE04G05:dtTotal"] = rpsManage.ABClearInOutQueryData(sqlDataString);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : (TotalRecordCount / pageSize) + 1;
                 ucPaging.BindUI(gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
@@ -278,7 +278,7 @@ namespace SelteRia.Report
                 gvData.AllowPaging = false;
                 gvData.DataSource = (DataTable)Session["BlackStorageE04G05:dtTotal"];
                 gvData.DataBind();
-                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, gvData, Response, ref fPath))
+                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, gvData, Response, out fPath))
                 {
                     WriteClientMessageForAjax(this.Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                 }

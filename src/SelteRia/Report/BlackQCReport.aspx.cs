@@ -96,7 +96,7 @@ namespace SelteRia.Report
                 TotalRecordCount = 0;
                 //添加查询全部数据的语句
                 System.Data.DataTable dt;
-                dt = rpsManage.QueryLikeCondition(sqlString, pageIndex, pageSize, ref TotalRecordCount);
+                dt = rpsManage.QueryLikeCondition(sqlString, pageIndex, pageSize, out TotalRecordCount);
 
                 this.Session["BlackQCReport:dtTotal"] = rpsManage.ABClearInOutQueryData(sqlString);
 
@@ -284,7 +284,7 @@ namespace SelteRia.Report
                 gridView.AllowPaging = false;
                 gridView.DataSource = (DataTable)Session["BlackQCReport:dtTotal"];
                 gridView.DataBind();
-                if (Fenreno.BLL.ExcelUtil.SaveToExcel(this.fileName, gridView, this.Response, ref path))
+                if (Fenreno.BLL.ExcelUtil.SaveToExcel(this.fileName, gridView, this.Response, out path))
                 {                  
                     this.WriteClientMessageForAjax(base.Master.Page, Fenreno.BLL.MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                 }

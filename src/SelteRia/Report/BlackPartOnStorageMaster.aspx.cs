@@ -14,7 +14,6 @@ using System.Web.UI.DataVisualization.Charting;
 using System.Drawing;
 using FenrenoExtendion.Common;
 using Syncfusion.Web.UI.WebControls.Shared;
-using Fenreno.BLL.Model;
 
 
 namespace SelteRia.Report

@@ -149,7 +149,7 @@ namespace SelteRia.Report
                     strQuery = strQuery + rowFilter;
 
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(strQuery, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(strQuery, pageIndex, pageSize, out TotalRecordCount);
                 Session["BlackPartQCCheck:dtTotal"] = rpsManage.ABClearInOutQueryData(strQuery);
                 TotalPageCount = (TotalRecordCount % pageSize == 0) ? (TotalRecordCount / pageSize) : (TotalRecordCount / pageSize + 1);
                 if (dt != null)
@@ -240,7 +240,7 @@ namespace SelteRia.Report
                 gv.AllowPaging = false;
                 gv.DataSource = (DataTable)Session["BlackPartQCCheck:dtTotal"];
                 gv.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, gv, Response, ref Path))
+                if (ExcelUtil.SaveToExcel(fileName, gv, Response, out Path))
                 {
                     WriteClientMessageForAjax(Master.Page, Fenreno.BLL.MessageType.Information, Resources.SelteRiaFace.ExportSuccess);
                 }
