@@ -165,7 +165,7 @@ namespace SelteRia.Report
                 sql += stor;
                 MTFToExcel = sql;
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
                 ucPaging.BindUI(gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
                 if (dt != null && dt.Rows.Count > 0)
@@ -216,7 +216,7 @@ namespace SelteRia.Report
                     sql += assemblySort;
                     AssemblyToExcel = sql;
                     TotalRecordCount = 0; ;
-                    DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, ref TotalRecordCount);
+                    DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                     TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
                     ucPaging1.BindUI(assemblyData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
                     if (dt != null && dt.Rows.Count > 0)
@@ -250,7 +250,7 @@ namespace SelteRia.Report
                     sql += lotSort;
                     LotToExcel = sql;
                     TotalRecordCount = 0; ;
-                    DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, ref TotalRecordCount);
+                    DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                     TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
                     ucPaging2.BindUI(lotData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
                     if (dt != null && dt.Rows.Count > 0)
@@ -542,7 +542,7 @@ namespace SelteRia.Report
                     }
                     gv.DataSource = src;
                     gv.DataBind();
-                    if (ExcelUtil.SaveToExcel(fileName, gv, base.Response, ref FileFullName))
+                    if (ExcelUtil.SaveToExcel(fileName, gv, base.Response, out FileFullName))
                     {
                         WriteClientMessageForAjax(Master.Page, MessageType.Infomation, SelteRiaFace.ExportSuccess);
                     }

@@ -127,7 +127,7 @@ namespace SelteRia.Report
                 if (strCondition == null) return;
                 strCondition += rowFilter;
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(strCondition, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(strCondition, pageIndex, pageSize, out TotalRecordCount);
                 Session["WhitePartMatchStorageDetail:dtTotal"] = rpsManage.ABClearInOutQueryData(strCondition);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
 
@@ -277,7 +277,7 @@ lot2 ";
                 gvExport.AllowPaging = false;
                 gvExport.DataSource = (DataTable)Session["WhitePartMatchStorageDetail:dtTotal"];
                 gvExport.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, gvExport, Response, ref path))
+                if (ExcelUtil.SaveToExcel(fileName, gvExport, Response, out path))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Notice, SelteRiaFace.ExportSuccess);
                 }

@@ -99,7 +99,7 @@ namespace SelteRia.Report
 
                 SQLStr = SQLStr + rowFilter;
                 this.TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(SQLStr, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(SQLStr, pageIndex, pageSize, out TotalRecordCount);
 
                 this.Session["WhitePartMatchStorageByDay:dtTotal"] = rpsManage.ABClearInOutQueryData(SQLStr); 
 
@@ -222,7 +222,7 @@ and create_date < to_date('" + _toDate + @"','yyyy/MM/dd hh24:mi:ss')   and shif
               
                 _gv.DataSource = (DataTable)Session["WhitePartMatchStorageByDay:dtTotal"];
                 _gv.DataBind();
-                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, _gv, Response, ref iniPath))
+                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, _gv, Response, out iniPath))
                 {                 
                     base.WriteClientMessageForAjax(Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                 }

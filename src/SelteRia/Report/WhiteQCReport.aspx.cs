@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using Fenreno.BLL;   
 using SelteRia;
 using FenrenoExtendion.Common;
-using FenrenoExtendion.VO;
 namespace SelteRia.Report
 {
     public partial class WhiteQCReport : PageBase
@@ -120,7 +119,7 @@ namespace SelteRia.Report
                 SelectSQL += rowFilter;
                 this.TotalRecordCount = 0;
 
-                DataTable dt = rpsManage.QueryLikeCondition(SelectSQL, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(SelectSQL, pageIndex, pageSize, out TotalRecordCount);
                 this.Session["WhiteQCReport:dtTotal"] = rpsManage.ABClearInOutQueryData(SelectSQL);
 
                 
@@ -354,7 +353,7 @@ namespace SelteRia.Report
            
             excelGridView.DataBind();
             //有資料restult = true
-            if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, excelGridView, base.Response, ref excelPath))
+            if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, excelGridView, base.Response, out excelPath))
             {
                
                 base.WriteClientMessageForAjax(base.Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
