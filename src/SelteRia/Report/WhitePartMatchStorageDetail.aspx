@@ -1,0 +1,132 @@
+<%@ Page Title="" Language="C#" MasterPageFile="~/SiteMaster.Master" AutoEventWireup="true" CodeBehind="WhitePartMatchStorageDetail.aspx.cs" Inherits="SelteRia.Report.WhitePartMatchStorageDetail" %>
+<%@ Register Src="~/UserControl/GridPagingControl.ascx" TagName="GridPagingControl" TagPrefix="uc1" %>
+<asp:Content ID="BodyContent" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:UpdatePanel ID="UpdatePanel4" runat="server">
+        <ContentTemplate>
+            <div class="toolbar">
+                <asp:Label ID="lblFunctionTitle" runat="server" CssClass="title"></asp:Label>
+                <asp:ImageButton ID="ImgBtnQuery" runat="server" ImageUrl="~/images/query.gif" ToolTip="查询" OnClick="UpdatePanel1_AJAXRefresh" />
+                <asp:ImageButton ID="ImgBtnExport" runat="server" ImageUrl="~/images/excel.gif" ToolTip="导出Excel" OnClick="ImgBtnExportToExcel" />
+                <asp:ImageButton ID="ImgBtn_Hide_show" runat="server" ImageUrl="~/images/hide_show.gif" ToolTip="隐藏/显示条件" OnClick="UpdatePanel1_AJAXRefresh" />
+                每页
+                <asp:DropDownList ID="ddltopN" runat="server" AutoPostBack="true" OnSelectedIndexChanged="UpdatePanel1_AJAXRefresh">
+                    <asp:ListItem>15</asp:ListItem>
+                    <asp:ListItem>30</asp:ListItem>
+                    <asp:ListItem>50</asp:ListItem>
+                    <asp:ListItem>100</asp:ListItem>
+                </asp:DropDownList>
+            </div>
+            <div id="div_condition" runat="server" class="condition">
+                <asp:Label ID="lbstartdate" runat="server" Text="开始日期"></asp:Label>
+                <asp:TextBox ID="txtStartDate" runat="server" AutoPostBack="true" OnTextChanged="UpdatePanel1_AJAXRefresh"></asp:TextBox>
+                <ajaxToolkit:CalendarExtender ID="CalendarExtender1" runat="server" TargetControlID="txtStartDate" Format="yyyy/MM/dd" />
+                <asp:DropDownList ID="ddlStartTime" runat="server">
+                    <asp:ListItem Selected="True">00</asp:ListItem>
+                    <asp:ListItem>01</asp:ListItem>
+                    <asp:ListItem>02</asp:ListItem>
+                    <asp:ListItem>03</asp:ListItem>
+                    <asp:ListItem>04</asp:ListItem>
+                    <asp:ListItem>05</asp:ListItem>
+                    <asp:ListItem>06</asp:ListItem>
+                    <asp:ListItem>07</asp:ListItem>
+                    <asp:ListItem>08</asp:ListItem>
+                    <asp:ListItem>09</asp:ListItem>
+                    <asp:ListItem>10</asp:ListItem>
+                    <asp:ListItem>11</asp:ListItem>
+                    <asp:ListItem>12</asp:ListItem>
+                    <asp:ListItem>13</asp:ListItem>
+                    <asp:ListItem>14</asp:ListItem>
+                    <asp:ListItem>15</asp:ListItem>
+                    <asp:ListItem>16</asp:ListItem>
+                    <asp:ListItem>17</asp:ListItem>
+                    <asp:ListItem>18</asp:ListItem>
+                    <asp:ListItem>19</asp:ListItem>
+                    <asp:ListItem>20</asp:ListItem>
+                    <asp:ListItem>21</asp:ListItem>
+                    <asp:ListItem>22</asp:ListItem>
+                    <asp:ListItem>23</asp:ListItem>
+                </asp:DropDownList>
+                <asp:Label ID="lblenddate" runat="server" Text="结束日期"></asp:Label>
+                <asp:TextBox ID="txtEndDate" runat="server"></asp:TextBox>
+                <ajaxToolkit:CalendarExtender ID="CalendarExtender2" runat="server" TargetControlID="txtEndDate" Format="yyyy/MM/dd" />
+                <asp:DropDownList ID="ddlEndTime" runat="server">
+                    <asp:ListItem>00</asp:ListItem>
+                    <asp:ListItem>01</asp:ListItem>
+                    <asp:ListItem>02</asp:ListItem>
+                    <asp:ListItem>03</asp:ListItem>
+                    <asp:ListItem>04</asp:ListItem>
+                    <asp:ListItem>05</asp:ListItem>
+                    <asp:ListItem>06</asp:ListItem>
+                    <asp:ListItem>07</asp:ListItem>
+                    <asp:ListItem>08</asp:ListItem>
+                    <asp:ListItem>09</asp:ListItem>
+                    <asp:ListItem>10</asp:ListItem>
+                    <asp:ListItem>11</asp:ListItem>
+                    <asp:ListItem>12</asp:ListItem>
+                    <asp:ListItem>13</asp:ListItem>
+                    <asp:ListItem>14</asp:ListItem>
+                    <asp:ListItem>15</asp:ListItem>
+                    <asp:ListItem>16</asp:ListItem>
+                    <asp:ListItem>17</asp:ListItem>
+                    <asp:ListItem>18</asp:ListItem>
+                    <asp:ListItem>19</asp:ListItem>
+                    <asp:ListItem>20</asp:ListItem>
+                    <asp:ListItem>21</asp:ListItem>
+                    <asp:ListItem>22</asp:ListItem>
+                    <asp:ListItem Selected="True">23</asp:ListItem>
+                </asp:DropDownList>
+                <asp:Label ID="lblInStoragePersonNo" runat="server" Text="入库人员"></asp:Label>
+                <asp:TextBox ID="txtInStoragePersonNo" runat="server"></asp:TextBox>
+                <asp:Label ID="Label1" runat="server" Text="班组"></asp:Label>
+                <asp:DropDownList ID="ddlShiftGroup" runat="server"></asp:DropDownList>
+                <asp:Label ID="lblEqpType" runat="server" Text="机种"></asp:Label>
+                <asp:DropDownList ID="ddlEqpType" runat="server"></asp:DropDownList>
+                <asp:Label ID="lblCustSpec" runat="server" Text="客户规格"></asp:Label>
+                <asp:TextBox ID="txtCustSpec" runat="server"></asp:TextBox>
+                <asp:Label ID="lblMoldNo" runat="server" Text="模号"></asp:Label>
+                <asp:TextBox ID="txtMoldNo" runat="server"></asp:TextBox>
+                <asp:Label ID="lblMatch" runat="server" Text="配对码"></asp:Label>
+                <asp:TextBox ID="txtMatch" runat="server"></asp:TextBox>
+                <asp:Label ID="lblCavityNo" runat="server" Text="穴号"></asp:Label>
+                <asp:TextBox ID="txtCavityNo" runat="server"></asp:TextBox>
+                <asp:Label ID="lblMatch0" runat="server" Text="大传票"></asp:Label>
+                <asp:TextBox ID="txtDaCP_NO" runat="server"></asp:TextBox>
+                <asp:Label ID="Label2" runat="server" Text="班别"></asp:Label>
+                <asp:DropDownList ID="dllShift" runat="server">
+                    <asp:ListItem Value="%">全部</asp:ListItem>
+                    <asp:ListItem Value="D">白班</asp:ListItem>
+                    <asp:ListItem Value="N">夜班</asp:ListItem>
+                </asp:DropDownList>
+            </div>
+            <div id="divData" runat="server">
+                <ajaxToolkit:TabContainer ID="TabContainer1" runat="server">
+                    <ajaxToolkit:TabPanel ID="TabPanel1" runat="server" HeaderText="数据">
+                        <ContentTemplate>
+                            <div id="Div1" runat="server">
+                                <asp:GridView ID="gvData" runat="server" AutoGenerateColumns="false" AllowSorting="true" ShowFooter="true"
+                                    OnRowCreated="gvData_RowCreated" OnRowDataBound="gvData_RowDataBound" OnSorting="gvData_Sorting" OnPageIndexChanging="gvData_PageIndexChanging">
+                                    <Columns>
+                                        <asp:BoundField DataField="time" HeaderText="时间" SortExpression="time" />
+                                        <asp:BoundField DataField="shiftgroup" HeaderText="班组" SortExpression="shiftgroup" />
+                                        <asp:BoundField DataField="shift" HeaderText="班别" SortExpression="shift" />
+                                        <asp:BoundField DataField="matchinetype" HeaderText="机种" SortExpression="matchinetype" />
+                                        <asp:BoundField DataField="stockuser" HeaderText="入库人员" SortExpression="stockuser" />
+                                        <asp:BoundField DataField="matchcode" HeaderText="配对码" SortExpression="matchcode" />
+                                        <asp:BoundField DataField="cust_spec" HeaderText="客户规格" SortExpression="cust_spec" />
+                                        <asp:BoundField DataField="lot2" HeaderText="大传票" SortExpression="lot2" />
+                                        <asp:BoundField DataField="qty" HeaderText="入库数量" SortExpression="qty" />
+                                    </Columns>
+                                </asp:GridView>
+                            </div>
+                            <uc1:GridPagingControl ID="ucPaging" runat="server" OnonDataTableMovePaged="UpdatePanel1_AJAXRefresh" />
+                        </ContentTemplate>
+                    </ajaxToolkit:TabPanel>
+                </ajaxToolkit:TabContainer>
+            </div>
+        </ContentTemplate>
+        <Triggers>
+            <asp:PostBackTrigger ControlID="ImgBtnExport" />
+        </Triggers>
+    </asp:UpdatePanel>
+    <syncfusion:WaitingPopup ID="WaitingPopup1" runat="server" />
+</asp:Content>

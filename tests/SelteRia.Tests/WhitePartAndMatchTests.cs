@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace SelteRia.Tests
+{
+    /// <summary>The white part and match reports on tests/data/white_part_match.sql, white_qc_report.sql,
+    /// match_single_wip.sql and match_label_resume.sql.</summary>
+    public class WhitePartAndMatchTests
+    {
+        const string M = "ctl00$MainContent$", C = "ctl00_MainContent_";
+
+        static async Task<Site> Opened(string page)
+        {
+            var site = await Site.LoggedIn();
+            await site.Get(page);
+            return site;
+        }
+
+        [Fact]
+        public async Task PerHourChartShowsTheHoursQuantitiesInThousandsAndExportsIt()
+        {
+            var site = await Opened("/Report/WhitePartMatchQueryPerHour.aspx");
+            Assert.Contains("白件配对每小时报表", site.Html);
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17", [M + "txtEndDate"] = "2026/03/17" });
+            var points = site.Table(C + "DataChartLot").Skip(1).ToList();
+            Assert.Equal(24, points.Count);
+            Assert.Equal(new[] { "产出数量", "08", "1.5" }, points[8]);
+            Assert.Equal(new[] { "2.4", "0.8" }, new[] { points[13][2], points[21][2] });
+            Assert.Equal(21, points.Count(p => p[2] == "0"));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("WhitePartMatchQueryPerHour.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Single(site.Workbook().GetAllPictures());
+        }
+
+        [Theory]
+        [InlineData("/Report/WhitePartMatchQueryPerHour.aspx", "2026/03/17", "10", "09", "结束时间不能大于开始时间!")]
+        [InlineData("/Report/WhitePartMatchQueryPerHour.aspx", "2026/03/18", "10", "11", "查询区间不得大于1天!")]
+        [InlineData("/Report/WhitePartMatchStorageDetail.aspx", "2026/03/17", "10", "09", "结束时间不能大于开始时间!")]
+        [InlineData("/Report/WhitePartMatchStorageDetail.aspx", "2026/03/18", "10", "11", "查询区间不得大于1天!")]
+        public async Task TheHourRangeMustRunForwardAndSpanAtMostADay(string page, string endDate, string fromHour, string toHour, string alert)
+        {
+            var site = await Opened(page);
+            await site.PostBack(M + "txtStartDate", "", new() { [M + "txtStartDate"] = "2026/03/17" });   // as the date box's auto postback: the end date follows
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtEndDate"] = endDate, [M + "ddlStartTime"] = fromHour, [M + "ddlEndTime"] = toHour });
+            Assert.Contains(alert, site.Alerts());
+        }
+
+        [Fact]
+        public async Task PerHourTargetValueMustBeANumber()
+        {
+            var site = await Opened("/Report/WhitePartMatchQueryPerHour.aspx");
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17", [M + "txtEndDate"] = "2026/03/17", [M + "TxtTargetValue"] = "x" });
+            Assert.Contains("目标置请输入数字！", site.Alerts());
+        }
+
+        // Their SQL names a column with the bare alias "day", which PostgreSQL does not parse: the query reports its failure.
+        [Theory]
+        [InlineData("/Report/WhitePartMatchStorageByDay.aspx", "白件配对每日库存报表", "WPM-A")]
+        [InlineData("/Report/WhitePartMatchStorageDetail.aspx", "白件配对库存明细报表", "WPM-B")]
+        [InlineData("/Report/MatchSingleWIP.aspx", "配对单颗在制报表", "MSW-A")]
+        public async Task PagesWithADayAliasOpenWithTheirConditionsButTheQueryFails(string page, string title, string type)
+        {
+            var site = await Opened(page);
+            Assert.Contains(title, site.Html);
+            Assert.Contains("<option value=\"" + type + "\">", site.Html);
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17" });
+            Assert.Contains("查询失败！", site.Alerts());
+        }
+
+        [Fact]
+        public async Task WhiteQCShowsTheShiftDaysMachinesWithRatesAndTotalsAndExportsThem()
+        {
+            var site = await Opened("/Report/WhiteQCReport.aspx");
+            Assert.Contains("白件QC报表", site.Html);
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17" });
+            var rows = site.Table(C + "gvData");
+            Assert.Equal(4, rows.Count);
+            Assert.Equal(new[] { "WQ01", "WQA-F100*8M1", "白料", "36", "100", "8", "6", "9,280", "6,975", "7.0", "0.8", "0.1", "10", "20", "50", "3", "D", "新" },
+                rows.Single(r => r[0] == "WQ01"));
+            var cycle0 = rows.Single(r => r[0] == "WQ02");   // a cycle of 0 gives 0 for what is due and the rates
+            Assert.Equal(new[] { "0", "0", "500", "0.0" }, new[] { cycle0[6], cycle0[7], cycle0[8], cycle0[9] });
+            Assert.Equal(new[] { "合计", "", "", "", "", "12", "6", "9,280", "7,475", "", "", "", "15", "25", "60", "4", "", "" }, rows[3]);
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("WhiteQCReport.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            var sheet = site.Sheet();
+            Assert.Equal(3, sheet.Count);
+            Assert.Equal("实剪总片量", sheet[0][8]);
+            Assert.Equal("500", sheet.Single(r => r[0] == "WQ02")[8]);
+        }
+
+        [Fact]
+        public async Task MatchLabelAsksForAWellFormedLabel()
+        {
+            var site = await Opened("/Report/MatchLabelResumeReportMaster.aspx");
+            Assert.Contains("AS-09 大传票履历查询", site.Html);
+            await site.Click(M + "ImgBtnQuery");
+            Assert.Contains("请输入大传票！", site.Alerts());
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtMatchNO"] = "MZ10000202603170" });
+            Assert.Contains("输入的大传票格式不正确！", site.Alerts());
+        }
+
+        // The totals select FROM a subquery without an alias, which PostgreSQL 15 refuses: the labels stay empty and the error is shown.
+        [Fact]
+        public async Task MatchLabelTabsShowItsFirstQCsAssemblyAndLensesAndExportTheActiveOne()
+        {
+            var site = await Opened("/Report/MatchLabelResumeReportMaster.aspx");
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtMatchNO"] = "MZ1000020260317001" });
+            Assert.Contains("42601: subquery in FROM must have an alias", site.Alerts());
+            var qc = site.Table(C + "gvData").Skip(1).ToList();
+            Assert.Equal(new[] { "2026/3/17 9:00:00", "MZ1000020260317001", "MC-77", "AS01", "E2001", "张三", "50", "0.95", "0.96", "48", "2", "OK" }, qc[0]);
+            Assert.Equal(new[] { "AS02", "李四", "4" }, new[] { qc[1][3], qc[1][5], qc[1][10] });
+
+            await site.PostBack(M + "TabContainer1", "1");
+            await site.Click(M + "ImgBtnQuery");
+            Assert.Equal(new[] { "AL-01", "MC-77", "AS09", "E2003", "王五", "2026/3/17 12:00:00", "90", "MTF01", "E2001", "张三", "88", "85", "Finish" },
+                site.Table(C + "assemblyData")[1]);
+
+            await site.PostBack(M + "TabContainer1", "2");
+            await site.Click(M + "ImgBtnQuery");
+            var lenses = site.Table(C + "lotData").Skip(1).ToList();
+            Assert.Equal(new[] { "B-0001", "PN-B1", "BM03", "100", "2026/3/17 8:10:00", "CT01", "2026/3/16 10:00:00", "CUT09", "2026/3/15 8:00:00" }, lenses[0]);
+            Assert.Equal(new[] { "W-0001", "", "WM05", "120", "2026/3/17 8:20:00", "", "", "WCUT01", "2026/3/15 10:00:00" }, lenses[1]);
+            Assert.Contains("id=\"ctl00_MainContent_lblLensQty\">120<", site.Html);
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("MatchLabelResumeReportMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(new[] { "镜片批号", "W-0001" }, new[] { site.Sheet()[0][0], site.Sheet()[2][0] });
+        }
+    }
+}
