@@ -262,11 +262,6 @@ ALTER TABLE zz_vcm_to_q_summary ADD COLUMN IF NOT EXISTS qc_no varchar;
 ALTER TABLE zz_vcm_to_q_summary ADD COLUMN IF NOT EXISTS lot varchar;
 ALTER TABLE zz_vcm_to_q_summary ADD COLUMN IF NOT EXISTS lvtoqqty integer;
 -- Reports: AB clean and product by M type: ABClearInOut, ABClearInOutByMType, ABCleanOutDetail, ABCleanSCRAP, ProductByMTypeQtySummary
--- dateshift(d): stand-in for the factory database's own function, 'yyyymmdd' of the shift day and the shift
--- (D 08:00-20:00, N 20:00-08:00 counted to the next day, as the pages' "from the day before 20:00" windows read)
-CREATE OR REPLACE FUNCTION dateshift(d timestamp) RETURNS varchar AS $$
-    SELECT to_char(d + interval '4 hours', 'YYYYMMDD') || CASE WHEN extract(hour FROM d) BETWEEN 8 AND 19 THEN 'D' ELSE 'N' END
-$$ LANGUAGE sql IMMUTABLE;
 CREATE TABLE IF NOT EXISTS zz_ab_clean_summary ();
 ALTER TABLE zz_ab_clean_summary ADD COLUMN IF NOT EXISTS create_date timestamp;
 ALTER TABLE zz_ab_clean_summary ADD COLUMN IF NOT EXISTS partno_type varchar;
@@ -429,10 +424,6 @@ ALTER TABLE wp_lot_hist_value ADD COLUMN IF NOT EXISTS new_value varchar;
 CREATE TABLE IF NOT EXISTS ad_user ();
 ALTER TABLE ad_user ADD COLUMN IF NOT EXISTS account_no varchar;
 ALTER TABLE ad_user ADD COLUMN IF NOT EXISTS user_name varchar;
--- The factory database's own functions the page SQL calls (not Oracle's, so not in orafce):
--- dateshift(d): the shift day yyyymmdd and the shift, D 08:00-20:00, N 20:00-08:00 counted to the day it ends on
-CREATE OR REPLACE FUNCTION dateshift(d timestamp) RETURNS varchar LANGUAGE sql AS
-$$ SELECT to_char(d + interval '4 hours', 'yyyymmdd') || CASE WHEN extract(hour FROM d) BETWEEN 8 AND 19 THEN 'D' ELSE 'N' END $$;
--- fn_get_user_name(account): the user's name
+-- fn_get_user_name(account): the factory database's function giving the user's name
 CREATE OR REPLACE FUNCTION fn_get_user_name(account varchar) RETURNS varchar LANGUAGE sql AS
 $$ SELECT user_name FROM ad_user WHERE account_no = account $$;
