@@ -153,5 +153,33 @@ namespace SelteRia.Tests
             Assert.Contains(partName, Options(site, "ddlBlackPartName"));
             Assert.Contains("日期必须输入！", site.Alerts());
         }
+
+        [Fact]
+        public async Task QCCheckTotalsTheShiftDaysChecksPerPartAndExportsThem()
+        {
+            var site = await Queried("/Report/BlackPartQCCheck.aspx", new() { ["txtStartDate"] = "2026/02/10" });
+            Assert.Equal(new[] {
+                new[] { "日期", "黑料品名", "包装数", "批次数量", "检出数", "班别" },
+                new[] { "20260210", "BKQ-01", "4", "2,000", "3", "D" },
+                new[] { "20260210", "BKQ-02", "2", "1,000", "1", "D" },
+                new[] { "合计", "", "6", "3,000", "4", "" } }, site.Table(Grid));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("BlackPartQCCheck.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(3, site.Sheet().Count);
+        }
+
+        [Fact]
+        public async Task QCReportShowsTheMachinesCuttingWithItsRatesAndTotals()
+        {
+            var site = await Queried("/Report/BlackQCReport.aspx", new() { ["txtStartDate"] = "2026/02/10" });
+            var rows = site.Table(Grid);
+            Assert.Equal(new[] { "BQ-M01", "BKA1-MA", "LH-A1", "30", "90", "8", "7", "10,074", "9,000" }, rows[1].Take(9));
+            Assert.Equal(new[] { "合计", "", "", "", "", "12", "11", "13,639", "12,000" }, rows[3].Take(9));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("BlackQCReport.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(3, site.Sheet().Count);
+        }
     }
 }

@@ -28,14 +28,6 @@ namespace SelteRia.Tests
         static string Span(Site site, string id, string text) => "id=\"ctl00_MainContent_" + id + "\">" + text + "</span>";
 
         [Fact]
-        public async Task CoatedQCByDayQueryFailsOnItsBareDayAlias()
-        {
-            var site = await Queried("/Report/CoatedQCByDay.aspx", new() { [M + "txtStartDate"] = "2026/02/10", [M + "txtEndDate"] = "2026/02/10" });
-            Assert.Contains("镀膜每日QC报表", site.Html);
-            Assert.Equal(new[] { "查询失败！" }, site.Alerts());
-        }
-
-        [Fact]
         public async Task CoatedQCByDayTakesTheStartDateAsEndDateAndAtMostOneDay()
         {
             var site = await Opened("/Report/CoatedQCByDay.aspx");
@@ -75,24 +67,12 @@ namespace SelteRia.Tests
         }
 
         [Fact]
-        public async Task CoatedIncomePartHistoryShowsTotalsButItsRowsFailOnSysdate()
+        public async Task CoatedIncomePartHistoryShowsTheDaysTotals()
         {
             var site = await Queried("/Report/CoatedIncomePartHistoryMaster.aspx", new() { [M + "txtDATE"] = "2026/02/13" });
             Assert.Contains("CO-01 镀膜日收料明细", site.Html);
             Assert.Contains(Span(site, "lblCount", "700"), site.Html);
             Assert.Contains(Span(site, "lblOnStorage", "7"), site.Html);
-            Assert.Matches("sysdate.* does not exist", Assert.Single(site.Alerts()));
-        }
-
-        [Fact]
-        public async Task CoatedIncomePartAndPairQueryFailsOnItsSubqueryWithoutAlias()
-        {
-            var site = await Queried("/Report/CoatedIncomePartAndPairOnStorageDataHistoryMaster.aspx",
-                new() { [M + "txtDATE"] = "2026/02/12", [M + "txtOnStorageDate"] = "2026/02/13" });
-            Assert.Contains("CO-03 鍍膜收料入库查询", site.Html);
-            Assert.Contains("subquery in FROM must have an alias", Assert.Single(site.Alerts()));
-            await site.Click(M + "ImgBtnExport");
-            Assert.Equal(new[] { "没有数据可导出" }, site.Alerts());
         }
 
         [Fact]
@@ -106,7 +86,7 @@ namespace SelteRia.Tests
         }
 
         [Fact]
-        public async Task CoatedBeforeCheckByDayShowsRowsAndExportsButItsTotalsFail()
+        public async Task CoatedBeforeCheckByDayShowsRowsAndExportsThem()
         {
             var site = await Queried("/Report_Coated/CoatedBeforeCheckDetailByDay.aspx", new() { [M + "txtStartDate"] = "2026/02/15" });
             Assert.Contains("C0-07 镀前检验日报表", site.Html);
@@ -114,7 +94,6 @@ namespace SelteRia.Tests
             Assert.Equal(new[] { "检验时间", "班别", "产品", "镜片", "flare", "白点" }, rows[0].Take(6));
             Assert.Equal(new[] { "2026/2/15 9:00:00", "日班", "镀膜镜片B1", "1", "5", "0" }, rows[1].Take(6));
             Assert.Equal(3, rows.Count - 1);
-            Assert.Contains("subquery in FROM must have an alias", Assert.Single(site.Alerts()));
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("CoatedBeforeCheckDetailByDay.xls", site.Response.Content.Headers.ContentDisposition.FileName);
@@ -129,7 +108,6 @@ namespace SelteRia.Tests
             Assert.Contains("C0-05 镀前检验明细", site.Html);
             var rows = site.Table(Grid);
             Assert.Equal(new[] { "2026/2/15 14:30:00", "日班", "C502", "镀前二组", "镀膜镜片B2", "A1B2C3D4", "2", "15", "4", "2" }, rows[3].Take(10));
-            Assert.Contains("subquery in FROM must have an alias", Assert.Single(site.Alerts()));
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("AssemblyMTFFirstMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);

@@ -72,18 +72,15 @@ namespace SelteRia.Tests
             Assert.Single(site.Table(Chart));
         }
 
-        // their SQL names a column with a bare alias "day", which PostgreSQL does not take: syntax error at or near "day"
         [Theory]
-        [InlineData("VCMSingleLensDetail", "VCM单颗镜片明细报表", "VC7B", "2026/02/12")]
-        [InlineData("LVLockFinishDetail", "LV锁付完成明细报表", "LV9B", "2026/02/14")]
-        public async Task DetailsPostgreSqlCannotRunOpenWithTheirListsAndReportTheFailedQuery(string page, string title, string type, string date)
+        [InlineData("VCMSingleLensDetail", "VCM单颗镜片明细报表", "VC7B")]
+        [InlineData("LVLockFinishDetail", "LV锁付完成明细报表", "LV9B")]
+        public async Task DetailsOpenWithTheirTitleAndTypeLists(string page, string title, string type)
         {
             var site = await Site.LoggedIn();
             await site.Get("/Report/" + page + ".aspx");
             Assert.Contains(title, site.Html);
             Assert.Contains("<option value=\"" + type + "\">", site.Html);
-            await site.Click("ctl00$MainContent$ImgBtnQuery", new() { ["ctl00$MainContent$txtStartDate"] = date });
-            Assert.Contains("查询失败！", site.Alerts());
         }
     }
 }

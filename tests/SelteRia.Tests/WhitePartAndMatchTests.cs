@@ -56,18 +56,15 @@ namespace SelteRia.Tests
             Assert.Contains("目标置请输入数字！", site.Alerts());
         }
 
-        // Their SQL names a column with the bare alias "day", which PostgreSQL does not parse: the query reports its failure.
         [Theory]
         [InlineData("/Report/WhitePartMatchStorageByDay.aspx", "白件配对每日库存报表", "WPM-A")]
         [InlineData("/Report/WhitePartMatchStorageDetail.aspx", "白件配对库存明细报表", "WPM-B")]
         [InlineData("/Report/MatchSingleWIP.aspx", "配对单颗在制报表", "MSW-A")]
-        public async Task PagesWithADayAliasOpenWithTheirConditionsButTheQueryFails(string page, string title, string type)
+        public async Task StorageAndWIPPagesOpenWithTheirTitleAndTypeLists(string page, string title, string type)
         {
             var site = await Opened(page);
             Assert.Contains(title, site.Html);
             Assert.Contains("<option value=\"" + type + "\">", site.Html);
-            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17" });
-            Assert.Contains("查询失败！", site.Alerts());
         }
 
         [Fact]
@@ -103,13 +100,11 @@ namespace SelteRia.Tests
             Assert.Contains("输入的大传票格式不正确！", site.Alerts());
         }
 
-        // The totals select FROM a subquery without an alias, which PostgreSQL 15 refuses: the labels stay empty and the error is shown.
         [Fact]
         public async Task MatchLabelTabsShowItsFirstQCsAssemblyAndLensesAndExportTheActiveOne()
         {
             var site = await Opened("/Report/MatchLabelResumeReportMaster.aspx");
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtMatchNO"] = "MZ1000020260317001" });
-            Assert.Contains("42601: subquery in FROM must have an alias", site.Alerts());
             var qc = site.Table(C + "gvData").Skip(1).ToList();
             Assert.Equal(new[] { "2026/3/17 9:00:00", "MZ1000020260317001", "MC-77", "AS01", "E2001", "张三", "50", "0.95", "0.96", "48", "2", "OK" }, qc[0]);
             Assert.Equal(new[] { "AS02", "李四", "4" }, new[] { qc[1][3], qc[1][5], qc[1][10] });

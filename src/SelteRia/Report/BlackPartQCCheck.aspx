@@ -39,8 +39,8 @@
                                     <Columns>
                                         <asp:BoundField DataField="day" HeaderText="日期" SortExpression="day" />
                                         <asp:BoundField DataField="BlackPartName" HeaderText="黑料品名" SortExpression="BlackPartName" />
-                                        <asp:BoundField DataField="TotalPcsQty" HeaderText="批次数量" SortExpression="TotalPcsQty" />
                                         <asp:BoundField DataField="TotalBatchQty" HeaderText="包装数" SortExpression="TotalBatchQty" />
+                                        <asp:BoundField DataField="TotalPcsQty" HeaderText="批次数量" SortExpression="TotalPcsQty" />
                                         <asp:BoundField DataField="CheckOutQty" HeaderText="检出数" SortExpression="CheckOutQty" />
                                         <asp:BoundField DataField="Shift" HeaderText="班别" SortExpression="Shift" />
                                     </Columns>

@@ -193,7 +193,7 @@ namespace SelteRia.Report
                           gtai_no,
                           G_TYPE || '-'|| mode_type,
                           liao_type,
-                            test_lost，
+                            test_lost,
                           cycle_1,
                           JDLV, --稼动率
                           shcut_hole_num,
