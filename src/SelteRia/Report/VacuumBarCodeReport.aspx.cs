@@ -151,7 +151,7 @@ namespace SelteRia.Report
 
                 DataTable dt;
                 this.TotalRecordCount = 0;
-                dt = this.rpsManage.QueryLikeCondition(SQLString, pageIndex, this.pageSize, ref  this.TotalRecordCount);
+                dt = this.rpsManage.QueryLikeCondition(SQLString, pageIndex, this.pageSize, out  this.TotalRecordCount);
                 
                 Session["VacuumBarCodeReport:dtTotal"] = this.rpsManage.ABClearInOutQueryData(SQLString);
 
@@ -276,7 +276,7 @@ namespace SelteRia.Report
                 gridView.AllowPaging = false;
                 gridView.DataSource = (DataTable)Session["VacuumBarCodeReport:dtTotal"];
                 gridView.DataBind();
-                if (ExcelUtil.SaveToExcel(this.fileName, gridView, this.Response, ref   path))
+                if (ExcelUtil.SaveToExcel(this.fileName, gridView, this.Response, out   path))
                 {
                     this.WriteClientMessageForAjax(this.Master.Page, MessageType.PAGE, SelteRiaFace.ExportSuccess);
                 }

@@ -86,7 +86,7 @@ namespace SelteRia.Report
                     strSql += this.stor;
                 toExcelSQL = strSql;
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(strSql, pageIndex, pageSize, ref this.TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(strSql, pageIndex, pageSize, out this.TotalRecordCount);
                 TotalPageCount = (TotalRecordCount % pageSize == 0) ? TotalRecordCount / pageSize : (TotalRecordCount / pageSize) + 1;
                 ucPaging.BindUI(gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
                 if (dt != null && dt.Rows.Count > 0)

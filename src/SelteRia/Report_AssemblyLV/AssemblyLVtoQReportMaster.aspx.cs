@@ -149,7 +149,7 @@ namespace SelteRia.Report_AssemblyLV
                 TotalRecordCount = 0;
                 //query data       
 
-                DataTable dt = rpsManage.QueryLikeCondition(sqlString,pageIndex,pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sqlString,pageIndex,pageSize, out TotalRecordCount);
 
                 #region [设定计算PageCount]
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
@@ -344,7 +344,7 @@ namespace SelteRia.Report_AssemblyLV
                 dataGrid.DataBind();
 
                 //大批量导出方式
-                if (ExcelUtil.SaveToExcel(fileName, dataGrid, Response, ref info))
+                if (ExcelUtil.SaveToExcel(fileName, dataGrid, Response, out info))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -12,11 +12,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
 using System.IO;
-using SelteRia.ControlLogic;
 using Fenreno.BLL;
 using FenrenoExtendion.Common;
-using Syncfusion.JavaScript;
-using Syncfusion.JavaScript.Serialization;
 using AjaxControlToolkit;
 #endregion
 
