@@ -1,4 +1,4 @@
-// Stand-in for AjaxControlToolkit's TabContainer and TabPanel: the tab headers are links that post
+// Stand-in for AjaxControlToolkit's TabContainer and TabPanel: the headers of the visible tabs are links that post
 // back to choose a tab; only the active tab's content is shown. ActiveTabIndex is kept in view state.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -45,6 +45,7 @@ namespace AjaxControlToolkit
             writer.RenderBeginTag(HtmlTextWriterTag.Div);
             for (int i = 0; i < tabs.Count; i++)
             {
+                if (!tabs[i].Visible) continue;
                 writer.AddAttribute(HtmlTextWriterAttribute.Href, Page.ClientScript.GetPostBackClientHyperlink(this, i.ToString()));
                 if (i == ActiveTabIndex)
                     writer.AddAttribute(HtmlTextWriterAttribute.Class, "tab_active");
