@@ -1,5 +1,5 @@
-// Stand-in for AjaxControlToolkit's TabContainer and TabPanel: the tab headers are links that choose a
-// tab on the client as the toolkit's do (without script they post back); only the active tab's content
+// Stand-in for AjaxControlToolkit's TabContainer and TabPanel: the headers of the visible tabs are links that
+// choose a tab on the client as the toolkit's do (without script they post back); only the active tab's content
 // is shown. ActiveTabIndex is kept in view state.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -46,9 +46,10 @@ namespace AjaxControlToolkit
             writer.RenderBeginTag(HtmlTextWriterTag.Div);
             for (int i = 0; i < tabs.Count; i++)
             {
+                if (!tabs[i].Visible) continue;
                 writer.AddAttribute(HtmlTextWriterAttribute.Href, Page.ClientScript.GetPostBackClientHyperlink(this, i.ToString()));
                 writer.AddAttribute(HtmlTextWriterAttribute.Onclick, "var h=this.parentNode,t=h.parentNode.children;for(var k=0;k<h.children.length;k++)"
-                    + "{h.children[k].className=k==" + i + "?'tab_active':'';t[k+1].style.display=k==" + i + "?'':'none';}return false;");
+                    + "{var on=h.children[k]==this;h.children[k].className=on?'tab_active':'';t[k+1].style.display=on?'':'none';}return false;");
                 if (i == ActiveTabIndex)
                     writer.AddAttribute(HtmlTextWriterAttribute.Class, "tab_active");
                 writer.RenderBeginTag(HtmlTextWriterTag.A);
