@@ -130,5 +130,16 @@ namespace SelteRia.Tests
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtEndDate"] = "2026/03/18" });
             Assert.Contains("查询区间不得大于1天!", site.Alerts());
         }
+
+        [Fact]
+        public async Task VacuumBarCodeListsTheDaysBagsWithTheirTotalsAndExportsThem()
+        {
+            var site = await Opened("/Report/VacuumBarCodeReport.aspx");
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17", [M + "txtEndDate"] = "2026/03/17" });
+            var rows = site.Table(Grid);
+            Assert.Equal(new[] { "BAG7-01 D 500 5", "BAG7-02 N 300 3" }, rows.Skip(1).SkipLast(1).Select(r => string.Join(" ", r[1], r[2], r[7], r[9])));
+            Assert.Equal(new[] { "合计", "800", "8" }, new[] { rows.Last()[0], rows.Last()[7], rows.Last()[9] });
+            await AssertExport(site, "VacuumBarCodeReport.xls", rows[0], rows[1]);
+        }
     }
 }

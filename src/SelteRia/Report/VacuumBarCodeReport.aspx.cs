@@ -206,7 +206,7 @@ namespace SelteRia.Report
       
             this.GetDate();
 
-              string SQLString = @"select create_date，match_no，substr(dateshift(create_date),9,2) shift，pkgplate_barcode，gkind，gseo_pin，cust，shift_dep，quantity，fqc_no，test_num，test_resault 
+              string SQLString = @"select create_date,match_no,substr(dateshift(create_date),9,2) shift,pkgplate_barcode,gkind,gseo_pin,cust,shift_dep,quantity,fqc_no,test_num,test_resault 
                             from zz_vacuumbarcodereport_summary A
                              where  A.create_date>=" + this.StartDate + " and A.create_date<=" + this.EndDate + " and A.pkgplate_barcode LIKE '" + this.txtBox_NO.Text.Trim().Replace("'", "''") + "%' and match_no like '" + this.txtBagNo.Text.Trim().Replace("'", "''") + "%' and A.gseo_pin like '" + this.ddlGseoPIN.SelectedValue.Replace("'", "''") + @"' ";
 
