@@ -96,7 +96,7 @@ namespace SelteRia.Report
                     return;
                 SQLDataString = SQLDataString + rowFilter;
                 TotalRecordCount = 0;
-                DataTable dt = ProcessData(rpsManage.QueryLikeCondition(SQLDataString, pageIndex, pageSize, ref TotalRecordCount));
+                DataTable dt = ProcessData(rpsManage.QueryLikeCondition(SQLDataString, pageIndex, pageSize, out TotalRecordCount));
 
                 Session["ProStorageReport:dtTotal"] = rpsManage.ABClearInOutQueryData(SQLDataString);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
@@ -226,7 +226,7 @@ namespace SelteRia.Report
                 dgimp.AllowPaging = false;
                 dgimp.DataSource = (DataTable)Session["ProStorageReport:dtTotal"];
                 dgimp.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, dgimp, Response, ref FilePath))
+                if (ExcelUtil.SaveToExcel(fileName, dgimp, Response, out FilePath))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.INFO, Resources.SelteRiaFace.ExportSuccess);
                 }

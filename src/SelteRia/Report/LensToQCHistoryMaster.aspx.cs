@@ -9,8 +9,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
-using SystexExtendion.Common;
-using Systex.BLL;
+using FenrenoExtendion.Common;
+using Fenreno.BLL;
 using SelteRia.UserControl;
 #endregion
 
@@ -57,7 +57,7 @@ namespace SelteRia.Report
         private string userID = "Admin";
         private string fileName = "ProStorageReport.xls";
         private RpsManage rpsManage = new RpsManage();
-        SystexExtendion.Common.DataBaseLayer DBlayer = new SystexExtendion.Common.DataBaseLayer();
+        FenrenoExtendion.Common.DataBaseLayer DBlayer = new FenrenoExtendion.Common.DataBaseLayer();
         private int TotalPageCount;
         private int TotalRecordCount;
         private string stor
@@ -147,7 +147,7 @@ namespace SelteRia.Report
                 toExcelSQL = strSql;
 
                 int totalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(strSql, pageIndex, pageSize, ref totalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(strSql, pageIndex, pageSize, out totalRecordCount);
 
                 TotalRecordCount = totalRecordCount;
                 TotalPageCount = ((TotalRecordCount % pageSize == 0) ? (TotalRecordCount / pageSize) : (TotalRecordCount / pageSize + 1));
@@ -353,7 +353,7 @@ namespace SelteRia.Report
                 gridview.DataBind();
 
 
-                if (ExcelUtil.SaveToExcel(fileName, gridview, Response, ref errorText))
+                if (ExcelUtil.SaveToExcel(fileName, gridview, Response, out errorText))
                 {
                     WriteClientMessageForAjax(
                         this.Master.Page,
