@@ -427,3 +427,27 @@ ALTER TABLE ad_user ADD COLUMN IF NOT EXISTS user_name varchar;
 -- fn_get_user_name(account): the factory database's function giving the user's name
 CREATE OR REPLACE FUNCTION fn_get_user_name(account varchar) RETURNS varchar LANGUAGE sql AS
 $$ SELECT user_name FROM ad_user WHERE account_no = account $$;
+-- Reports: measure labels, lens FQC check-in, equipment utilization: MeasureLabelPrintReportMaster, LensFQCCheckInByDayMaster, EquipmentUtilizationReport
+CREATE TABLE IF NOT EXISTS zz_measure_label ();
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS measure_type varchar;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS label_no varchar;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS area_name varchar;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS eqp_no varchar;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS part_no varchar;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS p_no varchar;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS mold_type varchar;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS create_user varchar;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS shoot_date timestamp;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS create_date timestamp;
+ALTER TABLE zz_measure_label ADD COLUMN IF NOT EXISTS remark varchar;
+CREATE TABLE IF NOT EXISTS zz_wp_qc ();
+ALTER TABLE zz_wp_qc ADD COLUMN IF NOT EXISTS qc_no varchar;
+ALTER TABLE zz_wp_qc ADD COLUMN IF NOT EXISTS create_date timestamp;
+ALTER TABLE zz_wp_qc ADD COLUMN IF NOT EXISTS operation varchar;
+CREATE TABLE IF NOT EXISTS fc_equipment_utilization ();
+ALTER TABLE fc_equipment_utilization ADD COLUMN IF NOT EXISTS totaltime numeric;
+ALTER TABLE fc_equipment_utilization ADD COLUMN IF NOT EXISTS utilization numeric;
+ALTER TABLE fc_equipment_utilization ADD COLUMN IF NOT EXISTS shift varchar;
+ALTER TABLE fc_equipment_utilization ADD COLUMN IF NOT EXISTS eqp_no varchar;
+ALTER TABLE fc_equipment_utilization ADD COLUMN IF NOT EXISTS eqp_name varchar;
+ALTER TABLE fc_equipment_utilization ADD COLUMN IF NOT EXISTS utilization_date varchar(10);

@@ -136,7 +136,7 @@ namespace SelteRia.Report
                 TotalRecordCount = 0;
 
                 //查詢數據
-                DataTable dt = rpsManage.QueryLikeCondition(SQLString, pageIndex, pageSize, ref TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(SQLString, pageIndex, pageSize, out TotalRecordCount);
                 //計算一共有多少页
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
                 //將查詢條數結果展示到頁面中

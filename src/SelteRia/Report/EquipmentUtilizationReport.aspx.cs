@@ -12,10 +12,7 @@ using System.Globalization;
 using Fenreno.BLL;
 using SelteRia.UserControl;
 using FenrenoExtendion.Common;
-using Fenreno.BLL.BIZImp.DBDAO;
-using Fenreno.BLL.BIZImp.Manager;
 using System.Data.SqlClient;
-using Fenreno.BLL.BIZImp.Class;
 namespace SelteRia.Report
 {
     public partial class EquipmentUtilizationReport : PageBase
