@@ -9,16 +9,6 @@ namespace SelteRia.Tests
     {
         const string M = "ctl00$MainContent$", Grid = "ctl00_MainContent_gvData";
 
-        static async Task<Site> Opened(string page)
-        {
-            var site = await Site.LoggedIn();
-            await site.Get(page);
-            return site;
-        }
-
-        static string Text(Site site, string id) =>
-            System.Text.RegularExpressions.Regex.Match(site.Html, "id=\"ctl00_MainContent_" + id + "\"[^>]*>([^<]*)<").Groups[1].Value;
-
         static async Task AssertExport(Site site, string fileName, string[] header, string[] row)
         {
             await site.Click(M + "ImgBtnExport");
@@ -31,14 +21,14 @@ namespace SelteRia.Tests
         [Fact]
         public async Task MoveStationNgQueryShowsTheNgRowsAndTheDefectTotals()
         {
-            var site = await Opened("/Report_AssemblyLV/AssemblyLVMoveStationCheckDetailReportMaster.aspx");
+            var site = await Site.Opened("/Report_AssemblyLV/AssemblyLVMoveStationCheckDetailReportMaster.aspx");
             Assert.Contains("AS-27 組立L+V製程特性傾斜明細", site.Html);
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtQueryDate"] = "2026/03/17", [M + "rbtResult"] = "NG" });
             var rows = site.Table("ctl00_MainContent_gvNGData");
             Assert.Equal(new[] { "LV7-002", "U702", "2026/3/17 9:00:00", "200", "LV7A", "D", "D7B", "NG7-002", "3", "2", "1", "4" }, rows[1]);
             Assert.Equal(new[] { "LV7-002", "LV7-003" }, rows.Skip(1).Select(r => r[0]));
             Assert.Equal(new[] { "14", "Tilt不良数量:4PCS", "特性不良数量:3PCS", "锁配不良数量:2PCS", "外觀不良数量:5PCS" },
-                new[] { "lblQuantity", "lblTiltQty", "lblCharacterQty", "lblSuPiQty", "lblAppearQty" }.Select(id => Text(site, id)));
+                site.Texts("lblQuantity", "lblTiltQty", "lblCharacterQty", "lblSuPiQty", "lblAppearQty"));
             Assert.DoesNotContain(Grid + "\"", site.Html);
             // the export also holds the column the page hides, the NG sum
             await AssertExport(site, "AssemblyLVMoveStationCheckDetailReportMaster.xls", rows[0].Append("不良数量").ToArray(), rows[2].Append("4").ToArray());
@@ -47,7 +37,7 @@ namespace SelteRia.Tests
         [Fact]
         public async Task LVtoQQueryByFqcNumberSumsItsLotsAndExports()
         {
-            var site = await Opened("/Report_AssemblyLV/AssemblyLVtoQReportMaster.aspx");
+            var site = await Site.Opened("/Report_AssemblyLV/AssemblyLVtoQReportMaster.aspx");
             Assert.Contains("AS-06 L+V成品送Q明细查询", site.Html);
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtQueryDate"] = "2026/03/17" });
             var rows = site.Table(Grid);
@@ -55,16 +45,16 @@ namespace SelteRia.Tests
             Assert.Equal(new[] { "FQC7-02", "WO7-2", "LV7B", "GP7B1", "CUS7B", "B7", "2", "160", "夜班", "2026/3/16 22:00:00" }, rows[1]);
             Assert.Equal(new[] { "FQC7-01", "WO7-1", "LV7A", "GP7A1", "CUS7A", "A7", "2", "220", "日班", "2026/3/17 9:00:00" }, rows[2]);
             Assert.Equal(3, rows.Count);
-            Assert.Equal("380", Text(site, "lblCount"));
+            Assert.Equal("380", site.Text("lblCount"));
             await AssertExport(site, "AssemblyLVtoQReport.xls", rows[0], rows[2]);
         }
 
         [Fact]
         public async Task LVtoQByTrayNarrowsProductCustomerAndPartAndCountsEachLotsSends()
         {
-            var site = await Opened("/Report_AssemblyLV/AssemblyLVtoQReportMaster.aspx");
+            var site = await Site.Opened("/Report_AssemblyLV/AssemblyLVtoQReportMaster.aspx");
             await site.PostBack(M + "rbtnQueryType", "", new() { [M + "rbtnQueryType"] = "P" });
-            Assert.Equal("盘号", Text(site, "lblLOTNO"));
+            Assert.Equal("盘号", site.Text("lblLOTNO"));
             await site.PostBack(M + "ddlProduct", "", new() { [M + "ddlProduct"] = "LV7-S2" });
             Assert.DoesNotContain("CUS7A", site.Html);
             await site.PostBack(M + "ddlCustomer", "", new() { [M + "ddlCustomer"] = "CUS7B" });
@@ -73,13 +63,13 @@ namespace SelteRia.Tests
             var rows = site.Table(Grid);
             Assert.Equal(new[] { "盘号", "送Q次数" }, new[] { rows[0][0], rows[0][6] });
             Assert.Equal(new[] { "LOT7-03", "WO7-2", "LV7B", "GP7B1", "CUS7B", "B7", "2", "80", "夜班", "2026/3/16 22:00:00" }, rows.Skip(1).Single());
-            Assert.Equal("160", Text(site, "lblCount"));
+            Assert.Equal("160", site.Text("lblCount"));
         }
 
         [Fact]
         public async Task LensToVacuumQueryGroupsTheDaysBoxesByShiftAndExports()
         {
-            var site = await Opened("/Report/LensToVacuumReportMaster.aspx");
+            var site = await Site.Opened("/Report/LensToVacuumReportMaster.aspx");
             Assert.Contains("AS-02 Lens抽真空产出日报表", site.Html);
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtDate"] = "2026/03/17" });
             var rows = site.Table(Grid);
@@ -87,36 +77,36 @@ namespace SelteRia.Tests
             Assert.Equal(new[] { "LV7A 夜班 1 40 40", "LV7A 日班 2 60 110", "LV7B 日班 1 30 30" },
                 rows.Skip(1).Select(r => string.Join(" ", r[1], r[3], r[4], r[5], r[6])).OrderBy(r => r));
             Assert.All(rows.Skip(1), r => Assert.Equal("2026/03/17", r[0]));
-            Assert.Equal("180", Text(site, "lblQuantity"));
+            Assert.Equal("180", site.Text("lblQuantity"));
             await AssertExport(site, "LensToVacuumReportMaster.xls", rows[0], rows[1]);
         }
 
         [Fact]
         public async Task LensToVacuumNightShiftRunsFromEightInTheEveningBefore()
         {
-            var site = await Opened("/Report/LensToVacuumReportMaster.aspx");
+            var site = await Site.Opened("/Report/LensToVacuumReportMaster.aspx");
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtDate"] = "2026/03/17", [M + "ddlShift"] = "2" });
             Assert.Equal(new[] { "2026/03/17", "LV7A", "CUS7A", "夜班", "1", "40", "40" }, site.Table(Grid).Skip(1).Single());
-            Assert.Equal("40", Text(site, "lblQuantity"));
+            Assert.Equal("40", site.Text("lblQuantity"));
         }
 
         [Fact]
         public async Task LVToVacuumQueryGroupsTheDaysBoxesByShiftAndExports()
         {
-            var site = await Opened("/Report/LVToVacuumReportMaster.aspx");
+            var site = await Site.Opened("/Report/LVToVacuumReportMaster.aspx");
             Assert.Contains("AS-03 L+V抽真空产出日报表", site.Html);
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtDate"] = "2026/03/17" });
             var rows = site.Table(Grid);
             Assert.Equal(new[] { "LV7A 日班 1 25 50", "LV7B 夜班 2 35 50" },
                 rows.Skip(1).Select(r => string.Join(" ", r[1], r[3], r[4], r[5], r[6])).OrderBy(r => r));
-            Assert.Equal("100", Text(site, "lblQuantity"));
+            Assert.Equal("100", site.Text("lblQuantity"));
             await AssertExport(site, "LVToVacuumReportMaster.xls", rows[0], rows[1]);
         }
 
         [Fact]
         public async Task VacuumBarCodeAsksForBothDatesInOrderAndAtMostADayApart()
         {
-            var site = await Opened("/Report/VacuumBarCodeReport.aspx");
+            var site = await Site.Opened("/Report/VacuumBarCodeReport.aspx");
             Assert.Contains("真空条码报表", site.Html);
             Assert.Contains("<option value=\"GP7V2\">GP7V2</option>", site.Html);
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "" });
@@ -134,7 +124,7 @@ namespace SelteRia.Tests
         [Fact]
         public async Task VacuumBarCodeListsTheDaysBagsWithTheirTotalsAndExportsThem()
         {
-            var site = await Opened("/Report/VacuumBarCodeReport.aspx");
+            var site = await Site.Opened("/Report/VacuumBarCodeReport.aspx");
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17", [M + "txtEndDate"] = "2026/03/17" });
             var rows = site.Table(Grid);
             Assert.Equal(new[] { "BAG7-01 D 500 5", "BAG7-02 N 300 3" }, rows.Skip(1).SkipLast(1).Select(r => string.Join(" ", r[1], r[2], r[7], r[9])));

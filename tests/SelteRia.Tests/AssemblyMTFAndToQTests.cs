@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -31,9 +30,6 @@ namespace SelteRia.Tests
 
         static List<string[]> DataRows(Site site) => site.Table(Grid).Skip(1).ToList();
 
-        static string[] Labels(Site site, params string[] ids) =>
-            ids.Select(id => Regex.Match(site.Html, "id=\"ctl00_MainContent_" + id + "\"[^>]*>([^<]*)<").Groups[1].Value).ToArray();
-
         static async Task ExportHas(Site site, string fileName, string[] header, int rows)
         {
             await site.Click(M + "ImgBtnExport");
@@ -51,7 +47,7 @@ namespace SelteRia.Tests
             var rows = DataRows(site);
             Assert.Equal(new[] { "T6ML001", "T6ML002", "T6ML003" }, rows.Select(r => r[3]));
             Assert.Equal(new[] { "2026/3/10 21:30:00", "T6EQP-02", "T6WO01", "T6ML002", "T6MC-B", "T6M88", "80", "T6组装二课", "夜班" }, rows[1]);
-            Assert.Equal("400", Labels(site, "lblQuantity")[0]);
+            Assert.Equal("400", site.Texts("lblQuantity")[0]);
             await ExportHas(site, "AssemblyMTFWIPReportMaster.xls", new[] { "时间", "机台", "工单", "配对条码", "配对码", "产品", "数量", "部门", "班别" }, 3);
         }
 
@@ -61,7 +57,7 @@ namespace SelteRia.Tests
             var site = await Queried(Wip, new() { ["txtWO"] = "T6WO" });
             await site.Click(M + "ImgBtnQuery", new() { [M + "ddlProduct"] = "T6M88" });
             Assert.Equal(2, DataRows(site).Count);
-            Assert.Equal("200", Labels(site, "lblQuantity")[0]);
+            Assert.Equal("200", site.Texts("lblQuantity")[0]);
         }
 
         [Fact]
@@ -72,7 +68,7 @@ namespace SelteRia.Tests
             var rows = DataRows(site);
             Assert.Equal(new[] { "T6ML103", "T6ML101", "T6ML102" }, rows.Select(r => r[2]));
             Assert.Equal(new[] { "2026/3/12 15:30:00", "日班", "T6ML102", "T6MC-A", "T6M88", "T6EQP-01", "50", "40", "10", "0.8", "NG", "T6E01", "T6组装一课" }, rows[2]);
-            Assert.Equal(new[] { "230", "215", "15", "93.5%" }, Labels(site, "lblQuantity", "lblOKQTY", "lblNGQTY", "lblYield"));
+            Assert.Equal(new[] { "230", "215", "15", "93.5%" }, site.Texts("lblQuantity", "lblOKQTY", "lblNGQTY", "lblYield"));
             await ExportHas(site, "AssemblyMTFFirstReportMaster.xls", site.Table(Grid)[0], 3);
         }
 
@@ -83,7 +79,7 @@ namespace SelteRia.Tests
         {
             var site = await Queried(First, new() { ["txtQueryDate"] = "2026/03/12", ["ddlWorkType"] = shift });
             Assert.Equal(lots, DataRows(site).Select(r => r[2]));
-            Assert.Equal(new[] { quantity, yield }, Labels(site, "lblQuantity", "lblYield"));
+            Assert.Equal(new[] { quantity, yield }, site.Texts("lblQuantity", "lblYield"));
         }
 
         [Fact]
@@ -94,7 +90,7 @@ namespace SelteRia.Tests
             Assert.Equal(new[] {
                 new[] { "2026-03-11", "夜班", "T6MC-B", "T6M99", "T6EQP-02", "80", "80", "0", "100.0%", "T6组装二课" },
                 new[] { "2026-03-12", "日班", "T6MC-A", "T6M88", "T6EQP-01", "150", "135", "15", "90.0%", "T6组装一课" } }, DataRows(site));
-            Assert.Equal(new[] { "230", "215", "15", "93.5%" }, Labels(site, "lblQuantity", "lblOKQTY", "lblNGQTY", "lblYield"));
+            Assert.Equal(new[] { "230", "215", "15", "93.5%" }, site.Texts("lblQuantity", "lblOKQTY", "lblNGQTY", "lblYield"));
             await ExportHas(site, "AssemblyMTFFirstDailyReportMaster.xls", site.Table(Grid)[0], 2);
         }
 

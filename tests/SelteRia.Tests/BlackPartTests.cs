@@ -22,8 +22,6 @@ namespace SelteRia.Tests
         static Dictionary<string, string> Hours(string start, string end, string endDate = "2026/02/10") =>
             new() { ["txtStartDate"] = "2026/02/10", ["ddlStartTime"] = start, ["txtEndDate"] = endDate, ["ddlEndTime"] = end };
 
-        static string Span(Site site, string id) => Regex.Match(site.Html, "id=\"ctl00_MainContent_" + id + "\"[^>]*>([^<]*)<").Groups[1].Value;
-
         static string[] Options(Site site, string id) =>
             Regex.Matches(Regex.Match(site.Html, "<select[^>]*id=\"ctl00_MainContent_" + id + "\".*?</select>", RegexOptions.Singleline).Value,
                 "<option[^>]*value=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
@@ -40,7 +38,7 @@ namespace SelteRia.Tests
             var site = await Site.LoggedIn();
             Assert.Contains("href=\"/Report/" + page + ".aspx\"", site.Html);
             await site.Get("/Report/" + page + ".aspx");
-            Assert.Equal(title, Span(site, "lblFunctionTitle"));
+            Assert.Equal(title, site.Text("lblFunctionTitle"));
             Assert.Empty(site.Alerts());
         }
 
@@ -53,7 +51,7 @@ namespace SelteRia.Tests
                 new[] { "2026-02-10 08时", "BKA1-M1-01", "250", "2", "LH-A1", "E04" },
                 new[] { "2026-02-10 09时", "BKB2-M2-03", "200", "1", "LH-B2", "G05" },
                 new[] { "2026-02-10 11时", "BKA1-M1-02", "120", "1", "LH-A1", "E04" } }, site.Table(Grid));
-            Assert.Equal("570", Span(site, "lblQuantity"));
+            Assert.Equal("570", site.Text("lblQuantity"));
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("BlackPartOnStorageMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);
@@ -114,7 +112,7 @@ namespace SelteRia.Tests
             var rows = site.Table(Grid);
             Assert.Equal(new[] { "LOTB03", "LOTB01", "LOTB02" }, rows.Skip(1).Select(r => r[4]));
             Assert.Equal(new[] { "BKB2-MB1", "BV2", "EQ-B02", "黑料剪片", "LOTB03", "200", "黑件课", "夜班", "C002", "2026/2/9 22:00:00", "李四" }, rows[1]);
-            Assert.Equal("1,000", Span(site, "lblCount"));
+            Assert.Equal("1,000", site.Text("lblCount"));
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("BlackToQDataHistoryReport.xls", site.Response.Content.Headers.ContentDisposition.FileName);
@@ -126,10 +124,10 @@ namespace SelteRia.Tests
         {
             var site = await Queried("/Report/BlackToQDataHistoryMaster.aspx", new() { ["txtDate"] = "2026/02/10", ["ddlCoatedClass"] = "日班" });
             Assert.Equal(new[] { "LOTB01", "LOTB02" }, site.Table(Grid).Skip(1).Select(r => r[4]));
-            Assert.Equal("800", Span(site, "lblCount"));
+            Assert.Equal("800", site.Text("lblCount"));
             await site.Click(M + "ImgBtnQuery", new() { [M + "ddlCoatedClass"] = "夜班" });
             Assert.Equal(new[] { "LOTB03" }, site.Table(Grid).Skip(1).Select(r => r[4]));
-            Assert.Equal("200", Span(site, "lblCount"));
+            Assert.Equal("200", site.Text("lblCount"));
         }
 
         [Fact]

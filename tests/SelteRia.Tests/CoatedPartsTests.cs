@@ -11,16 +11,9 @@ namespace SelteRia.Tests
     {
         const string M = "ctl00$MainContent$", Grid = "ctl00_MainContent_gvData";
 
-        static async Task<Site> Opened(string page)
-        {
-            var site = await Site.LoggedIn();
-            await site.Get(page);
-            return site;
-        }
-
         static async Task<Site> Queried(string page, Dictionary<string, string> values)
         {
-            var site = await Opened(page);
+            var site = await Site.Opened(page);
             await site.Click(M + "ImgBtnQuery", values);
             return site;
         }
@@ -30,7 +23,7 @@ namespace SelteRia.Tests
         [Fact]
         public async Task CoatedQCByDayTakesTheStartDateAsEndDateAndAtMostOneDay()
         {
-            var site = await Opened("/Report/CoatedQCByDay.aspx");
+            var site = await Site.Opened("/Report/CoatedQCByDay.aspx");
             await site.PostBack(M + "txtStartDate", "", new() { [M + "txtStartDate"] = "2026/02/10" });
             Assert.Equal("2026/02/10", site.FormFields()[M + "txtEndDate"]);
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtEndDate"] = "2026/02/09" });

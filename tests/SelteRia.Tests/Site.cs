@@ -40,6 +40,14 @@ namespace SelteRia.Tests
             return site;
         }
 
+        /// <summary>A logged-in user's session on a page.</summary>
+        public static async Task<Site> Opened(string path, string user = "admin")
+        {
+            var site = await LoggedIn(user);
+            await site.Get(path);
+            return site;
+        }
+
         public async Task<string> Get(string path) => await Read(await http.GetAsync(path));
 
         /// <summary>Posts the current page's form: its hidden fields and selected values, overridden by the values given.</summary>
@@ -116,6 +124,11 @@ namespace SelteRia.Tests
         }
 
         public HSSFWorkbook Workbook() => new HSSFWorkbook(new MemoryStream(Body));
+
+        /// <summary>The text of a control of the page's content, such as a label.</summary>
+        public string Text(string id) => Regex.Match(Html, "id=\"ctl00_MainContent_" + id + "\"[^>]*>([^<]*)<").Groups[1].Value;
+
+        public string[] Texts(params string[] ids) => ids.Select(Text).ToArray();
 
         /// <summary>The alerts the page registered.</summary>
         public IEnumerable<string> Alerts() => Regex.Matches(Html, "alert\\('([^']*)'\\)").Select(m => m.Groups[1].Value);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -22,9 +21,6 @@ namespace SelteRia.Tests
         }
 
         static List<string[]> DataRows(Site site) => site.Table(Grid).Skip(1).ToList();
-
-        static string[] Labels(Site site, params string[] ids) =>
-            ids.Select(id => Regex.Match(site.Html, "id=\"ctl00_MainContent_" + id + "\"[^>]*>([^<]*)<").Groups[1].Value).ToArray();
 
         static async Task<List<string[]>> Exported(Site site, string fileName)
         {
@@ -59,7 +55,7 @@ namespace SelteRia.Tests
             var site = await Queried("LensToQCHistoryMaster", "AS-01 单镜头送Q日查询", new() { ["txtDATE"] = "2026/04/02" });
             Assert.Equal(new[] { "SS-LOT1", "SS-LOT2", "SS-LOT3" }, DataRows(site).Select(r => r[1]));
             Assert.Equal(new[] { "SSQ1", "SS-LOT1", "SSWO1", "SS-M1", "MC01-A", "300", "1", "SSCUST", "组装一课", "SS甲班", "夜班", "2026/4/1 22:00:00" }, DataRows(site)[0]);
-            Assert.Equal(new[] { "650", "2", "3" }, Labels(site, "lblLENSQTY", "lblLENSTOQCOUNT", "lblNumber0fDiscs"));
+            Assert.Equal(new[] { "650", "2", "3" }, site.Texts("lblLENSQTY", "lblLENSTOQCOUNT", "lblNumber0fDiscs"));
             Assert.Equal(4, (await Exported(site, "ProStorageReport.xls")).Count);
         }
 
@@ -69,7 +65,7 @@ namespace SelteRia.Tests
         public async Task LensToQCShiftTakesItsHalfOfTheWorkingDay(string shift, string qty, string qcNumbers, string lots)
         {
             var site = await Queried("LensToQCHistoryMaster", "AS-01 单镜头送Q日查询", new() { ["txtDATE"] = "2026/04/02", ["ddlCoatedClass"] = shift });
-            Assert.Equal(new[] { qty, qcNumbers, lots }, Labels(site, "lblLENSQTY", "lblLENSTOQCOUNT", "lblNumber0fDiscs"));
+            Assert.Equal(new[] { qty, qcNumbers, lots }, site.Texts("lblLENSQTY", "lblLENSTOQCOUNT", "lblNumber0fDiscs"));
         }
 
         [Fact]
@@ -86,7 +82,7 @@ namespace SelteRia.Tests
             Assert.Equal(new[] {
                 new[] { "2026-04-02 21", "SSWO1", "夜班", "SS-M1", "SSMC1", "160", "90" },
                 new[] { "2026-04-03 09", "SSWO2", "日班", "SS-M1", "SSMC2", "200", "0" } }, DataRows(site));
-            Assert.Equal(new[] { "360", "90" }, Labels(site, "lblWhiteQty", "lblBlackQty"));
+            Assert.Equal(new[] { "360", "90" }, site.Texts("lblWhiteQty", "lblBlackQty"));
             Assert.Equal(3, (await Exported(site, "G05SendMaterialReportMaster.xls")).Count);
 
             await site.Click(M + "ImgBtnQuery", new() { [M + "ddlShift"] = "2" });   // the night shift: 20:00 of the day before to 08:00
@@ -100,7 +96,7 @@ namespace SelteRia.Tests
             var rows = DataRows(site);
             Assert.Equal(new[] { "SSVCM1", "SSVCM2", "SSVCM3" }, rows.Select(r => r[10]));
             Assert.Equal(new[] { "2026/4/4 10:00:00", "2026-04-04", "SSA班", "SSSHIPBC1", "日班", "SSPKG1", "SS-M1", "SSCUST", "SS-PN1", "SS-CP1", "SSVCM1", "100", "首批" }, rows[0]);
-            Assert.Equal(new[] { "330" }, Labels(site, "lblQuantity"));
+            Assert.Equal(new[] { "330" }, site.Texts("lblQuantity"));
             Assert.Equal(4, (await Exported(site, "WarehouseSendLVReportMaster.xls")).Count);
         }
 
@@ -114,7 +110,7 @@ namespace SelteRia.Tests
             Assert.Contains("<option value=\"SS-PN1\">", site.Html);
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtQueryDate"] = "2026/04/04", [M + "ddlGSEOPN"] = "SS-PN1", [M + "txtTeam"] = "ssb" });
             Assert.Equal("SSVCM3", DataRows(site).Single()[10]);
-            Assert.Equal(new[] { "80" }, Labels(site, "lblQuantity"));
+            Assert.Equal(new[] { "80" }, site.Texts("lblQuantity"));
         }
     }
 }

@@ -11,17 +11,10 @@ namespace SelteRia.Tests
     {
         const string M = "ctl00$MainContent$", C = "ctl00_MainContent_";
 
-        static async Task<Site> Opened(string page)
-        {
-            var site = await Site.LoggedIn();
-            await site.Get(page);
-            return site;
-        }
-
         [Fact]
         public async Task PerHourChartShowsTheHoursQuantitiesInThousandsAndExportsIt()
         {
-            var site = await Opened("/Report/WhitePartMatchQueryPerHour.aspx");
+            var site = await Site.Opened("/Report/WhitePartMatchQueryPerHour.aspx");
             Assert.Contains("白件配对每小时报表", site.Html);
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17", [M + "txtEndDate"] = "2026/03/17" });
             var points = site.Table(C + "DataChartLot").Skip(1).ToList();
@@ -42,7 +35,7 @@ namespace SelteRia.Tests
         [InlineData("/Report/WhitePartMatchStorageDetail.aspx", "2026/03/18", "10", "11", "查询区间不得大于1天!")]
         public async Task TheHourRangeMustRunForwardAndSpanAtMostADay(string page, string endDate, string fromHour, string toHour, string alert)
         {
-            var site = await Opened(page);
+            var site = await Site.Opened(page);
             await site.PostBack(M + "txtStartDate", "", new() { [M + "txtStartDate"] = "2026/03/17" });   // as the date box's auto postback: the end date follows
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtEndDate"] = endDate, [M + "ddlStartTime"] = fromHour, [M + "ddlEndTime"] = toHour });
             Assert.Contains(alert, site.Alerts());
@@ -51,7 +44,7 @@ namespace SelteRia.Tests
         [Fact]
         public async Task PerHourTargetValueMustBeANumber()
         {
-            var site = await Opened("/Report/WhitePartMatchQueryPerHour.aspx");
+            var site = await Site.Opened("/Report/WhitePartMatchQueryPerHour.aspx");
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17", [M + "txtEndDate"] = "2026/03/17", [M + "TxtTargetValue"] = "x" });
             Assert.Contains("目标置请输入数字！", site.Alerts());
         }
@@ -62,7 +55,7 @@ namespace SelteRia.Tests
         [InlineData("/Report/MatchSingleWIP.aspx", "配对单颗在制报表", "MSW-A")]
         public async Task StorageAndWIPPagesOpenWithTheirTitleAndTypeLists(string page, string title, string type)
         {
-            var site = await Opened(page);
+            var site = await Site.Opened(page);
             Assert.Contains(title, site.Html);
             Assert.Contains("<option value=\"" + type + "\">", site.Html);
         }
@@ -70,7 +63,7 @@ namespace SelteRia.Tests
         [Fact]
         public async Task WhiteQCShowsTheShiftDaysMachinesWithRatesAndTotalsAndExportsThem()
         {
-            var site = await Opened("/Report/WhiteQCReport.aspx");
+            var site = await Site.Opened("/Report/WhiteQCReport.aspx");
             Assert.Contains("白件QC报表", site.Html);
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17" });
             var rows = site.Table(C + "gvData");
@@ -92,7 +85,7 @@ namespace SelteRia.Tests
         [Fact]
         public async Task MatchLabelAsksForAWellFormedLabel()
         {
-            var site = await Opened("/Report/MatchLabelResumeReportMaster.aspx");
+            var site = await Site.Opened("/Report/MatchLabelResumeReportMaster.aspx");
             Assert.Contains("AS-09 大传票履历查询", site.Html);
             await site.Click(M + "ImgBtnQuery");
             Assert.Contains("请输入大传票！", site.Alerts());
@@ -103,7 +96,7 @@ namespace SelteRia.Tests
         [Fact]
         public async Task MatchLabelTabsShowItsFirstQCsAssemblyAndLensesAndExportTheActiveOne()
         {
-            var site = await Opened("/Report/MatchLabelResumeReportMaster.aspx");
+            var site = await Site.Opened("/Report/MatchLabelResumeReportMaster.aspx");
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtMatchNO"] = "MZ1000020260317001" });
             var qc = site.Table(C + "gvData").Skip(1).ToList();
             Assert.Equal(new[] { "2026/3/17 9:00:00", "MZ1000020260317001", "MC-77", "AS01", "E2001", "张三", "50", "0.95", "0.96", "48", "2", "OK" }, qc[0]);
