@@ -1,6 +1,7 @@
 using System.Configuration;
 using System.Data;
 using Npgsql;
+using OracleSql;
 
 namespace FenrenoExtendion.Common
 {
@@ -18,7 +19,7 @@ namespace FenrenoExtendion.Common
         {
             DataTable dt = new DataTable();
             using (NpgsqlConnection conn = new NpgsqlConnection(connectionString))
-            using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(strSql, conn))
+            using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(OracleToPostgreSql.Translate(strSql), conn))
             {
                 adapter.Fill(dt);
             }
