@@ -19,6 +19,20 @@ namespace SelteRia.Tests
         }
 
         [Fact]
+        public async Task MoveStationOkQueryShowsEachLotsQuantityLessItsDefects()
+        {
+            var site = await Site.Opened("/Report_AssemblyLV/AssemblyLVMoveStationCheckDetailReportMaster.aspx");
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtQueryDate"] = "2026/03/17" });
+            Assert.Equal(new[] {
+                new[] { "LV7-001", "U701", "2026/3/16 21:00:00", "LV7A", "N", "D7A", "100" },
+                new[] { "LV7-002", "U702", "2026/3/17 9:00:00", "LV7A", "D", "D7B", "190" },
+                new[] { "LV7-003", "U701", "2026/3/17 10:00:00", "LV7B", "D", "D7A", "146" },
+                new[] { "LV7-005", "U702", "2026/3/17 11:00:00", "LV7B", "D", "D7B", "120" } }, site.Table(Grid).Skip(1));
+            Assert.Equal("436", site.Text("lblQuantity"));
+            await AssertExport(site, "AssemblyLVMoveStationCheckDetailReportMaster.xls", site.Table(Grid)[0], site.Table(Grid)[4]);
+        }
+
+        [Fact]
         public async Task MoveStationNgQueryShowsTheNgRowsAndTheDefectTotals()
         {
             var site = await Site.Opened("/Report_AssemblyLV/AssemblyLVMoveStationCheckDetailReportMaster.aspx");

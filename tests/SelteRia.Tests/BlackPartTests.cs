@@ -142,6 +142,22 @@ namespace SelteRia.Tests
             Assert.Equal(new[] { "", "1", "2", "3", "4" }, Options(site, "ddlMoldCave"));
         }
 
+        [Fact]
+        public async Task WIPShowsTheLotsWithTheCavesTheLastQCPassedAndExportsThem()
+        {
+            var site = await Queried("/Report/BlackPartOnStorageWIPMaster.aspx", new());
+            var today = System.DateTime.Today.ToString("yyyy-MM-dd");
+            Assert.Equal(new[] {
+                new[] { today, "BKA1", "MA", "1", "400", "1,3,4", "Run" },
+                new[] { today, "BKA1", "MA", "2", "250", "1,3,4", "Hold" },
+                new[] { today, "BKB2", "MB", "1", "100", "1,2", "Run" } }, site.Table(Grid).Skip(1).OrderBy(r => r[1] + r[3]));
+            Assert.Equal("750", site.Text("lblQuantity"));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("BlackPartOnStorageWIPMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(4, site.Sheet().Count);
+        }
+
         [Theory]
         [InlineData("BlackPartQCCheck", "BKQ-01")]
         [InlineData("BlackQCReport", "BKA1")]

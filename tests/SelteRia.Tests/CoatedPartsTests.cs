@@ -60,12 +60,19 @@ namespace SelteRia.Tests
         }
 
         [Fact]
-        public async Task CoatedIncomePartHistoryShowsTheDaysTotals()
+        public async Task CoatedIncomePartHistoryShowsTheDaysRowsAndTotals()
         {
             var site = await Queried("/Report/CoatedIncomePartHistoryMaster.aspx", new() { [M + "txtDATE"] = "2026/02/13" });
             Assert.Contains("CO-01 镀膜日收料明细", site.Html);
+            Assert.Equal(new[] {
+                new[] { "MN-301", "CT-B1", "MC301-01", "4", "400", "镀膜一组", "日班", "U301", "2026/2/13 10:00:00", "CS-P1", "张三" },
+                new[] { "MN-302", "CT-B2", "MC302-02", "3", "300", "镀膜二组", "夜班", "U302", "2026/2/12 23:00:00", "CS-P2", "李四" } },
+                site.Table(Grid).Skip(1).OrderBy(r => r[0]));
             Assert.Contains(Span(site, "lblCount", "700"), site.Html);
             Assert.Contains(Span(site, "lblOnStorage", "7"), site.Html);
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(site.Table(Grid), site.Sheet());
         }
 
         [Fact]
