@@ -57,13 +57,19 @@ namespace SelteRia.Tests
         }
 
         [Fact]
-        public async Task ByMTypeListsTheFanNumbersOfTheChosenMachineType()
+        public async Task ByMTypeListsTheMachineTypesFanNumbersAndQueriesOneWithTotalsAndExport()
         {
             var site = await Site.LoggedIn();
             await site.Get("/Report/ABClearInOutByMType.aspx");
             Assert.Contains("AB清洗机种进出站报表", site.Html);
             await site.PostBack(M + "ddlType", "", new() { [M + "ddlType"] = "AB7" });
             Assert.Matches("<option value=\"F71\">F71</option>\\s*<option value=\"F72\">F72</option>\\s*<option selected=\"selected\" value=\"%\">", site.Html);
+            await site.Click(M + "ImgBtnQuery", new() { [M + "ddlFan"] = "F71", [M + "txtStartDate"] = "2026/03/02", [M + "txtEndDate"] = "2026/03/03", [M + "txtStartTime"] = "20:00:00", [M + "txtEndTime"] = "20:00:00" });
+            Assert.Equal(new[] { "20260302 N P AB7-F71#A 12 3 30 3 26", "20260303 N P AB7-F71#A 12 4 40 4 36", "合计     7 70 7 62" }, Lines(site, "gvData").OrderBy(r => r));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("ABCleanInOutByMType.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(3, site.Sheet().Count);
         }
     }
 }

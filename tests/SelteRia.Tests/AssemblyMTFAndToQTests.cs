@@ -105,8 +105,6 @@ namespace SelteRia.Tests
             Assert.DoesNotContain(Grid, site.Html);
         }
 
-        // The total under the grid (lblCount / lblQuantity) is read by "SELECT SUM(..) FROM (SELECT ..)", a subquery
-        // without an alias that PostgreSQL 15 refuses: the page alerts that error, the rows are shown all the same.
         [Fact]
         public async Task LensToQShowsEachHoursShiftAndProduct()
         {
@@ -116,6 +114,7 @@ namespace SelteRia.Tests
                 new[] { "2026-03-13 08 时", "T6A班", "T6M88", "T6CUST", "D", "1", "2", "500" },
                 new[] { "2026-03-13 08 时", "T6B班", "T6M88", "T6CUST", "D", "1", "1", "100" },
                 new[] { "2026-03-13 10 时", "T6A班", "T6M88", "T6CUST", "D", "1", "1", "750" } }, DataRows(site));
+            Assert.Equal("1,350", site.Text("lblCount"));
             await ExportHas(site, "AssemblyLensToQ_HourReport.xls", site.Table(Grid)[0], 3);
         }
 
@@ -128,6 +127,7 @@ namespace SelteRia.Tests
                 new[] { "2026-03-14 08 时", "T6A班", "T6M88", "T6GSEO-1", "T6CUST", "D", "2", "2", "100" },
                 new[] { "2026-03-14 09 时", "T6A班", "T6M88", "T6GSEO-2", "T6CUST", "D", "1", "1", "25" },
                 new[] { "2026-03-14 10 时", "T6B班", "T6M99", "T6GSEO-3", "T6CUST2", "N", "1", "1", "15" } }, DataRows(site));
+            Assert.Equal("140", site.Text("lblQuantity"));
             await ExportHas(site, "AssemblyLV_HourToQ_ReportMaster.xls", site.Table(Grid)[0], 3);
         }
 

@@ -5,8 +5,7 @@ using Xunit;
 
 namespace SelteRia.Tests
 {
-    /// <summary>The coated-part reports on tests/data/coated_*.sql. Where a page's Oracle SQL cannot run on PostgreSQL,
-    /// the test shows the error the page reports.</summary>
+    /// <summary>The coated-part reports on tests/data/coated_*.sql.</summary>
     public class CoatedPartsTests
     {
         const string M = "ctl00$MainContent$", Grid = "ctl00_MainContent_gvData";
@@ -79,32 +78,53 @@ namespace SelteRia.Tests
         }
 
         [Fact]
-        public async Task CoatedBeforeCheckByDayShowsRowsAndExportsThem()
+        public async Task CoatedIncomePartAndPairShowsThePairsOrTheSetsWithTheirTotalAndExports()
+        {
+            const string page = "/Report/CoatedIncomePartAndPairOnStorageDataHistoryMaster.aspx";
+            var site = await Queried(page, new() { [M + "txtDATE"] = "2026/02/12", [M + "txtOnStorageDate"] = "2026/02/13" });
+            Assert.Equal(new[] { new[] { "MN-301", "MC301-01", "400", "2026/02/13 10" }, new[] { "MN-302", "MC302-02", "300", "2026/02/12 23" } },
+                site.Table(Grid).Skip(1));
+            Assert.Equal("收料数量:700颗", site.Text("lblInCome"));
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(site.Table(Grid), site.Sheet());
+
+            await site.Click(M + "ImgBtnQuery", new() { [M + "ddlRewindAndStorage"] = "入库", [M + "ddlMATCHorSet"] = "套" });
+            Assert.Equal(new[] { new[] { "配对", "入库数量（套）" }, new[] { "MC204-01", "1" } }, site.Table("ctl00_MainContent_gvSet"));
+            Assert.Equal("入库数量:1套", site.Text("lblInComeSet"));
+        }
+
+        [Fact]
+        public async Task CoatedBeforeCheckByDayShowsOnlyTheCountedReasonsAndTheTotalAndExports()
         {
             var site = await Queried("/Report_Coated/CoatedBeforeCheckDetailByDay.aspx", new() { [M + "txtStartDate"] = "2026/02/15" });
             Assert.Contains("C0-07 镀前检验日报表", site.Html);
             var rows = site.Table(Grid);
-            Assert.Equal(new[] { "检验时间", "班别", "产品", "镜片", "flare", "白点" }, rows[0].Take(6));
-            Assert.Equal(new[] { "2026/2/15 9:00:00", "日班", "镀膜镜片B1", "1", "5", "0" }, rows[1].Take(6));
+            Assert.Equal(new[] { "检验时间", "班别", "产品", "镜片", "flare", "白点", "气泡" }, rows[0]);
+            Assert.Equal(new[] { "2026/2/15 9:00:00", "日班", "镀膜镜片B1", "1", "5", "0", "0" }, rows[1]);
             Assert.Equal(3, rows.Count - 1);
+            Assert.Equal("12", site.Text("lblQuantity"));
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("CoatedBeforeCheckDetailByDay.xls", site.Response.Content.Headers.ContentDisposition.FileName);
-            Assert.Equal(rows, site.Sheet());
+            Assert.Equal(rows[0].Take(6).Append("标准变更"), site.Sheet()[0].Take(7));  // the export holds the hidden columns too
+            Assert.Equal(4, site.Sheet().Count);
         }
 
         [Fact]
-        public async Task CoatedBeforeCheckMasterShowsRowsWithDepartmentsAndExports()
+        public async Task CoatedBeforeCheckMasterShowsDepartmentsOnlyTheCountedReasonsAndTheTotalAndExports()
         {
             const string page = "/Report_Coated/CoatedBeforeCheckDetailMaster.aspx";
             var site = await Queried(page, new() { [M + "txtStartDate"] = "2026/02/15", [M + "txtEndDate"] = "2026/02/15", [M + "ddlEndTime"] = "23" });
             Assert.Contains("C0-05 镀前检验明细", site.Html);
             var rows = site.Table(Grid);
-            Assert.Equal(new[] { "2026/2/15 14:30:00", "日班", "C502", "镀前二组", "镀膜镜片B2", "A1B2C3D4", "2", "15", "4", "2" }, rows[3].Take(10));
+            Assert.Equal(new[] { "flare", "白点", "气泡" }, rows[0].Skip(10));
+            Assert.Equal(new[] { "2026/2/15 14:30:00", "日班", "C502", "镀前二组", "镀膜镜片B2", "A1B2C3D4", "2", "15", "4", "2", "0", "0", "4" }, rows[3]);
+            Assert.Equal("12", site.Text("lblQuantity"));
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("AssemblyMTFFirstMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);
-            Assert.Equal(rows, site.Sheet());
+            Assert.Equal(rows[0].Take(12).Append("标准变更"), site.Sheet()[0].Take(13));  // the hidden columns too
+            Assert.Equal(4, site.Sheet().Count);
         }
 
         [Fact]

@@ -101,11 +101,13 @@ namespace SelteRia.Tests
             var qc = site.Table(C + "gvData").Skip(1).ToList();
             Assert.Equal(new[] { "2026/3/17 9:00:00", "MZ1000020260317001", "MC-77", "AS01", "E2001", "张三", "50", "0.95", "0.96", "48", "2", "OK" }, qc[0]);
             Assert.Equal(new[] { "AS02", "李四", "4" }, new[] { qc[1][3], qc[1][5], qc[1][10] });
+            Assert.Equal(new[] { "90", "84", "6", "93.3%" }, site.Texts("lblQuantity", "lblOKQTY", "lblNGQTY", "lblYield"));
 
             await site.PostBack(M + "TabContainer1", "1");
             await site.Click(M + "ImgBtnQuery");
             Assert.Equal(new[] { "AL-01", "MC-77", "AS09", "E2003", "王五", "2026/3/17 12:00:00", "90", "MTF01", "E2001", "张三", "88", "85", "Finish" },
                 site.Table(C + "assemblyData")[1]);
+            Assert.Equal(new[] { "90", "88", "85" }, site.Texts("lblAssemblyOutQty", "lblMTFInQty", "lblMTFOutQty"));
 
             await site.PostBack(M + "TabContainer1", "2");
             await site.Click(M + "ImgBtnQuery");
