@@ -5,7 +5,7 @@ using Xunit;
 
 namespace SelteRia.Tests
 {
-    /// <summary>Report/ABCleanOutDetail on tests/data/ab_clean_out_detail.sql, and the time window it shares with Report/ABCleanSCRAP.</summary>
+    /// <summary>Report/ABCleanOutDetail on tests/data/ab_clean_out_detail.sql, Report/ABCleanSCRAP on ab_clean_scrap.sql, and the time window they share.</summary>
     public class ABCleanOutDetailTests
     {
         const string M = "ctl00$MainContent$";
@@ -34,6 +34,19 @@ namespace SelteRia.Tests
             var sheet = site.Sheet();
             Assert.Equal(new[] { "出站时间", "班别", "批号", "机种番号", "AB版批号", "架号", "出站人员" }, sheet[0]);
             Assert.Equal(4, sheet.Count);
+        }
+
+        [Fact]
+        public async Task ScrapSumsEachSecondsHolesAndCountsTheRowsAndExportsThem()
+        {
+            var site = await Opened("/Report/ABCleanSCRAP.aspx");
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/07", [M + "txtEndDate"] = "2026/03/07", [M + "ddlEndTime"] = "23" });
+            var table = site.Table("ctl00_MainContent_gvData");
+            Assert.Contains(new[] { "2026/03/07", "10:15:00", "D", "U803", "F71", "AB7", "S0307A", "A", "5", "刮伤" }, table);
+            Assert.Equal(new[] { "总记录数", "2" }, table.Last().Where((c, i) => i is 0 or 5));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(table.SkipLast(1), site.Sheet());
         }
 
         [Theory]

@@ -87,13 +87,14 @@ namespace SelteRia.Tests
             // a new start date is copied into the end date (the text box posts back on its own)
             var site = await Queried("/Report/BlackStorageE04G05.aspx", Hours("08", "19", endDate: ""));
             var rows = site.Table(Grid);
-            Assert.Equal(7, rows.Count);
-            Assert.Contains(rows, r => r.Where((c, i) => i != 1).SequenceEqual(new[] { "2026/02/10", "黑件二组", "BL005", "BKB2", "上座", "LH-B2", "M2-03", "WH01G05", "300" }));
-            Assert.Equal(new[] { "合计", "", "", "", "", "", "", "", "", "870" }, rows[6]);
+            Assert.Equal(8, rows.Count);
+            Assert.Contains(new[] { "2026/02/10", "14:30:00", "黑件二组", "BL005", "BKB2", "上座", "LH-B2", "M2-03", "WH01G05", "300" }, rows);
+            Assert.Contains(new[] { "2026/02/10", "14:45:00", "黑件二组", "BL005", "BKB2", "上座", "LH-B2", "M2-03", "WH01G05", "50" }, rows);
+            Assert.Equal(new[] { "合计", "", "", "", "", "", "", "", "", "920" }, rows[7]);
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("BlackStorageE04G05.xls", site.Response.Content.Headers.ContentDisposition.FileName);
-            Assert.Equal(rows.Take(6).OrderBy(r => r[3]), site.Sheet().OrderBy(r => r[3]));
+            Assert.Equal(rows.Take(7).OrderBy(r => r[1]), site.Sheet().OrderBy(r => r[1]));
         }
 
         [Fact]

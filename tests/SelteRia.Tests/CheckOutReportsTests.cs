@@ -61,17 +61,30 @@ namespace SelteRia.Tests
         }
 
         [Fact]
-        public async Task DetailListsTheShiftDaysCheckOutsWithTheirTotal()
+        public async Task DetailListsTheShiftDaysCheckOutsWithTheirTimesAndTotal()
         {
             var site = await Queried("AssemblyCheckOutLensDetail", "2026/02/12");
             var rows = site.Table("ctl00_MainContent_gvData");
-            Assert.Equal(6, rows.Count);
-            Assert.DoesNotContain(rows, r => r.Contains("AL0213-01"));
+            Assert.Equal(new[] { "21:10:00", "02:30:00", "02:45:00", "10:00:00" }, rows.Skip(1).SkipLast(1).Select(r => r[0]));
             Assert.Equal("6,300", rows.Last()[6]);
 
             await site.Click("ctl00$MainContent$ImgBtnExport");
             Assert.Equal("AssemblyCheckOutLensDetail.xls", site.Response.Content.Headers.ContentDisposition.FileName);
             Assert.Equal(5, site.Sheet().Count);
+        }
+
+        [Fact]
+        public async Task MTFDetailListsTheShiftDaysCheckOutsWithTheirDaysTimesAndTotals()
+        {
+            var site = await Queried("MTFCheckOutDetail", "2026/02/10");
+            var rows = site.Table("ctl00_MainContent_gvData");
+            Assert.Equal(7, rows.Count);
+            Assert.Equal(new[] { "2026/02/09", "20:15:00", "LT0210-01" }, rows[1].Take(3));
+            Assert.Equal(new[] { "合计", "5,870", "5,500" }, rows.Last().Where((c, i) => i is 0 or 5 or 6));
+
+            await site.Click("ctl00$MainContent$ImgBtnExport");
+            Assert.Equal("MTFCheckOutDetail.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(rows.SkipLast(1), site.Sheet());
         }
     }
 }

@@ -5,8 +5,7 @@ using Xunit;
 
 namespace SelteRia.Tests
 {
-    /// <summary>The coated-part reports on tests/data/coated_*.sql. Where a page's Oracle SQL cannot run on PostgreSQL,
-    /// the test shows the error the page reports.</summary>
+    /// <summary>The coated-part reports on tests/data/coated_*.sql.</summary>
     public class CoatedPartsTests
     {
         const string M = "ctl00$MainContent$", Grid = "ctl00_MainContent_gvData";
@@ -30,6 +29,19 @@ namespace SelteRia.Tests
             Assert.Equal(new[] { "结束时间不能大于开始时间!" }, site.Alerts());
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtEndDate"] = "2026/02/11" });
             Assert.Equal(new[] { "查询区间不得大于1天!" }, site.Alerts());
+        }
+
+        [Fact]
+        public async Task CoatedQCByDaySumsEachQCRecordWithItsDayAndTimeAndExportsThem()
+        {
+            var site = await Queried("/Report/CoatedQCByDay.aspx", new() { [M + "txtStartDate"] = "2026/02/10", [M + "txtEndDate"] = "2026/02/10", [M + "ddlEndTime"] = "23" });
+            var rows = site.Table(Grid);
+            Assert.Equal(4, rows.Count);
+            Assert.Contains(new[] { "2026/02/10", "09:15:00", "QC101", "D", "Q1001", "ML-C001", "CT-A1", "PD-01", "CS-X", "镀膜一组", "150", "147", "OK" }, rows);
+            Assert.Equal(new[] { "合计", "230", "207" }, rows.Last().Where((c, i) => i is 0 or 10 or 11));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(rows.SkipLast(1), site.Sheet());
         }
 
         [Fact]

@@ -73,14 +73,21 @@ namespace SelteRia.Tests
         }
 
         [Theory]
-        [InlineData("VCMSingleLensDetail", "VCM单颗镜片明细报表", "VC7B")]
-        [InlineData("LVLockFinishDetail", "LV锁付完成明细报表", "LV9B")]
-        public async Task DetailsOpenWithTheirTitleAndTypeLists(string page, string title, string type)
+        [InlineData("VCMSingleLensDetail", "VCM单颗镜片明细报表", "VC7B", "2026/02/12", "2026/02/11|22:15:00|VCM0001", 3, "2,250")]
+        [InlineData("LVLockFinishDetail", "LV锁付完成明细报表", "LV9B", "2026/02/14", "LV9001|E9001|09:10:00|2026/02/14", 2, "1,600")]
+        public async Task DetailsListTheDaysRowsWithTheirDayTimeAndTotal(string page, string title, string type, string date, string first, int count, string total)
         {
-            var site = await Site.LoggedIn();
-            await site.Get("/Report/" + page + ".aspx");
+            var site = await Queried(page, date);
             Assert.Contains(title, site.Html);
             Assert.Contains("<option value=\"" + type + "\">", site.Html);
+            var rows = DataRows(site);
+            Assert.Equal(count, rows.Length);
+            Assert.StartsWith(first + "|", rows[0]);
+            Assert.Equal(total, site.Table(Grid).Last()[5]);
+
+            await site.Click("ctl00$MainContent$ImgBtnExport");
+            Assert.Equal(page + ".xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(count + 1, site.Sheet().Count);
         }
     }
 }

@@ -50,14 +50,23 @@ namespace SelteRia.Tests
         }
 
         [Theory]
-        [InlineData("/Report/WhitePartMatchStorageByDay.aspx", "白件配对每日库存报表", "WPM-A")]
-        [InlineData("/Report/WhitePartMatchStorageDetail.aspx", "白件配对库存明细报表", "WPM-B")]
-        [InlineData("/Report/MatchSingleWIP.aspx", "配对单颗在制报表", "MSW-A")]
-        public async Task StorageAndWIPPagesOpenWithTheirTitleAndTypeLists(string page, string title, string type)
+        [InlineData("/Report/WhitePartMatchStorageByDay.aspx", "白件配对每日库存报表", "WPM-A", "WG2|D|WPM-A|MC01|2,400", 3, "3,900")]
+        [InlineData("/Report/WhitePartMatchStorageDetail.aspx", "白件配对库存明细报表", "WPM-B", "21:30:00|WG2|N|WPM-B|E1003|MC03|CS-3|L2-004|800", 4, "4,700")]
+        [InlineData("/Report/MatchSingleWIP.aspx", "配对单颗在制报表", "MSW-A", "2026/03/17|09:10:00|D|白料|MSW-A|P01|MT1|8|H1|2|160", 2, "200")]
+        public async Task StorageAndWIPPagesListTheirRowsWithTheirTotalAndExportThem(string page, string title, string type, string row, int count, string total)
         {
             var site = await Site.Opened(page);
             Assert.Contains(title, site.Html);
             Assert.Contains("<option value=\"" + type + "\">", site.Html);
+
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/17", [M + "txtEndDate"] = "2026/03/17", [M + "ddlEndTime"] = "23" });
+            var rows = site.Table(C + "gvData");
+            Assert.Equal(count + 2, rows.Count);
+            Assert.Contains(row, rows.Select(r => string.Join("|", r)));
+            Assert.Equal(new[] { "合计", total }, new[] { rows.Last()[0], rows.Last().Last() });
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(rows.SkipLast(1), site.Sheet());
         }
 
         [Fact]

@@ -11,4 +11,6 @@ INSERT INTO zz_blackstoragee04g05_summary (create_date, hour_value, black_pm, sh
 ('2026-02-10 09:20:00', '09', 'BKB2', 'D', '黑件二组', 'BL003', '上座', 'LH-B2', 'M2-03', 'WH01G05', 200),
 ('2026-02-10 11:05:00', '11', 'BKA1', 'D', '黑件一组', 'BL004', '下座', 'LH-A1', 'M1-02', 'WH01E04', 120),
 ('2026-02-10 14:30:00', '14', 'BKB2', 'D', '黑件二组', 'BL005', '上座', 'LH-B2', 'M2-03', 'WH01G05', 300),
+-- lot BL005 again in the same hour: BlackStorageE04G05 shows it as a row of its own time
+('2026-02-10 14:45:00', '14', 'BKB2', 'D', '黑件二组', 'BL005', '上座', 'LH-B2', 'M2-03', 'WH01G05', 50),
 ('2026-02-11 09:00:00', '09', 'BKA1', 'D', '黑件一组', 'BL006', '下座', 'LH-A1', 'M1-01', 'WH01E04', 999);
