@@ -32,6 +32,19 @@ namespace SelteRia.Tests
         }
 
         [Fact]
+        public async Task CoatedQCByDaySumsEachQCRecordWithItsDayAndTimeAndExportsThem()
+        {
+            var site = await Queried("/Report/CoatedQCByDay.aspx", new() { [M + "txtStartDate"] = "2026/02/10", [M + "txtEndDate"] = "2026/02/10", [M + "ddlEndTime"] = "23" });
+            var rows = site.Table(Grid);
+            Assert.Equal(4, rows.Count);
+            Assert.Contains(new[] { "2026/02/10", "09:15:00", "QC101", "D", "Q1001", "ML-C001", "CT-A1", "PD-01", "CS-X", "镀膜一组", "150", "147", "OK" }, rows);
+            Assert.Equal(new[] { "合计", "230", "207" }, rows.Last().Where((c, i) => i is 0 or 10 or 11));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(rows.SkipLast(1), site.Sheet());
+        }
+
+        [Fact]
         public async Task CoatedPartPairOnStorageShowsTheShiftDaysRowsTotalsAndExport()
         {
             const string page = "/Report/CoatedPartPairOnStorageDataHistoryMaster.aspx";
