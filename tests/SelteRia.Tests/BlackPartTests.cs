@@ -87,13 +87,14 @@ namespace SelteRia.Tests
             // a new start date is copied into the end date (the text box posts back on its own)
             var site = await Queried("/Report/BlackStorageE04G05.aspx", Hours("08", "19", endDate: ""));
             var rows = site.Table(Grid);
-            Assert.Equal(7, rows.Count);
-            Assert.Contains(rows, r => r.Where((c, i) => i != 1).SequenceEqual(new[] { "2026/02/10", "黑件二组", "BL005", "BKB2", "上座", "LH-B2", "M2-03", "WH01G05", "300" }));
-            Assert.Equal(new[] { "合计", "", "", "", "", "", "", "", "", "870" }, rows[6]);
+            Assert.Equal(8, rows.Count);
+            Assert.Contains(new[] { "2026/02/10", "14:30:00", "黑件二组", "BL005", "BKB2", "上座", "LH-B2", "M2-03", "WH01G05", "300" }, rows);
+            Assert.Contains(new[] { "2026/02/10", "14:45:00", "黑件二组", "BL005", "BKB2", "上座", "LH-B2", "M2-03", "WH01G05", "50" }, rows);
+            Assert.Equal(new[] { "合计", "", "", "", "", "", "", "", "", "920" }, rows[7]);
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("BlackStorageE04G05.xls", site.Response.Content.Headers.ContentDisposition.FileName);
-            Assert.Equal(rows.Take(6).OrderBy(r => r[3]), site.Sheet().OrderBy(r => r[3]));
+            Assert.Equal(rows.Take(7).OrderBy(r => r[1]), site.Sheet().OrderBy(r => r[1]));
         }
 
         [Fact]
@@ -140,6 +141,22 @@ namespace SelteRia.Tests
             Assert.Equal(new[] { "", "MA~4" }, Options(site, "ddlMoldType"));
             await site.PostBack(M + "ddlMoldType", "", new() { [M + "ddlMoldType"] = "MA~4" });
             Assert.Equal(new[] { "", "1", "2", "3", "4" }, Options(site, "ddlMoldCave"));
+        }
+
+        [Fact]
+        public async Task WIPShowsTheLotsWithTheCavesTheLastQCPassedAndExportsThem()
+        {
+            var site = await Queried("/Report/BlackPartOnStorageWIPMaster.aspx", new());
+            var today = System.DateTime.Today.ToString("yyyy-MM-dd");
+            Assert.Equal(new[] {
+                new[] { today, "BKA1", "MA", "1", "400", "1,3,4", "Run" },
+                new[] { today, "BKA1", "MA", "2", "250", "1,3,4", "Hold" },
+                new[] { today, "BKB2", "MB", "1", "100", "1,2", "Run" } }, site.Table(Grid).Skip(1).OrderBy(r => r[1] + r[3]));
+            Assert.Equal("750", site.Text("lblQuantity"));
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal("BlackPartOnStorageWIPMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);
+            Assert.Equal(4, site.Sheet().Count);
         }
 
         [Theory]
