@@ -131,6 +131,18 @@ namespace SelteRia.Tests
         }
 
         [Fact]
+        public async Task ToQTotalCountsTheRowsListed()
+        {
+            // the lot given narrows the total too, and the row at 20:00 that ends the day is in neither
+            var site = await Queried("/Report/BlackToQDataHistoryMaster.aspx", new() { ["txtDate"] = "2026/02/10", ["ddlCoatedClass"] = "全天", ["txtLOT"] = "LOTB01" });
+            Assert.Equal(new[] { "LOTB01" }, site.Table(Grid).Skip(1).Select(r => r[4]));
+            Assert.Equal("500", site.Text("lblCount"));
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtLOT"] = "LOTB0" });
+            Assert.Equal(new[] { "LOTB03", "LOTB01", "LOTB02" }, site.Table(Grid).Skip(1).Select(r => r[4]));
+            Assert.Equal("1,000", site.Text("lblCount"));
+        }
+
+        [Fact]
         public async Task WIPPartChoosesItsMouldsAndTheMouldItsCaves()
         {
             var site = await Site.LoggedIn();

@@ -557,6 +557,11 @@ namespace SelteRia.Report
                 SQL = SQL + " AND EQP_NO LIKE '" +
                    txtEQP.Text.Trim().Replace("'", "") + "%'";
             }
+            if (txtLOT.Text.Trim().Replace("'", "") != "")
+            {
+                SQL = SQL + " AND LOT LIKE '" +
+                   txtLOT.Text.Trim().Replace("'", "") + "%'";
+            }
            
             if (ddlDESCRIPTION.SelectedValue != "%")
             {
@@ -615,7 +620,7 @@ namespace SelteRia.Report
                 }
                 if ((ddlCoatedClass.SelectedValue != String.Empty) && ddlCoatedClass.SelectedValue != null)
                 {
-                    SQL = SQL + " AND CREATE_DATE BETWEEN TO_DATE('" + startDate + "','yyyy/MM/dd HH24:MI:SS') AND TO_DATE('" + endDate + "','yyyy/MM/dd HH24:MI:SS')";
+                    SQL = SQL + " AND CREATE_DATE >= TO_DATE('" + startDate + "','yyyy/MM/dd HH24:MI:SS') AND CREATE_DATE < TO_DATE('" + endDate + "','yyyy/MM/dd HH24:MI:SS')";
                 }
             }
             #endregion
