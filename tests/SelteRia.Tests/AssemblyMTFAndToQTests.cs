@@ -61,6 +61,15 @@ namespace SelteRia.Tests
         }
 
         [Fact]
+        public async Task WipCountsTheQuantityAgainOnANewQuery()
+        {
+            var site = await Queried(Wip, new() { ["txtWO"] = "T6WO" });
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtWO"] = "T6WO02" });
+            Assert.Single(DataRows(site));
+            Assert.Equal("200", site.Texts("lblQuantity")[0]);
+        }
+
+        [Fact]
         public async Task FirstCheckShowsTheWorkingDaysChecksAndTheirTotals()
         {
             var site = await Queried(First, new() { ["txtQueryDate"] = "2026/03/12", ["ddlWorkType"] = "0" });

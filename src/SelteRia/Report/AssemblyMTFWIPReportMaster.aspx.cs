@@ -118,6 +118,7 @@ namespace SelteRia.Report
                 switch (webcontrol.Attributes["CallbackArgument"])
                 {
                     case "ImgBtnQuery":
+                        doQuery = true;
                         QueryData(0);
                         break;
                     case "ddltopN":
