@@ -36,6 +36,16 @@ namespace SelteRia.Tests
             Assert.Equal(4, sheet.Count);
         }
 
+        [Fact]
+        public async Task QueryShowsTheRowsPerPageChosen()
+        {
+            var site = await Opened("/Report/ABCleanOutDetail.aspx");
+            await site.PostBack(M + "ddltopN", "", new() { [M + "ddltopN"] = "30" });
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/07", [M + "txtEndDate"] = "2026/03/07" });
+            Assert.Equal(18, site.Table("ctl00_MainContent_gvData").Count);   // the header, the day's 16 plates and their count
+            Assert.Equal("1 ", site.Text("ucPaging_lblCurrentPageValue"));   // one page
+        }
+
         [Theory]
         [InlineData("/Report/ABCleanOutDetail.aspx", "2026/03/04", "23", "结束时间不能大于开始时间!")]
         [InlineData("/Report/ABCleanOutDetail.aspx", "2026/03/06", "00", "查询区间不得大于1天!")]

@@ -135,6 +135,7 @@ namespace SelteRia.Report
         {
             try
             {
+                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
                 string sqlDataString = SQLDataString();
                 if (sqlDataString == null) return;
 

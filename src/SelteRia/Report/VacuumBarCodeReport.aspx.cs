@@ -141,6 +141,7 @@ namespace SelteRia.Report
         {
             try
             {
+                this.pageSize = Convert.ToInt32(this.ddltopN.SelectedValue);
                 string SQLString = this.SQLDataString();
                 if (SQLString == null)
                 {
