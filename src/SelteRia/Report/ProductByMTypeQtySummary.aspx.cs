@@ -122,6 +122,7 @@ namespace SelteRia.Report
                     ucPaging.BindUI(gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
                     Session["ProductByMTypeQtySummary:gvData"] = dt;
                     dv.Merge(dt);
+                    BindChart(((DataTable)Session["ProductByMTypeQtySummary:dtTotal"]).DefaultView);
                     gvData.DataSource = dv;
                     gvData.DataBind();
                 }
@@ -313,11 +314,11 @@ namespace SelteRia.Report
                 DataChartNum.ChartAreas[0].AxisX.LabelStyle.Angle = DataChartLot.ChartAreas[0].AxisX.LabelStyle.Angle = -45;
 
 
-                DataChartNum.Series[Resources.SelteRiaFace.INLOT].Points.DataBindXY(dv, "SDate", dv, "INLOT");
-                DataChartLot.Series[Resources.SelteRiaFace.INLOT1].Points.DataBindXY(dv, "SDate", dv, "INLOT1");
+                DataChartNum.Series[Resources.SelteRiaFace.INLOT].Points.DataBindXY(dv, "create_day", dv, "inqty");
+                DataChartLot.Series[Resources.SelteRiaFace.INLOT1].Points.DataBindXY(dv, "create_day", dv, "inqty");
 
-                DataChartNum.Series[Resources.SelteRiaFace.OUTLOT].Points.DataBindXY(dv, "SDate", dv, "OUTLOT");
-                DataChartLot.Series[Resources.SelteRiaFace.OUTLOT1].Points.DataBindXY(dv, "SDate", dv, "OUTLOT1");
+                DataChartNum.Series[Resources.SelteRiaFace.OUTLOT].Points.DataBindXY(dv, "create_day", dv, "outqty");
+                DataChartLot.Series[Resources.SelteRiaFace.OUTLOT1].Points.DataBindXY(dv, "create_day", dv, "outqty");
 
 
 
