@@ -1,7 +1,9 @@
 // Stand-in for AjaxControlToolkit's TabContainer and TabPanel: the headers of the visible tabs are links that
 // choose a tab on the client as the toolkit's do (without script they post back); only the active tab's content
-// is shown. ActiveTabIndex is kept in view state.
+// is shown. ActiveTabIndex is kept in view state and, as the toolkit's client state, in a hidden field that the
+// header click sets and the postback loads.
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -9,7 +11,7 @@ using System.Web.UI.WebControls;
 namespace AjaxControlToolkit
 {
     [ParseChildren(true, "Tabs"), PersistChildren(false)]
-    public class TabContainer : WebControl, IPostBackEventHandler
+    public class TabContainer : WebControl, IPostBackEventHandler, IPostBackDataHandler
     {
         readonly TabPanelCollection tabs;
 
@@ -35,6 +37,16 @@ namespace AjaxControlToolkit
             ActiveTabIndex = int.Parse(eventArgument);
         }
 
+        public bool LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            ActiveTabIndex = int.Parse(postCollection[postDataKey]);
+            return false;
+        }
+
+        public void RaisePostDataChangedEvent()
+        {
+        }
+
         protected override HtmlTextWriterTag TagKey
         {
             get { return HtmlTextWriterTag.Div; }
@@ -48,7 +60,8 @@ namespace AjaxControlToolkit
             {
                 if (!tabs[i].Visible) continue;
                 writer.AddAttribute(HtmlTextWriterAttribute.Href, Page.ClientScript.GetPostBackClientHyperlink(this, i.ToString()));
-                writer.AddAttribute(HtmlTextWriterAttribute.Onclick, "var h=this.parentNode,t=h.parentNode.children;for(var k=0;k<h.children.length;k++)"
+                writer.AddAttribute(HtmlTextWriterAttribute.Onclick, "document.getElementById('" + ClientID + "_ClientState').value=" + i
+                    + ";var h=this.parentNode,t=h.parentNode.children;for(var k=0;k<h.children.length;k++)"
                     + "{var on=h.children[k]==this;h.children[k].className=on?'tab_active':'';t[k+1].style.display=on?'':'none';}return false;");
                 if (i == ActiveTabIndex)
                     writer.AddAttribute(HtmlTextWriterAttribute.Class, "tab_active");
@@ -63,6 +76,12 @@ namespace AjaxControlToolkit
                     tabs[i].Style[HtmlTextWriterStyle.Display] = "none";
                 tabs[i].RenderControl(writer);
             }
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_ClientState");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, ActiveTabIndex.ToString());
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
         }
     }
 

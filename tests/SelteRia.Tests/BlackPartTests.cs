@@ -73,6 +73,16 @@ namespace SelteRia.Tests
         }
 
         [Fact]
+        public async Task OnStorageChartTabChosenInTheBrowserIsDrawnByTheQuery()
+        {
+            var values = Hours("08", "12");
+            values["TabContainer1"] = "1";   // as the 图表 header's click script sets it, with no postback of its own
+            var site = await Queried("/Report/BlackPartOnStorageMaster.aspx", values);
+            Assert.Equal("1", site.FormFields()[M + "TabContainer1"]);
+            Assert.Equal(new[] { "08 250", "09 200", "10 0", "11 120" }, site.Table("ctl00_MainContent_DataChartLot").Skip(1).Select(r => r[1] + " " + r[2]));
+        }
+
+        [Fact]
         public async Task OnStorageWantsAnEndAfterTheStartWithin24Hours()
         {
             var site = await Queried("/Report/BlackPartOnStorageMaster.aspx", Hours("08", "08"));

@@ -94,6 +94,16 @@ namespace SelteRia.Tests
         }
 
         [Fact]
+        public async Task MatchLabelAssemblyTabChosenInTheBrowserIsQueried()
+        {
+            var site = await Site.Opened("/Report/MatchLabelResumeReportMaster.aspx");
+            // the hidden field as the 组装目视履历 header's click script sets it, with no postback of its own
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtMatchNO"] = "MZ1000020260317001", [M + "TabContainer1"] = "1" });
+            Assert.Equal("1", site.FormFields()[M + "TabContainer1"]);
+            Assert.Equal(new[] { "AL-01", "MC-77", "AS09" }, site.Table(C + "assemblyData")[1].Take(3));
+        }
+
+        [Fact]
         public async Task MatchLabelTabsShowItsFirstQCsAssemblyAndLensesAndExportTheActiveOne()
         {
             var site = await Site.Opened("/Report/MatchLabelResumeReportMaster.aspx");
