@@ -83,6 +83,15 @@ namespace SelteRia.Tests
         }
 
         [Fact]
+        public async Task OnStorageExportIsTheWorkbookAlone()
+        {
+            var site = await Queried("/Report/BlackPartOnStorageMaster.aspx", Hours("08", "12"));
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(4, site.Sheet().Count);
+            Assert.Equal(0, site.Body.Length % 512);   // an .xls is whole 512-byte sectors: no page after it
+        }
+
+        [Fact]
         public async Task OnStorageWantsAnEndAfterTheStartWithin24Hours()
         {
             var site = await Queried("/Report/BlackPartOnStorageMaster.aspx", Hours("08", "08"));

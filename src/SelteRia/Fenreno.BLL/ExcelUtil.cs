@@ -62,6 +62,9 @@ namespace Fenreno.BLL
                 response.AddHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(fileName, Encoding.UTF8));
                 response.BinaryWrite(stream.ToArray());
             }
+            // 先送出工作簿，其后页面的输出一概不送：End 未必停得住页面
+            response.Flush();
+            response.SuppressContent = true;
             message = "";
             response.End();
             return true;
