@@ -146,8 +146,8 @@ namespace OracleSql
             Func<int, int, string> text = (from, to) => string.Concat(tokens.Skip(from).Take(to - from));
             int from_ = find(select, "from"), start = find(select, "start"), prior = find(connect, "prior");
             int rest = end;
-            foreach (string word in new[] { "group", "order" })
-                if (find(prior, word) >= 0) rest = Math.Min(rest, find(prior, word));
+            foreach (int clause in new[] { find(prior, "group"), find(prior, "order") })
+                if (clause >= 0) rest = Math.Min(rest, clause);
             // source and its alias: the last word before START
             int alias = start - 1;
             while (IsBlank(tokens[alias])) alias--;
