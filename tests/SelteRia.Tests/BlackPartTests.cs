@@ -56,6 +56,7 @@ namespace SelteRia.Tests
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("BlackPartOnStorageMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);
             Assert.Equal(site.Table(Grid).Skip(1), site.Sheet().Skip(1));
+            Assert.Equal(0, site.Body.Length % 512);   // an .xls is whole 512-byte sectors: no page after it
         }
 
         [Fact]
@@ -80,15 +81,6 @@ namespace SelteRia.Tests
             var site = await Queried("/Report/BlackPartOnStorageMaster.aspx", values);
             Assert.Equal("1", site.FormFields()[M + "TabContainer1"]);
             Assert.Equal(new[] { "08 250", "09 200", "10 0", "11 120" }, site.Table("ctl00_MainContent_DataChartLot").Skip(1).Select(r => r[1] + " " + r[2]));
-        }
-
-        [Fact]
-        public async Task OnStorageExportIsTheWorkbookAlone()
-        {
-            var site = await Queried("/Report/BlackPartOnStorageMaster.aspx", Hours("08", "12"));
-            await site.Click(M + "ImgBtnExport");
-            Assert.Equal(4, site.Sheet().Count);
-            Assert.Equal(0, site.Body.Length % 512);   // an .xls is whole 512-byte sectors: no page after it
         }
 
         [Fact]

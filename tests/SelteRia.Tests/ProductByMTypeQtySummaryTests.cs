@@ -8,7 +8,7 @@ namespace SelteRia.Tests
     public class ProductByMTypeQtySummaryTests
     {
         [Fact]
-        public async Task QueryShowsEachDaysMachineTypesWithTotals()
+        public async Task QueryShowsEachDaysMachineTypesWithTotalsChartsAndExport()
         {
             const string M = "ctl00$MainContent$";
             var site = await Site.LoggedIn();
@@ -17,15 +17,8 @@ namespace SelteRia.Tests
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/10", [M + "txtEndDate"] = "2026/03/11" });
             Assert.Equal(new[] { "2026/03/10 PM81 150 130 20", "2026/03/10 PM82 200 180 20", "2026/03/11 PM81 0 70 5", "合计  350 380 45" },
                 site.Table("ctl00_MainContent_gvData").Skip(1).Select(r => string.Join(" ", r)).OrderBy(r => r));
-        }
 
-        [Fact]
-        public async Task QueryDrawsBothChartsAndExportsThemWithTheGrid()
-        {
-            const string M = "ctl00$MainContent$";
-            var site = await Site.LoggedIn();
-            await site.Get("/Report/ProductByMTypeQtySummary.aspx");
-            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/10", [M + "txtEndDate"] = "2026/03/11" });
+            // both charts are drawn, and the export holds the grid and their pictures
             var quantities = site.Table("ctl00_MainContent_DataChartNum").Skip(1).Select(r => string.Join(" ", r)).ToArray();
             Assert.Equal(6, quantities.Length);
             Assert.Contains("进站数量 2026/03/10 200", quantities);
