@@ -44,8 +44,8 @@ namespace SelteRia.Tests
             Assert.Equal(new[] { "14", "Tilt不良数量:4PCS", "特性不良数量:3PCS", "锁配不良数量:2PCS", "外觀不良数量:5PCS" },
                 site.Texts("lblQuantity", "lblTiltQty", "lblCharacterQty", "lblSuPiQty", "lblAppearQty"));
             Assert.DoesNotContain(Grid + "\"", site.Html);
-            // the export also holds the column the page hides, the NG sum
-            await AssertExport(site, "AssemblyLVMoveStationCheckDetailReportMaster.xls", rows[0].Append("不良数量").ToArray(), rows[2].Append("4").ToArray());
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(rows, site.Sheet());  // the grid as shown, without the column the page hides, the NG sum
         }
 
         [Fact]

@@ -126,8 +126,7 @@ namespace SelteRia.Tests
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("CoatedBeforeCheckDetailByDay.xls", site.Response.Content.Headers.ContentDisposition.FileName);
-            Assert.Equal(rows[0].Take(6).Append("标准变更"), site.Sheet()[0].Take(7));  // the export holds the hidden columns too
-            Assert.Equal(4, site.Sheet().Count);
+            Assert.Equal(rows, site.Sheet());  // the grid as shown, without the hidden columns
         }
 
         [Fact]
@@ -143,8 +142,7 @@ namespace SelteRia.Tests
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("AssemblyMTFFirstMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);
-            Assert.Equal(rows[0].Take(12).Append("标准变更"), site.Sheet()[0].Take(13));  // the hidden columns too
-            Assert.Equal(4, site.Sheet().Count);
+            Assert.Equal(rows, site.Sheet());  // the grid as shown, without the hidden columns
         }
 
         [Fact]

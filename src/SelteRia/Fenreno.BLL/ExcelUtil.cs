@@ -72,9 +72,15 @@ namespace Fenreno.BLL
 
         private static void WriteRow(IRow row, GridViewRow gridViewRow)
         {
+            int column = 0;
             for (int i = 0; i < gridViewRow.Cells.Count; i++)
             {
-                row.CreateCell(i).SetCellValue(CellText(gridViewRow.Cells[i]));
+                // 隐藏栏位的单元格到呈现时才隐藏，故看其栏位
+                DataControlFieldCell fieldCell = gridViewRow.Cells[i] as DataControlFieldCell;
+                if (fieldCell == null || fieldCell.ContainingField.Visible)
+                {
+                    row.CreateCell(column++).SetCellValue(CellText(gridViewRow.Cells[i]));
+                }
             }
         }
 
