@@ -44,7 +44,7 @@ namespace SelteRia
             if (!IsPostBack)
             {
                 this.UserName.Focus();
-                this.ddlLanguage.SelectedValue = Culture;
+                this.ddlLanguage.SelectedValue = System.Threading.Thread.CurrentThread.CurrentCulture.Name;
             }
         }
 
@@ -68,8 +68,8 @@ namespace SelteRia
                 SysId = "PRS";
                 CommonMenuService webMenuService = new CommonMenuService();
                 ErrMsg err = new ErrMsg();
-                bool loginResult = false;
-                if (!loginResult)
+                bool loginResult = webMenuService.LoginAuthority(uid, pwd, SysId, ref err);
+                if (loginResult)
                 {
                     string strInferiorErrTips = "";
                     string authType = "AS";

@@ -1,11 +1,13 @@
 <%@ WebService Language="C#" Class="CommonWS" %>
 // Stand-in for the company's CommonMenu authority web service (namespace DRAMERIA.CommonMenu):
-// only GetAuthorityMenuList, answered from menu.txt beside this file.
+// GetAuthorityMenuList, answered from menu.txt beside this file, and LoginAuthority, which checks the
+// user name and password against users.txt beside this file.
 
 using System;
 using System.Data;
 using System.IO;
 using System.Web.Services;
+using System.Xml.Serialization;
 
 [WebService(Namespace = "DRAMERIA.CommonMenu")]
 public class CommonWS : WebService
@@ -33,4 +35,27 @@ public class CommonWS : WebService
         }
         return dt;
     }
+
+    /// <summary>
+    /// True when users.txt holds this user with this password; else false, with the reason in err.
+    /// </summary>
+    [WebMethod]
+    public bool LoginAuthority(string userID, string password, string sysId, ref ErrMsg err)
+    {
+        foreach (string line in File.ReadAllLines(Server.MapPath("~/users.txt")))
+        {
+            string[] fields = line.Split('\t');
+            if (fields.Length == 2 && fields[0] == userID && fields[1] == password)
+                return true;
+        }
+        err = new ErrMsg();
+        err.MsgZH = "用户名或密码错误";
+        return false;
+    }
+}
+
+[XmlType(Namespace = "DRAMERIA.CommonMenu")]
+public class ErrMsg
+{
+    public string MsgZH;
 }

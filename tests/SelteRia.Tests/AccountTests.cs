@@ -34,5 +34,16 @@ namespace SelteRia.Tests
             await other.Post(new() { [LogIn + "UserName"] = user, [LogIn + "Password"] = "second2", [LogIn + "LoginButton"] = "Log In" });
             Assert.Equal("/Default.aspx", other.Url);
         }
+
+        [Fact]
+        public async Task RegisterReturnsOnlyToAPageOfTheSite()
+        {
+            var user = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var site = await Site.LoggedIn();
+            await site.Get("/Account/Register.aspx?ReturnUrl=http%3a%2f%2fexample.com%2f");
+            await site.Post(new() { [Register + "UserName"] = user, [Register + "Password"] = "first1", [Register + "ConfirmPassword"] = "first1",
+                [Register + "Email"] = user + "@example.com", ["ctl00$MainContent$RegisterUser$CustomNavigationTemplateContainerID0$StepNextButtonButton"] = "Create User" });
+            Assert.Equal(new Uri(Site.BaseUrl + "/"), site.Response.RequestMessage.RequestUri);
+        }
     }
 }

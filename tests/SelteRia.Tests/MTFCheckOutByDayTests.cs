@@ -85,14 +85,14 @@ namespace SelteRia.Tests
         }
 
         [Fact]
-        public async Task HideShowTogglesTheConditions()
+        public async Task HideShowTogglesTheConditionsOfEachUsersPage()
         {
-            var site = await Site.LoggedIn();
-            await site.Get(Page);
+            var site = await Site.Opened(Page);
             await site.Click("ctl00$MainContent$ImgBtn_Hide_show");
-            if (site.Html.Contains("ctl00_MainContent_div_condition"))
-                await site.Click("ctl00$MainContent$ImgBtn_Hide_show");    // the toggle's state is shared: the first click may show what is shown
             Assert.DoesNotContain("ctl00_MainContent_div_condition", site.Html);
+            var other = await Site.Opened(Page, "operator");   // another user's first click hides too
+            await other.Click("ctl00$MainContent$ImgBtn_Hide_show");
+            Assert.DoesNotContain("ctl00_MainContent_div_condition", other.Html);
             await site.Click("ctl00$MainContent$ImgBtn_Hide_show");
             Assert.Contains("ctl00_MainContent_div_condition", site.Html);
         }

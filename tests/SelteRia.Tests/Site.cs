@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 using NPOI.HSSF.UserModel;
 using Xunit;
 
-// one site, one database, and PageBase.hidedstr is shared by every page: tests run one at a time
+// one site and one database: tests run one at a time
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SelteRia.Tests

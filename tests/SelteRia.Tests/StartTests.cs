@@ -19,7 +19,7 @@ namespace SelteRia.Tests
         }
 
         [Fact]
-        public async Task AnEmptyPasswordIsRefusedWithAnAlert()
+        public async Task AnEmptyOrWrongPasswordIsRefusedWithAnAlert()
         {
             var site = new Site();
             await site.Get("/Login.aspx");
@@ -29,6 +29,10 @@ namespace SelteRia.Tests
 
             await site.Post(new() { ["UserName"] = "", ["Password"] = "secret", ["ddlLanguage"] = "en-us", ["btnLoginIn"] = "登录" });
             Assert.Contains("User Name or Password is not null！", site.Alerts());
+
+            await site.Post(new() { ["UserName"] = "admin", ["Password"] = "wrong", ["ddlLanguage"] = "zh-CN", ["btnLoginIn"] = "登录" });
+            Assert.Equal("/Login.aspx", site.Url);
+            Assert.Contains("用户名或密码错误！", site.Alerts());
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Web.UI;
 using System.Web.Security;
+using System.Text.RegularExpressions;
 
 namespace SelteRia.Account
 {
@@ -8,7 +9,11 @@ namespace SelteRia.Account
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            RegisterUser.ContinueDestinationPageUrl = Request.QueryString["ReturnUrl"];
+            string returnUrl = Request.QueryString["ReturnUrl"];
+            if (returnUrl != null && Regex.IsMatch(returnUrl, @"^~?/([^/\\]|$)"))   // 只回到本站的网址
+            {
+                RegisterUser.ContinueDestinationPageUrl = returnUrl;
+            }
         }
 
         protected void RegisterUser_CreatedUser(object sender, EventArgs e)

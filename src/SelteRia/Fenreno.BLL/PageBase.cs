@@ -16,9 +16,13 @@ namespace Fenreno.BLL
         protected string rowFilter = "";
 
         /// <summary>
-        /// 条件区状态："Show" 表示已隐藏，下次点击显示
+        /// 条件区状态："Show" 表示已隐藏，下次点击显示(存于本页的 ViewState)
         /// </summary>
-        public static string hidedstr;
+        public string hidedstr
+        {
+            get { return (string)ViewState["hidedstr"]; }
+            set { ViewState["hidedstr"] = value; }
+        }
 
         /// <summary>
         /// 未登录转登录页；菜单中没有该页面转错误页

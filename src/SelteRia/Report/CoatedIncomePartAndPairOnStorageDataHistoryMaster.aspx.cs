@@ -619,17 +619,17 @@ namespace SelteRia.Report
         public void ShowOrHide()
         {
             Control control = this.FindControl("div_condition");
-            if (Fenreno.BLL.PageBase.hidedstr == "Show")
+            if (hidedstr == "Show")
             {
 
-                Fenreno.BLL.PageBase.hidedstr = "Hide";
+                hidedstr = "Hide";
                 control.Visible = true;
 
             }
             else
             {
 
-                Fenreno.BLL.PageBase.hidedstr = "Show";
+                hidedstr = "Show";
                 control.Visible = false;
             }
         }

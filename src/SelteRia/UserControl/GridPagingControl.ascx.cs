@@ -176,6 +176,7 @@ namespace SelteRia.UserControl
             {
                 dpdnPagaIndex.Items.Add(new ListItem(index.ToString()));
             }
+            dpdnPagaIndex.SelectedIndex = totalPageCount <= 0 ? -1 : pageIndex;
 
             lblCurrentPageValue.Text = string.Format("{0} ", totalPageCount);
             lbTotalRecordCountValue.Text = string.Format("{0} ", totalRecordCount);
@@ -205,6 +206,7 @@ namespace SelteRia.UserControl
             {
                 dpdnPagaIndex.Items.Add(new ListItem(index.ToString()));
             }
+            dpdnPagaIndex.SelectedIndex = totalPageCount <= 0 ? -1 : pageIndex;
 
             lblCurrentPageValue.Text = string.Format("{0} ", totalPageCount);
             lbTotalRecordCountValue.Text = string.Format("{0} ", totalRecordCount);

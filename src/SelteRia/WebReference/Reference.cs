@@ -70,6 +70,18 @@ namespace SelteRia.WebReference {
                         sysId});
             return ((System.Data.DataTable)(results[0]));
         }
+        
+        /// <remarks/>
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("DRAMERIA.CommonMenu/LoginAuthority", RequestNamespace="DRAMERIA.CommonMenu", ResponseNamespace="DRAMERIA.CommonMenu", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool LoginAuthority(string userID, string password, string sysId, ref ErrMsg err) {
+            object[] results = this.Invoke("LoginAuthority", new object[] {
+                        userID,
+                        password,
+                        sysId,
+                        err});
+            err = ((ErrMsg)(results[1]));
+            return ((bool)(results[0]));
+        }
     }
     
     /// <remarks/>
