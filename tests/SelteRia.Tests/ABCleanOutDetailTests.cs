@@ -5,7 +5,8 @@ using Xunit;
 
 namespace SelteRia.Tests
 {
-    /// <summary>Report/ABCleanOutDetail on tests/data/ab_clean_out_detail.sql, Report/ABCleanSCRAP on ab_clean_scrap.sql, and the time window they share.</summary>
+    /// <summary>Report/ABCleanOutDetail on tests/data/ab_clean_out_detail.sql, Report/ABCleanSCRAP on ab_clean_scrap.sql, the time window they share and the rows per page
+    /// their query takes, as BlackQCReport's.</summary>
     public class ABCleanOutDetailTests
     {
         const string M = "ctl00$MainContent$";
@@ -49,13 +50,16 @@ namespace SelteRia.Tests
             Assert.Equal(table.SkipLast(1), site.Sheet());
         }
 
-        [Fact]
-        public async Task QueryShowsTheRowsPerPageChosen()
+        [Theory]
+        [InlineData("/Report/ABCleanOutDetail.aspx", "2026/03/07")]
+        [InlineData("/Report/ABCleanSCRAP.aspx", "2026/03/09")]
+        [InlineData("/Report/BlackQCReport.aspx", "2026/02/11")]   // on tests/data/black_qc.sql
+        public async Task QueryShowsTheRowsPerPageChosen(string page, string date)
         {
-            var site = await Opened("/Report/ABCleanOutDetail.aspx");
+            var site = await Site.Opened(page);
             await site.PostBack(M + "ddltopN", "", new() { [M + "ddltopN"] = "30" });
-            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/07", [M + "txtEndDate"] = "2026/03/07" });
-            Assert.Equal(18, site.Table("ctl00_MainContent_gvData").Count);   // the header, the day's 16 plates and their count
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = date, [M + "txtEndDate"] = date });
+            Assert.Equal(18, site.Table("ctl00_MainContent_gvData").Count);   // the header, the day's 16 rows and their total
             Assert.Equal("1 ", site.Text("ucPaging_lblCurrentPageValue"));   // one page
         }
 

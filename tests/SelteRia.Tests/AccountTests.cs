@@ -10,14 +10,21 @@ namespace SelteRia.Tests
         const string Change = "ctl00$MainContent$ChangeUserPassword$ChangePasswordContainerID$";
         const string LogIn = "ctl00$MainContent$LoginUser$";
 
+        /// <summary>A new user registered, with password first1, from the registration link with this return address.</summary>
+        static async Task<Site> Registered(string user, string returnUrl)
+        {
+            var site = await Site.LoggedIn();
+            await site.Get("/Account/Register.aspx?ReturnUrl=" + returnUrl);
+            await site.Post(new() { [Register + "UserName"] = user, [Register + "Password"] = "first1", [Register + "ConfirmPassword"] = "first1",
+                [Register + "Email"] = user + "@example.com", ["ctl00$MainContent$RegisterUser$CustomNavigationTemplateContainerID0$StepNextButtonButton"] = "Create User" });
+            return site;
+        }
+
         [Fact]
         public async Task ARegisteredUserChangesItsPasswordAndLogsInOnlyWithTheNewOne()
         {
             var user = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var site = await Site.LoggedIn();
-            await site.Get("/Account/Register.aspx?ReturnUrl=%2fAccount%2fChangePassword.aspx");
-            await site.Post(new() { [Register + "UserName"] = user, [Register + "Password"] = "first1", [Register + "ConfirmPassword"] = "first1",
-                [Register + "Email"] = user + "@example.com", ["ctl00$MainContent$RegisterUser$CustomNavigationTemplateContainerID0$StepNextButtonButton"] = "Create User" });
+            var site = await Registered(user, "%2fAccount%2fChangePassword.aspx");
             Assert.Equal("/Account/ChangePassword.aspx", site.Url);
 
             // signed in by Register: the form changes the password of the new user
@@ -38,11 +45,7 @@ namespace SelteRia.Tests
         [Fact]
         public async Task RegisterReturnsOnlyToAPageOfTheSite()
         {
-            var user = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var site = await Site.LoggedIn();
-            await site.Get("/Account/Register.aspx?ReturnUrl=http%3a%2f%2fexample.com%2f");
-            await site.Post(new() { [Register + "UserName"] = user, [Register + "Password"] = "first1", [Register + "ConfirmPassword"] = "first1",
-                [Register + "Email"] = user + "@example.com", ["ctl00$MainContent$RegisterUser$CustomNavigationTemplateContainerID0$StepNextButtonButton"] = "Create User" });
+            var site = await Registered("u" + Guid.NewGuid().ToString("N").Substring(0, 8), "http%3a%2f%2fexample.com%2f");
             Assert.Equal(new Uri(Site.BaseUrl + "/"), site.Response.RequestMessage.RequestUri);
         }
     }

@@ -48,6 +48,18 @@ namespace SelteRia.Tests
             Assert.Equal(rows, site.Sheet());  // the grid as shown, without the column the page hides, the NG sum
         }
 
+        [Theory]
+        [InlineData("2026/03/18", new[] { "LV7-004", "LV7-006", "LV7-007" }, new[] { "22", "Tilt不良数量:7PCS", "特性不良数量:5PCS", "锁配不良数量:5PCS", "外觀不良数量:5PCS" })]
+        [InlineData("2026/03/19", new[] { "LV7-008" }, new[] { "0", "Tilt不良数量:0PCS", "特性不良数量:0PCS", "锁配不良数量:0PCS", "外觀不良数量:0PCS" })]
+        public async Task MoveStationNgTotalsAreOfTheRowsShownCountingNoCountsAsZero(string date, string[] lots, string[] totals)
+        {
+            var site = await Site.Opened("/Report_AssemblyLV/AssemblyLVMoveStationCheckDetailReportMaster.aspx");
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtQueryDate"] = date, [M + "rbtResult"] = "NG" });
+            Assert.Empty(site.Alerts());
+            Assert.Equal(lots, site.Table("ctl00_MainContent_gvNGData").Skip(1).Select(r => r[0]).OrderBy(l => l));
+            Assert.Equal(totals, site.Texts("lblQuantity", "lblTiltQty", "lblCharacterQty", "lblSuPiQty", "lblAppearQty"));
+        }
+
         [Fact]
         public async Task LVtoQQueryByFqcNumberSumsItsLotsAndExports()
         {

@@ -180,6 +180,9 @@ namespace SelteRia.Tests
             await site.Click(M + "ImgBtnExport");
             Assert.Equal("BlackPartOnStorageWIPMaster.xls", site.Response.Content.Headers.ContentDisposition.FileName);
             Assert.Equal(4, site.Sheet().Count);
+
+            await site.Click(M + "ImgBtnQuery", new() { [M + "cblStatus$1"] = "Hold" });   // only the status changed
+            Assert.Equal("250", site.Text("lblQuantity"));
         }
 
         [Theory]

@@ -95,6 +95,9 @@ namespace SelteRia.Tests
             Assert.Equal(new[] { "收料和入库日期必须选择一个" }, site.Alerts());
             await site.Click(M + "ImgBtnQuery", new() { [M + "txtDATE"] = "2026/02/11", [M + "txtOnStorageDate"] = "2026/02/13" });
             Assert.Equal(new[] { "时间差不能大于24小时" }, site.Alerts());
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtDATE"] = System.DateTime.Today.ToString("yyyy/MM/dd"), [M + "txtOnStorageDate"] = "" });
+            Assert.Empty(site.Alerts());   // the receive date alone: to the end hour of today
+            Assert.Equal("收料数量:0颗", site.Text("lblInCome"));
         }
 
         [Fact]

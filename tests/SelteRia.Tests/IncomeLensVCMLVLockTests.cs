@@ -89,5 +89,13 @@ namespace SelteRia.Tests
             Assert.Equal(page + ".xls", site.Response.Content.Headers.ContentDisposition.FileName);
             Assert.Equal(count + 1, site.Sheet().Count);
         }
+
+        [Fact]
+        public async Task VCMDetailShowsARowWithoutQuantityAsZero()
+        {
+            var site = await Queried("VCMSingleLensDetail", "2026/02/13");
+            Assert.Equal(new[] { "999", "0" }, DataRows(site).Select(r => r.Split('|')[5]));
+            Assert.Equal("999", site.Table(Grid).Last()[5]);
+        }
     }
 }

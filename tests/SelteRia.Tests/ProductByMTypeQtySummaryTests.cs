@@ -30,6 +30,10 @@ namespace SelteRia.Tests
             Assert.Equal("ProductByMTypeQtySummary.xls", site.Response.Content.Headers.ContentDisposition.FileName);
             Assert.Equal(grid, site.Sheet().Select(r => string.Join(" ", r)).OrderBy(r => r));
             Assert.Equal(2, site.Workbook().GetAllPictures().Count);
+
+            await site.Click(M + "ImgBtnQuery", new() { [M + "txtStartDate"] = "2026/03/9", [M + "txtEndDate"] = "2026/03/11" });
+            Assert.Empty(site.Alerts());   // the 9th is before the 11th
+            Assert.Equal(5, site.Table("ctl00_MainContent_gvData").Count);
         }
     }
 }

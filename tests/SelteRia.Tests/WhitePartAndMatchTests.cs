@@ -52,8 +52,7 @@ namespace SelteRia.Tests
         [Theory]
         [InlineData("/Report/WhitePartMatchStorageByDay.aspx", "白件配对每日库存报表", "WPM-A", "WG2|D|WPM-A|MC01|2,400", 3, "3,900")]
         [InlineData("/Report/WhitePartMatchStorageDetail.aspx", "白件配对库存明细报表", "WPM-B", "21:30:00|WG2|N|WPM-B|E1003|MC03|CS-3|L2-004|800", 4, "4,700")]
-        [InlineData("/Report/MatchSingleWIP.aspx", "配对单颗在制报表", "MSW-A", "2026/03/17|09:10:00|D|白料|MSW-A|P01|MT1|8|H1|2|160", 2, "200")]
-        public async Task StorageAndWIPPagesListTheirRowsWithTheirTotalAndExportThem(string page, string title, string type, string row, int count, string total)
+        public async Task StoragePagesListTheirRowsWithTheirTotalAndExportThem(string page, string title, string type, string row, int count, string total)
         {
             var site = await Site.Opened(page);
             Assert.Contains(title, site.Html);
@@ -64,6 +63,24 @@ namespace SelteRia.Tests
             Assert.Equal(count + 2, rows.Count);
             Assert.Contains(row, rows.Select(r => string.Join("|", r)));
             Assert.Equal(new[] { "合计", total }, new[] { rows.Last()[0], rows.Last().Last() });
+
+            await site.Click(M + "ImgBtnExport");
+            Assert.Equal(rows.SkipLast(1), site.Sheet());
+        }
+
+        [Fact]
+        public async Task MatchSingleWIPListsTheRowsByTheRowsPerPageChosenWithTheirTotalAndExportsThem()
+        {
+            var site = await Site.Opened("/Report/MatchSingleWIP.aspx");
+            Assert.Contains("配对单颗在制报表", site.Html);
+            Assert.Contains("<option value=\"MSW-A\">", site.Html);
+            await site.PostBack(M + "ddltopN", "", new() { [M + "ddltopN"] = "15" });
+            await site.Click(M + "ImgBtnQuery");
+            var rows = site.Table(C + "gvData");
+            Assert.Equal(15, rows.Count);   // the header, the 13 rows on one page of 15, the total
+            Assert.Contains("2026/03/17|09:10:00|D|白料|MSW-A|P01|MT1|8|H1|2|160", rows.Select(r => string.Join("|", r)));
+            Assert.Contains("2026/03/18|10:00:00|D|白料|MSW-C|P03|MT3|4|H11|0|0", rows.Select(r => string.Join("|", r)));   // no quantities
+            Assert.Equal(new[] { "合计", "13", "300" }, new[] { rows.Last()[0], rows.Last()[9], rows.Last()[10] });
 
             await site.Click(M + "ImgBtnExport");
             Assert.Equal(rows.SkipLast(1), site.Sheet());

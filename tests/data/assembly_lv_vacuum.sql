@@ -6,13 +6,17 @@ INSERT INTO zz_partno_category_pd_pag (partno_category_sid, customers) VALUES ('
 INSERT INTO zz_partno_category_custpn (partno_category_sid, customers, type, gseo_partno) VALUES
 ('LV7-S1', 'CUS7A', 'VCM', 'GP7A1'), ('LV7-S2', 'CUS7B', 'VCM', 'GP7B1');
 
--- move station: one OK row and one not checked (no counts), two NG rows in the day, one NG row after it
+-- move station: one OK row and one not checked (no counts), two NG rows in the day, one NG row after it;
+-- on 2026-03-18 an NG row not counted and a counted row without an NG barcode, on 2026-03-19 only one NG row not counted
 INSERT INTO zz_as_move_station_summary (lvbarcode, username, create_date, qty, product, shift, department, ngbarcode, titleqty, charcterqty, supeiqty, appearqty) VALUES
 ('LV7-001', 'U701', '2026-03-16 21:00', 100, 'LV7A', 'N', 'D7A', NULL, 0, 0, 0, 0),
 ('LV7-002', 'U702', '2026-03-17 09:00', 200, 'LV7A', 'D', 'D7B', 'NG7-002', 3, 2, 1, 4),
 ('LV7-003', 'U701', '2026-03-17 10:00', 150, 'LV7B', 'D', 'D7A', 'NG7-003', 1, 1, 1, 1),
 ('LV7-005', 'U702', '2026-03-17 11:00', 120, 'LV7B', 'D', 'D7B', NULL, NULL, NULL, NULL, NULL),
-('LV7-004', 'U703', '2026-03-17 21:00', 999, 'LV7B', 'N', 'D7A', 'NG7-004', 5, 5, 5, 5);
+('LV7-004', 'U703', '2026-03-17 21:00', 999, 'LV7B', 'N', 'D7A', 'NG7-004', 5, 5, 5, 5),
+('LV7-006', 'U701', '2026-03-18 09:00', 80, 'LV7A', 'D', 'D7A', 'NG7-006', NULL, NULL, NULL, NULL),
+('LV7-007', 'U702', '2026-03-18 10:00', 60, 'LV7B', 'D', 'D7B', NULL, 2, 0, 0, 0),
+('LV7-008', 'U701', '2026-03-19 09:00', 70, 'LV7A', 'D', 'D7A', 'NG7-008', NULL, NULL, NULL, NULL);
 
 -- to Q: FQC7-01 holds two lots, FQC7-02 one lot sent twice in the night, FQC7-03 after the day
 INSERT INTO zz_vcm_to_q_summary (qc_no, lot, wo, product, gseopn, customer, shiftcode, lvtoqqty, create_date) VALUES

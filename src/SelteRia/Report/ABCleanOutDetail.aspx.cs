@@ -135,7 +135,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string sqlDataString = SQLDataString();
                 if (sqlDataString == null) return;
 
@@ -234,7 +234,7 @@ namespace SelteRia.Report
             {
 
 
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 BindgvData();
 
             }

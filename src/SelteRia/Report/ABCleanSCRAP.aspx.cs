@@ -122,6 +122,7 @@ namespace SelteRia.Report
             try
             {
                 dv.Clear();
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
 
                 //获取条件
                 string sqlstr = SQLDataString();
@@ -212,7 +213,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
 
                 BindgvData();
             }

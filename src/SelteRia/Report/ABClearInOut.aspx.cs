@@ -30,11 +30,11 @@ namespace SelteRia.Report
 
             numChartNumName = lblFunctionTitle.Text.Replace("/", "-") + numChartNumName;
             numChartLotName = lblFunctionTitle.Text.Replace("/", "-") + numChartLotName;
+            this.userID = this.Session["UserID"].ToString(); 
             if (!IsPostBack)
             {
                 txtStartDate.Attributes.Add("readonly", "true");
                 txtEndDate.Attributes.Add("readonly", "true");
-                this.userID = this.Session["UserID"].ToString(); 
                 SetControlsCallbackArgument();
                 this.txtEndDate.Text = DateTime.Now.ToShortDateString().Replace("-", "/");
                 this.txtStartDate.Text = DateTime.Now.ToShortDateString().Replace("-", "/");
@@ -96,7 +96,7 @@ namespace SelteRia.Report
         {                      
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);                 
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);                 
                 dv.Clear();
                 string sql = this.QueryData1();
                 if (sql == null)
@@ -148,7 +148,7 @@ namespace SelteRia.Report
                     return null;
                 }
 
-                if (string.Compare(txtStartDate.Text, txtEndDate.Text, true) > 0)
+                if (Convert.ToDateTime(txtStartDate.Text) > Convert.ToDateTime(txtEndDate.Text))
                 {
                     base.WriteClientMessageForAjax(base.Master.Page, MessageType.Warning, string.Format(Resources.Message.AgreaterB, this.lbenddate.Text, this.lbstartdate.Text));
                     return null;
@@ -206,7 +206,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);                     
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);                     
                 
                 
                 BindgvData();
@@ -369,8 +369,8 @@ namespace SelteRia.Report
                 numChartNumName = userID + "_" + numChartNumName;
                 numChartLotName = userID + "_" + numChartLotName;
 
-                DataChartLot.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartNumName);
-                DataChartNum.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartLotName);
+                DataChartLot.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartLotName);
+                DataChartNum.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartNumName);
                
             }
             catch (Exception ex)

@@ -120,7 +120,7 @@ namespace SelteRia.Report
             try
             {
                 dv.Clear();
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string strCQuery = QueryData();
                 if (strCQuery == null) return;
                 strCQuery = strCQuery + rowFilter;
@@ -164,7 +164,7 @@ namespace SelteRia.Report
                 WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.Message.MustInput, this.lbenddate.Text);
                 return null;
             }
-            if (String.Compare(this.txtStartDate.Text, this.txtEndDate.Text, true) > 0)
+            if (Convert.ToDateTime(this.txtStartDate.Text) > Convert.ToDateTime(this.txtEndDate.Text))
             {
                 //开始日期大于结束日期
                 WriteClientMessageForAjax(Master.Page, MessageType.Info, string.Format(Resources.Message.AgreaterB, this.lbenddate.Text, this.lbstartdate.Text));
@@ -215,7 +215,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(this.ddltopN.SelectedValue);
+                pageSize = this.ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(this.ddltopN.SelectedValue);
                 BindgvData();
             }
             catch (Exception ex)

@@ -107,7 +107,7 @@ namespace SelteRia.Report
             try
             {
                 dv.Clear();
-                this.pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                this.pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string strSQL = SQLDataString();
                 
                 if (strSQL == null)
@@ -179,7 +179,7 @@ namespace SelteRia.Report
         {
             try
             {
-                this.pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                this.pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 BindgvData();
             }
             catch (Exception ex)

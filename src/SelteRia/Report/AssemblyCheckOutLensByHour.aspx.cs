@@ -360,8 +360,8 @@ group by to_char(create_date,'HH24')";
                 DataChartLot.ChartAreas[0].AxisX.MajorGrid.Interval=1;
                 DataChartLot.ChartAreas[0].AxisX.LabelStyle.Interval = 1;
                 DeleteFolder(System.Web.HttpRuntime.AppDomainAppPath + "ReportImages\\",userID);
-                numChartLotName = userID + "_" + numChartLotName;//增加用户在图片名中，使各用户在生成EXCEL时无冲突
-                DataChartLot.SaveImage(System.Web.HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartLotName);
+                string chartFileName = userID + "_" + numChartLotName;//增加用户在图片名中，使各用户在生成EXCEL时无冲突
+                DataChartLot.SaveImage(System.Web.HttpRuntime.AppDomainAppPath + "ReportImages\\" + chartFileName);
             }
             catch (Exception ex)
             {

@@ -90,7 +90,7 @@ namespace SelteRia.Report
             try
             {
                 dv.Clear();
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string strSql = SQLDataString();
                 if (strSql == null)
                     return;
@@ -128,7 +128,7 @@ namespace SelteRia.Report
             string start = TimeOfDay.ToString("yyyy/MM/dd") + " 20:00:00";
             DateTime DayEnd = Convert.ToDateTime(start + "");
             DayEnd = DayEnd.AddDays(1);
-            string end = DayEnd.ToString();
+            string end = DayEnd.ToString("yyyy/MM/dd HH:mm:ss");
 
             string strSql;
             strSql = @"select 
@@ -170,7 +170,7 @@ deptname, deptno, lot, lot_2,
         {
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
 
                 BindgvData();
             }

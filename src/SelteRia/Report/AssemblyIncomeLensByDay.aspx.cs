@@ -122,7 +122,7 @@ namespace SelteRia.Report
             try
             {
                 dv.Clear();
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string strSql = SQLDataString();
                 if (strSql == null) return;
                 strSql = strSql + rowFilter;
@@ -155,7 +155,7 @@ namespace SelteRia.Report
             }
             string d1, d2, sql;
             d1 = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " 20:00:00";
-            d2 = Convert.ToDateTime(d1).AddDays(1).ToString();
+            d2 = Convert.ToDateTime(d1).AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
             sql = @"select  substr(dateshift(t.create_date),1,8) as create_date,--日期
                                         t.partno_category_no,--机种
                                         t.match_code, --配对
@@ -192,7 +192,7 @@ namespace SelteRia.Report
             try
             {
                 //每页条数
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 BindgvData();
             }
             catch (Exception ex)

@@ -37,10 +37,10 @@ namespace SelteRia.Report
             //设置显示功能名称
             numChartNumName = lblFunctionTitle.Text + numChartNumName;
             numChartLotName = lblFunctionTitle.Text + numChartLotName;
+            userID = Session["UserID"].ToString();
             if (!IsPostBack)
             {
                 txtStartDate.Attributes.Add("readonly", "true");
-                userID = Session["UserID"].ToString();
                 SetControlsCallbackArgument();
                 BindType();
                 TxtTargetValue.Text = "1";
@@ -126,7 +126,7 @@ namespace SelteRia.Report
                 string stratTime;
                 string endTime;
                 stratTime = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " " + "20:00:00";
-                endTime = Convert.ToDateTime(stratTime).AddDays(1).ToString();
+                endTime = Convert.ToDateTime(stratTime).AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
                 string type = (ddlType.SelectedValue ?? "").Replace("'", "''");
                 string strSql = @"select to_char(A.CREATE_DATE,'HH24') dTIME,to_char(SUM(A.QTY)/1000,'fm9999999990.9') qtynum
                                 from zz_assemblyiclens_summary A 
@@ -286,8 +286,8 @@ namespace SelteRia.Report
                 DataChartLot.ChartAreas[0].AxisX.MajorGrid.Interval = 1;//修改显示间隔
                 DataChartLot.ChartAreas[0].AxisX.LabelStyle.Interval = 1;
                 DeleteFolder(HttpRuntime.AppDomainAppPath + "ReportImages\\", userID);                      //删除以往生成的图片
-                numChartLotName = userID + "_" + numChartLotName;
-                DataChartLot.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartLotName); //生成新的图片
+                string chartFileName = userID + "_" + numChartLotName;
+                DataChartLot.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + chartFileName); //生成新的图片
             }
             catch (Exception e)
             {

@@ -121,7 +121,7 @@ namespace SelteRia.Report
       try
       {
         this.dv.Clear();
-        this.pageSize = Convert.ToInt32(this.ddltopN.SelectedValue);
+        this.pageSize = this.ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(this.ddltopN.SelectedValue);
         string sql = this.SQLDataString();
         if (sql == null)
           return;
@@ -161,7 +161,7 @@ namespace SelteRia.Report
       string str1 = dateTime.ToString("yyyy/MM/dd") + " 20:00:00";
       dateTime = Convert.ToDateTime(str1);
       dateTime = dateTime.AddDays(1.0);
-      string str2 = dateTime.ToString();
+      string str2 = dateTime.ToString("yyyy/MM/dd HH:mm:ss");
       return "select to_char(t.create_date,'yyyy/MM/dd') as day,\r\n                        to_char(t.create_date,'hh24:mi:ss') time, \r\n                        t.partno_category_no, \r\n                        t.match_code, \r\n                        t.qty, \r\n                        t.partno, \r\n                        t.black_qty,\r\n                        t.dc_piao, \r\n                        t.fan_no, \r\n                        t.mx_num,\r\n                        t.create_user, \r\n                        t.create_username, \r\n                        substr(dateshift(t.create_date),9,2) dshift, \r\n                        t.deptname,\r\n                        t.ABLot               \r\n                        from zz_assemblyiclens_summary t \r\n                        where  Create_Date >= to_date('" + str1 + "','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + str2 + "','yyyy/MM/dd hh24:mi:ss') and t.partno_category_no like '%" + SqlText(this.ddlMachineType.SelectedValue) + "' and t.match_code like '%" + SqlText(this.txtMatchCode.Text.Trim()) + "%' and substr(dateshift(t.create_date),9,2) like '%" + SqlText(this.ddlShift.SelectedValue) + "%' and t.dc_piao like '%" + SqlText(this.txtDCPiao.Text.Trim()) + "%' and nvl(t.partno ,' ') like '%" + SqlText(this.ddlBlackPartNo.SelectedValue) + "' and nvl(t.mx_num,' ') like '%" + SqlText(this.txtMoldAndCavityNo.Text.Trim()) + "%' and t.create_user like '%" + SqlText(this.txtEmpNo.Text.Trim()) + "%' and t.ABLot like '%" + SqlText(this.txtABNo.Text.Trim()) + "%' and t.deptname like '%" + SqlText(this.ddlShiftGroup.SelectedValue) + "' ";
     }
 
@@ -176,7 +176,7 @@ namespace SelteRia.Report
     {
       try
       {
-        this.pageSize = Convert.ToInt32(this.ddltopN.SelectedValue);
+        this.pageSize = this.ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(this.ddltopN.SelectedValue);
         this.BindgvData();
       }
       catch (Exception ex)

@@ -90,9 +90,9 @@ namespace SelteRia.Report
         {
             this.checkUserPermission("AssemblyLV_HourToQ_ReportMaster.aspx");
             lblFunctionTitle.Text = "AS-04 L+V成品每H送Q查询";
+            userID = this.Session["UserID"].ToString();
             if (!IsPostBack)
             {
-                userID = this.Session["UserID"].ToString();
                 this.SetControlsCallbackArgument();
                 BindProduct();
                 txtStartDate.Text = DateTime.Now.ToString("yyyy/MM/dd").Replace("-", "/"); ;
@@ -180,7 +180,7 @@ namespace SelteRia.Report
                     this.gvData.DataBind();
                     //按条件查询总数
                     int totalCount = getTotalCount();
-                    this.lblQuantity.Text = string.Format("{0:#,##}", totalCount);
+                    this.lblQuantity.Text = string.Format("{0:#,##0}", totalCount);
                 }
                 else
                 {

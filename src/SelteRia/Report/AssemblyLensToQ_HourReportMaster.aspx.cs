@@ -78,9 +78,9 @@ namespace SelteRia.Report
         {
             base.checkUserPermission("AssemblyLensToQ_HourReportMaster.aspx");
             lblFunctionTitle.Text = "AS-05 单镜头产出(送Q)每H查询";
+            userID = this.Session["UserID"].ToString();
             if (!IsPostBack)
             {
-                userID = this.Session["UserID"].ToString();
                 SetControlsCallbackArgument();
 
                 BindProduct();
@@ -448,7 +448,7 @@ namespace SelteRia.Report
             string EndCol = "";
             if (dt != null && dt.Rows.Count != 0)
             {
-                EndCol = String.Format("{0:#,##}", int.Parse(dt.Rows[0][0].ToString()));
+                EndCol = String.Format("{0:#,##0}", int.Parse(dt.Rows[0][0].ToString()));
             }
             return EndCol;
 

@@ -148,9 +148,9 @@ namespace SelteRia.Report
                     gvData.DataBind();
 
                     string[] total= getTotalCount();
-                    lblQuantity.Text = string.Format("{0:#,##}", int.Parse(total[0]));
-                    lblOKQTY.Text = string.Format("{0:#,##}", int.Parse(total[1]));
-                    lblNGQTY.Text = string.Format("{0:#,##}", int.Parse(total[2]));
+                    lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(total[0]));
+                    lblOKQTY.Text = string.Format("{0:#,##0}", int.Parse(total[1]));
+                    lblNGQTY.Text = string.Format("{0:#,##0}", int.Parse(total[2]));
                     lblYield.Text = String.Concat(float.Parse(total[3]) * 100, "%");
                 }
                 else

@@ -163,9 +163,9 @@ namespace SelteRia.Report
                     gvData.DataBind();
 
                     String[] strArray = getTotalCount();
-                    lblQuantity.Text = String.Format("{0:#,##}", (Int32.Parse(strArray[0])));
-                    lblOKQTY.Text = String.Format("{0:#,##}", (Int32.Parse(strArray[1])));
-                    lblNGQTY.Text = String.Format("{0:#,##}", (Int32.Parse(strArray[2])));
+                    lblQuantity.Text = String.Format("{0:#,##0}", (Int32.Parse(strArray[0])));
+                    lblOKQTY.Text = String.Format("{0:#,##0}", (Int32.Parse(strArray[1])));
+                    lblNGQTY.Text = String.Format("{0:#,##0}", (Int32.Parse(strArray[2])));
                     lblYield.Text = ((float.Parse(strArray[3])) * 100) + "%";
                 }
                 else

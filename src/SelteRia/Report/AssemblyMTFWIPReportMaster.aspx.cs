@@ -162,7 +162,7 @@ namespace SelteRia.Report
                     if (doQuery)
                     {
                         string[] sum = getTotalCount();
-                        lblQuantity.Text = string.Format("{0:#,##}", int.Parse(sum[0]));
+                        lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(sum[0]));
                         doQuery = false;
                     }                    
                 }

@@ -100,9 +100,9 @@ namespace SelteRia.Report
 
             lblFunctionTitle.Text = "IB-02 黑料入库每H查询";
 
+            userID = this.Session["UserID"].ToString();
             if (!IsPostBack)
             {
-                userID = this.Session["UserID"].ToString();
 
                 //为Control设置SetControlsCallbackArgument事件，用来让其确定哪个对象触发页面回调机制。
                 this.SetControlsCallbackArgument();
@@ -219,7 +219,7 @@ namespace SelteRia.Report
 
                     int TotalQuantity = this.getTotalCount();
 
-                    lblQuantity.Text = string.Format("{0:#,##}", TotalQuantity);
+                    lblQuantity.Text = string.Format("{0:#,##0}", TotalQuantity);
                 }
                 else
                 {

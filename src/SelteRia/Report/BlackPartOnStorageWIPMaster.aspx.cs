@@ -108,6 +108,7 @@ namespace SelteRia.Report
                     switch (arg)
                     {
                         case "ImgBtnQuery":
+                            doQuery = true;
                             QueryData(0);
                             break;
                         case "ddltopN":
@@ -159,7 +160,7 @@ namespace SelteRia.Report
                     {
                         long quantity = getTotalCount();
 
-                        lblQuantity.Text = string.Format("{0:#,##}", quantity);
+                        lblQuantity.Text = string.Format("{0:#,##0}", quantity);
                         doQuery = false;
                     }
                 }

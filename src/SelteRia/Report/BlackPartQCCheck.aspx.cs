@@ -140,7 +140,7 @@ namespace SelteRia.Report
             try
             {
                 dv.Clear();
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string strQuery = SQLDataString();
 
                 if (strQuery == null)
@@ -181,7 +181,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 BindgvData();
             }
             catch (Exception ex)

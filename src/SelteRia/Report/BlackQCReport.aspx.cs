@@ -88,6 +88,7 @@ namespace SelteRia.Report
             {
 
                 dv.Clear();
+                pageSize = this.ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(this.ddltopN.SelectedValue);
                 string sqlString = SQLDataString();
                 if (sqlString == null)
                     return;
@@ -212,7 +213,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(this.ddltopN.SelectedValue);
+                pageSize = this.ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(this.ddltopN.SelectedValue);
                 BindgvData();
             }
             catch (Exception ex)

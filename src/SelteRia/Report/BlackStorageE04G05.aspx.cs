@@ -122,7 +122,7 @@ namespace SelteRia.Report
             {
 
                 dv.Clear();
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string sqlDataString = SQLDataString();
                 if (sqlDataString == null)
                     return;
@@ -214,7 +214,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
 
                 BindgvData();
             }

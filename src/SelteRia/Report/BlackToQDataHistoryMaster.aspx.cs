@@ -630,7 +630,7 @@ namespace SelteRia.Report
             string strQuantitySum = "";
             if (dtSelect != null && dtSelect.Rows.Count != 0)
             {
-                strQuantitySum = string.Format("{0:#,##}", int.Parse(dtSelect.Rows[0][0].ToString()));
+                strQuantitySum = string.Format("{0:#,##0}", int.Parse(dtSelect.Rows[0][0].ToString()));
             }
             return strQuantitySum;
         }

@@ -293,13 +293,13 @@ namespace SelteRia.Report
                     {
                         if (txtDATE.Text.Replace("'", "") != "")
                             where1 = where1 + " AND A.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
-                             "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
+                             "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text + " " + ddlEndTime.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
                     }
                     else
                     {
                         if (txtDATE.Text.Replace("'", "") != "")
                             where1 = where1 + " AND B.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
-                                   "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
+                                   "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text + " " + ddlEndTime.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
                     }
                     if (ddlProduct.Text.Trim().Replace("'", "") != "")
                     {
@@ -332,7 +332,7 @@ namespace SelteRia.Report
                         {
                             CHText = "入库数量:";
                         }
-                        string CountNum = ds.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##}", int.Parse(ds.Rows[0][0].ToString()));
+                        string CountNum = ds.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##0}", int.Parse(ds.Rows[0][0].ToString()));
                         lblInCome.Text = CHText + CountNum + "颗";
                     }
                 }
@@ -342,13 +342,13 @@ namespace SelteRia.Report
                     {
                         if (txtDATE.Text.Replace("'", "") != "")
                             where22 = where22 + " AND A.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
-                                  "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
+                                  "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text + " " + ddlEndTime.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
                     }
                     else
                     {
-                        if (txtOnStorageDate.Text.Replace("'", "") != "")
+                        if (txtDATE.Text.Replace("'", "") != "")
                             where22 = where22 + " AND B.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
-                                  "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
+                                  "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text + " " + ddlEndTime.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
                     }
                     if (ddlProduct.Text.Trim().Replace("'", "") != "")
                     {
@@ -382,7 +382,7 @@ namespace SelteRia.Report
                         {
                             CHText = "入库数量:";
                         }
-                        string CountNum = ds.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##}", int.Parse(ds.Rows[0][0].ToString()));
+                        string CountNum = ds.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##0}", int.Parse(ds.Rows[0][0].ToString()));
                         lblInComeSet.Text = CHText + CountNum + "套";
                     }
                     if (!string.IsNullOrEmpty(stor))
@@ -584,7 +584,7 @@ namespace SelteRia.Report
             {
                 stor = " ORDER BY " + string.Format("{0} {1}", sei, sco);
             }
-            QueryData(ucPaging.PageIndex);
+            QueryData(ddlMATCHorSet.Text == "配对" ? ucPaging.PageIndex : ucInComeAndOnStorage.PageIndex);
 
         }
 

@@ -189,8 +189,8 @@ namespace SelteRia.Report
 
             if (dt1.Rows.Count > 0)
             {
-                lblCount.Text = dt1.Rows[0][0].ToString() == "" ? "0" : String.Format("{0:#,##}", int.Parse(dt1.Rows[0][0].ToString()));
-                lblOnStorage.Text = dt1.Rows[0][1].ToString() == "" ? "0" : String.Format("{0:#,##}", int.Parse(dt1.Rows[0][1].ToString()));
+                lblCount.Text = dt1.Rows[0][0].ToString() == "" ? "0" : String.Format("{0:#,##0}", int.Parse(dt1.Rows[0][0].ToString()));
+                lblOnStorage.Text = dt1.Rows[0][1].ToString() == "" ? "0" : String.Format("{0:#,##0}", int.Parse(dt1.Rows[0][1].ToString()));
             }
 
             return selectSql + where;

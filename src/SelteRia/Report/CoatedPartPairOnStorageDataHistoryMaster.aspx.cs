@@ -251,8 +251,8 @@ namespace SelteRia.Report
 
             if (dtof.Rows.Count > 0)
             {
-                lblCount.Text = dtof.Rows[0][0].ToString() == "" ? "0" : String.Format("{0:#,##}",int.Parse(dtof.Rows[0][0].ToString()));
-                lblOnStorage.Text = dtof.Rows[0][1].ToString() == "" ? "0" : String.Format("{0:#,##}", int.Parse(dtof.Rows[0][1].ToString()));
+                lblCount.Text = dtof.Rows[0][0].ToString() == "" ? "0" : String.Format("{0:#,##0}",int.Parse(dtof.Rows[0][0].ToString()));
+                lblOnStorage.Text = dtof.Rows[0][1].ToString() == "" ? "0" : String.Format("{0:#,##0}", int.Parse(dtof.Rows[0][1].ToString()));
             }
 
 

@@ -98,7 +98,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
 
                 BindgvData();
             }
@@ -116,7 +116,7 @@ namespace SelteRia.Report
             {
                 dv.Clear();
 
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string sqlData = SQLDataString();
                 if (sqlData == null) return;
                 sqlData += this.rowFilter;

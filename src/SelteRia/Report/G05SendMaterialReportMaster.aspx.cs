@@ -149,8 +149,8 @@ namespace SelteRia.Report
                     gvData.DataBind();
 
                     int[] totalCount = getTotalCount();
-                    lblWhiteQty.Text = string.Format("{0:#,##}", totalCount[0]);
-                    lblBlackQty.Text = string.Format("{0:#,##}", totalCount[1]);
+                    lblWhiteQty.Text = string.Format("{0:#,##0}", totalCount[0]);
+                    lblBlackQty.Text = string.Format("{0:#,##0}", totalCount[1]);
                 }
                 else {
                     lblWhiteQty.Text = "0";

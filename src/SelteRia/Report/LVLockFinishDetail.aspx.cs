@@ -102,7 +102,7 @@ namespace SelteRia.Report
                 dv.Clear();
 
                 //获取条件
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string sqlstr = SQLDataString();
 
                 if (sqlstr == null) return;
@@ -181,7 +181,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
 
                 BindgvData();
 

@@ -95,7 +95,7 @@ namespace SelteRia.Report
                     this.gvData.DataSource = dt;
                     this.gvData.DataBind();
                     int count = getTotalCount();
-                    lblQuantity.Text = string.Format("{0:#,##}", count);
+                    lblQuantity.Text = string.Format("{0:#,##0}", count);
                 }
                 else
                 {

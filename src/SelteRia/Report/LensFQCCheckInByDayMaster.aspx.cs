@@ -205,7 +205,7 @@ namespace SelteRia.Report
 
                         if (dtTotalCount.Rows.Count > 0)
                         {
-                            this.lblTotalCount.Text = (dtTotalCount.Rows[0][0].ToString() == "") ? "0" : String.Format("{0:#,##}", int.Parse(dtTotalCount.Rows[0][0].ToString()));
+                            this.lblTotalCount.Text = (dtTotalCount.Rows[0][0].ToString() == "") ? "0" : String.Format("{0:#,##0}", int.Parse(dtTotalCount.Rows[0][0].ToString()));
                         }
                 
             }
@@ -225,6 +225,7 @@ namespace SelteRia.Report
             DateTime dt = Convert.ToDateTime(txtDate.Text);
             dt = dt.AddDays(-1);
             string previousDate = dt.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo); 
+            string currentDate = dt.AddDays(1).ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
 
             if (txtDate.Text != string.Empty && txtDate.Text != null)
             {
@@ -243,18 +244,18 @@ namespace SelteRia.Report
 
                 if (ddlShift.SelectedValue == "1")
                 {
-                    sttDate = txtDate.Text +" 08:00:00" ;
-                    endDate = txtDate.Text + " 20:00:00";
+                    sttDate = currentDate +" 08:00:00" ;
+                    endDate = currentDate + " 20:00:00";
                 }
                 else if (ddlShift.SelectedValue == "2")
                 {
                     sttDate = previousDate +" 20:00:00" ;
-                    endDate = txtDate.Text + " 08:00:00";
+                    endDate = currentDate + " 08:00:00";
                 }
                 else
                 {
                     sttDate = previousDate + " 20:00:00";
-                    endDate = txtDate.Text + " 20:00:00";
+                    endDate = currentDate + " 20:00:00";
                 }
 
                 if (ddlShift.SelectedValue != string.Empty && ddlShift.SelectedValue != null)

@@ -261,12 +261,12 @@ namespace SelteRia.Report
             DataTable dt1 = DBlayer.ExecuteQuery("SELECT COUNT(DISTINCT QC_NO) FROM   ZZ_LENS_TO_Q_SUMMARY WHERE 1=1" + strSql);
             if (dt.Rows.Count > 0)
             {
-                lblLENSQTY.Text = dt.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##}", int.Parse(dt.Rows[0][0].ToString()));
+                lblLENSQTY.Text = dt.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##0}", int.Parse(dt.Rows[0][0].ToString()));
             }
 
             if (dt1.Rows.Count > 0)
             {
-                lblLENSTOQCOUNT.Text = dt1.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##}", int.Parse(dt1.Rows[0][0].ToString()));
+                lblLENSTOQCOUNT.Text = dt1.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##0}", int.Parse(dt1.Rows[0][0].ToString()));
             }
 
             return SQLSTR + strSql;

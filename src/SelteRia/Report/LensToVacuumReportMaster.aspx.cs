@@ -139,7 +139,7 @@ namespace SelteRia.Report
 
                     int totalAmt =getTotalCount();
 
-                    this.lblQuantity.Text = string.Format("{0:#,##}", totalAmt);
+                    this.lblQuantity.Text = string.Format("{0:#,##0}", totalAmt);
                    
                 }
                 else

@@ -48,10 +48,10 @@ namespace SelteRia.Report
             lblFunctionTitle.Text = GetProName("MTFCheckOutByHour.aspx");
             numChartNumName = lblFunctionTitle.Text + numChartNumName;
             numChartLotName = lblFunctionTitle.Text + numChartLotName;
+            userID = this.Session["UserID"].ToString();
             if (!IsPostBack)
             {
                 txtStartDate.Attributes.Add("readonly", "true");
-                userID = this.Session["UserID"].ToString();
                 //绑定文本框
                 this.SetControlsCallbackArgument();
                 BindMachine();
@@ -344,8 +344,8 @@ group by to_char(create_date,'HH24')";
                 DataChartLot.ChartAreas[0].AxisX.LabelStyle.Interval = 1;
                 //为了与图片匹配问题
                 DeleteFolder((System.Web.HttpRuntime.AppDomainAppPath + "ReportImages\\"), userID);
-                numChartLotName = userID + "_" + numChartLotName;
-                DataChartLot.SaveImage(System.Web.HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartLotName);
+                string chartFileName = userID + "_" + numChartLotName;
+                DataChartLot.SaveImage(System.Web.HttpRuntime.AppDomainAppPath + "ReportImages\\" + chartFileName);
             }
             catch (Exception ex)
             {

@@ -94,7 +94,7 @@ namespace SelteRia.Report
             try
             {
                 dv.Clear();
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string sql = SQLDataString();
                 if (sql == null) return;
                 sql += rowFilter;
@@ -172,7 +172,7 @@ namespace SelteRia.Report
         {
             try
             {
-                this.pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                this.pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 BindgvData();
             }
             catch (Exception ex)

@@ -174,9 +174,9 @@ namespace SelteRia.Report
                     gvData.DataSource = dt;
                     gvData.DataBind();
                     string[] totalCount = getTotalCount("MTFFirst", sql);
-                    lblQuantity.Text = String.Format("{0:#,##}", int.Parse(totalCount[0]));
-                    lblOKQTY.Text = String.Format("{0:#,##}", int.Parse(totalCount[1]));
-                    lblNGQTY.Text = String.Format("{0:#,##}", int.Parse(totalCount[2]));
+                    lblQuantity.Text = String.Format("{0:#,##0}", int.Parse(totalCount[0]));
+                    lblOKQTY.Text = String.Format("{0:#,##0}", int.Parse(totalCount[1]));
+                    lblNGQTY.Text = String.Format("{0:#,##0}", int.Parse(totalCount[2]));
                     lblYield.Text = (float.Parse(totalCount[3])*100)+"%";                              
                 }
                 else
@@ -225,9 +225,9 @@ namespace SelteRia.Report
                         assemblyData.DataSource = dt;
                         assemblyData.DataBind();
                         string[] totalCount = getTotalCount("Assembly",sql);
-                        lblAssemblyOutQty.Text = String.Format("{0:#,##}", int.Parse(totalCount[0]));
-                        lblMTFInQty.Text = String.Format("{0:#,##}", int.Parse(totalCount[1]));
-                        lblMTFOutQty.Text = String.Format("{0:#,##}", int.Parse(totalCount[2]));
+                        lblAssemblyOutQty.Text = String.Format("{0:#,##0}", int.Parse(totalCount[0]));
+                        lblMTFInQty.Text = String.Format("{0:#,##0}", int.Parse(totalCount[1]));
+                        lblMTFOutQty.Text = String.Format("{0:#,##0}", int.Parse(totalCount[2]));
                     }
                     else
                     {
@@ -259,7 +259,7 @@ namespace SelteRia.Report
                         lotData.DataSource = dt;
                         lotData.DataBind();
                         string[] totalCount = getTotalCount("Lot", "");
-                        lblLensQty.Text = String.Format("{0:#,##}", int.Parse(totalCount[0]));
+                        lblLensQty.Text = String.Format("{0:#,##0}", int.Parse(totalCount[0]));
                     }
                     else
                     {

@@ -131,7 +131,7 @@ namespace SelteRia.Report
         {
             try
             {
-                gvData.PageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                gvData.PageSize = pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string sql = SQLDataString();
                 if (sql == null) return;
                 sql += rowFilter;
@@ -169,7 +169,7 @@ namespace SelteRia.Report
         /// <returns></returns>
         private string SQLDataString()
        {
-           String sql = " select to_char(create_date,'yyyy/MM/dd') day,to_char(create_date,'hh24:mi:ss') time,substr(dateshift(create_date),9,2) shift, gkind, gtai_no, phan_no, mode_type, hole_num, hole_no, sum(b_quantity) b_quantity, sum(pcs_num) pcs_num from zz_matchsinglewip_summary A " +
+           String sql = " select to_char(create_date,'yyyy/MM/dd') day,to_char(create_date,'hh24:mi:ss') time,substr(dateshift(create_date),9,2) shift, gkind, gtai_no, phan_no, mode_type, hole_num, hole_no, sum(nvl(b_quantity,0)) b_quantity, sum(nvl(pcs_num,0)) pcs_num from zz_matchsinglewip_summary A " +
                         " where "+
                         " A.gtai_no like '" + EscapeSql(ddlType.SelectedValue) + "'" +
                         " AND A.phan_no like '%" + EscapeSql(txtFAN_NO.Text.Trim()) + "%'" +
@@ -213,7 +213,7 @@ namespace SelteRia.Report
             try
             {
 
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 BindgvData();
             }
             catch (System.Exception ex)

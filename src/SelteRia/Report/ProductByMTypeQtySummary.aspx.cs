@@ -17,7 +17,7 @@ namespace SelteRia.Report
         private int pageSize = 15;
         private string userID = "Admin";
         private string numChartNumName = "ProductByMTypeQtySummary.png";
-        private string numChartLotName = "ProductByMTypeQtySummary.png";
+        private string numChartLotName = "ProductByMTypeQtySummaryLot.png";
         private string fileName = "ProductByMTypeQtySummary.xls";
         private DataTable dv = new DataTable();
         private int TotalPageCount;
@@ -31,13 +31,13 @@ namespace SelteRia.Report
             checkUserPermission("ProductByMTypeQtySummary.aspx");
             this.lblFunctionTitle.Text = GetProName("ProductByMTypeQtySummary.aspx");
 
+            userID = Session["UserID"].ToString();
             if (!IsPostBack)
             {
 
                 #region
                 txtStartDate.Attributes.Add("readonly", "true");
                 txtEndDate.Attributes.Add("readonly", "true");
-                userID = Session["UserID"].ToString();
                 SetControlsCallbackArgument();
                 txtEndDate.Text = DateTime.Now.ToShortDateString().Replace("-", "/");
                 txtStartDate.Text = DateTime.Now.ToShortDateString().Replace("-", "/"); 
@@ -107,7 +107,7 @@ namespace SelteRia.Report
             {
 
 
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 dv.Clear();
                 string sql = QueryData1();
                 if (sql == null)
@@ -149,7 +149,7 @@ namespace SelteRia.Report
                     return null;
                 }
 
-                if (string.Compare(txtStartDate.Text, txtEndDate.Text, true) > 0)
+                if (Convert.ToDateTime(txtStartDate.Text) > Convert.ToDateTime(txtEndDate.Text))
                 {
                     WriteClientMessageForAjax(this.Master.Page, MessageType.Warning, string.Format(Resources.Message.AgreaterB, lbenddate.Text, lbstartdate.Text));
                     return null;
@@ -169,8 +169,8 @@ namespace SelteRia.Report
                       from zz_productbymtypeqty_summary 
                       where Mtype is not null and
                        MType like '" + ddlMType.SelectedItem.Value.Replace("'", "''") + @"%'" +
-                        " and Create_day>='" + txtStartDate.Text.Replace("'", "''") + "' " +
-                        " and Create_Day<='" + txtEndDate.Text.Replace("'", "''") + "' " +
+                        " and Create_day>='" + d1.ToString("yyyy/MM/dd") + "' " +
+                        " and Create_Day<='" + d2.ToString("yyyy/MM/dd") + "' " +
                         " group by Create_day,Mtype ";       
 
                 return sql;
@@ -191,7 +191,7 @@ namespace SelteRia.Report
         {
             try
             {
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 BindgvData();
             }
             catch (Exception ex)
@@ -339,8 +339,8 @@ namespace SelteRia.Report
                 numChartNumName = userID + "_" + numChartNumName;
                 numChartLotName = userID + "_" + numChartLotName;
 
-                DataChartLot.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartNumName);
-                DataChartNum.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartLotName);
+                DataChartLot.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartLotName);
+                DataChartNum.SaveImage(HttpRuntime.AppDomainAppPath + "ReportImages\\" + numChartNumName);
                 #endregion
             }
             catch (Exception ex)

@@ -134,7 +134,7 @@ namespace SelteRia.Report
             try
             {
                 dv.Clear();
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string strSql = SQLDataString();
                 if (strSql == null) return;
                 strSql = strSql + rowFilter;
@@ -167,7 +167,7 @@ namespace SelteRia.Report
             }
             string d1, d2, sql;
             d1 = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " 20:00:00";
-            d2 = Convert.ToDateTime(d1).AddDays(1).ToString();
+            d2 = Convert.ToDateTime(d1).AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
             sql = @"select
                                     to_char(create_date,'yyyy/MM/dd') day, 
                                     to_char(create_date,'HH24:mi:ss') time, 
@@ -176,7 +176,7 @@ namespace SelteRia.Report
                                     partno,
                                     matchno, 
                                     gseo_pn,
-                                    qty,
+                                    nvl(qty,0) qty,
                                     customer,
                                     create_user, 
                                     deptname,
@@ -212,7 +212,7 @@ namespace SelteRia.Report
             try
             {
                 //每页条数
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 BindgvData();
             }
             catch (Exception ex)

@@ -141,7 +141,7 @@ namespace SelteRia.Report
         {
             try
             {
-                this.pageSize = Convert.ToInt32(this.ddltopN.SelectedValue);
+                this.pageSize = this.ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(this.ddltopN.SelectedValue);
                 string SQLString = this.SQLDataString();
                 if (SQLString == null)
                 {
@@ -225,7 +225,7 @@ namespace SelteRia.Report
         {
             try
             {
-                this.pageSize = Convert.ToInt32(this.ddltopN.SelectedValue);
+                this.pageSize = this.ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(this.ddltopN.SelectedValue);
                 this.BindgvData();
             }
             catch (Exception ex)

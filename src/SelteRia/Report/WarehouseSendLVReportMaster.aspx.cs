@@ -153,7 +153,7 @@ namespace SelteRia.Report
                     gvData.DataSource = dt;
                     gvData.DataBind();
                     int iCount = getTotalCount();
-                    lblQuantity.Text = string.Format("{0:#,##}", iCount);
+                    lblQuantity.Text = string.Format("{0:#,##0}", iCount);
 
                 }
                 else

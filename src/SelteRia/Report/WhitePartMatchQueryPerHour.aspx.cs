@@ -50,11 +50,11 @@ namespace SelteRia.Report
             numChartNumName = lblFunctionTitle.Text + numChartNumName;
             numChartLotName = lblFunctionTitle.Text + numChartLotName;
 
+            userID = this.Session["UserID"].ToString();
             if (!IsPostBack)
             {
                 this.txtStartDate.Attributes.Add("readonly", "true");
                 this.txtEndDate.Attributes.Add("readonly", "true");
-                userID = this.Session["UserID"].ToString();
 
                 SetControlsCallbackArgument();
 

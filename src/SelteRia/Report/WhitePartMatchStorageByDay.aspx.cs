@@ -93,7 +93,7 @@ namespace SelteRia.Report
             {
                 dv.Clear();
 
-                this.pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                this.pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string SQLStr = SQLDataString();
                 if (SQLStr == null) return;               
 
@@ -166,7 +166,7 @@ and create_date < to_date('" + _toDate + @"','yyyy/MM/dd hh24:mi:ss')   and shif
             try
             {
                
-                this.pageSize = Convert.ToInt32(ddltopN.SelectedValue);                
+                this.pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);                
                     this.BindgvData();
                
             }

@@ -122,7 +122,7 @@ namespace SelteRia.Report
             try
             {
                 dv.Clear();
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 string strCondition =SQLDataString();
                 if (strCondition == null) return;
                 strCondition += rowFilter;
@@ -218,7 +218,7 @@ lot2 ";
             try
             {
                 //获取多种分页方式
-                pageSize = Convert.ToInt32(ddltopN.SelectedValue);
+                pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 BindgvData();//通过翻页控件做刷新查询
             }
             catch (Exception Error)

@@ -111,7 +111,7 @@ namespace SelteRia.Report
 
                 dv.Clear();
 
-                this.pageSize = Convert.ToInt32(this.ddltopN.SelectedValue);
+                this.pageSize = this.ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(this.ddltopN.SelectedValue);
 
                 string SelectSQL = SQLDataString();
                 if (SelectSQL == null) return;
@@ -262,7 +262,7 @@ namespace SelteRia.Report
         {
             try
             {
-                this.pageSize = Convert.ToInt32(this.ddltopN.SelectedValue);
+                this.pageSize = this.ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(this.ddltopN.SelectedValue);
                 BindgvData();
                
             }

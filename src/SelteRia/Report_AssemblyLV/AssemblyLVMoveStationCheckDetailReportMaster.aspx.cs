@@ -169,16 +169,16 @@ namespace SelteRia.Report_AssemblyLV
                     string[] strQution = getTotalCount();
                     if (rbtResult.Text.Trim() == "OK")
                     {
-                        lblQuantity.Text = string.Format("{0:#,##}", int.Parse(strQution[0]));
+                        lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(strQution[0] == "" ? "0" : strQution[0]));
                     }
                     else
                     {
-                        lblQuantity.Text = string.Format("{0:#,##}", int.Parse(strQution[0]));
-                        lblTiltQty.Text = string.Format("Tilt不良数量:{0:#,##}PCS", int.Parse(strQution[1]));
-                        lblCharacterQty.Text = string.Format("特性不良数量:{0:#,##}PCS", int.Parse(strQution[2]));
+                        lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(strQution[0] == "" ? "0" : strQution[0]));
+                        lblTiltQty.Text = string.Format("Tilt不良数量:{0:#,##0}PCS", int.Parse(strQution[1] == "" ? "0" : strQution[1]));
+                        lblCharacterQty.Text = string.Format("特性不良数量:{0:#,##0}PCS", int.Parse(strQution[2] == "" ? "0" : strQution[2]));
 
-                        lblAppearQty.Text = string.Format("外觀不良数量:{0:#,##}PCS", int.Parse(strQution[4]));
-                        lblSuPiQty.Text = string.Format("锁配不良数量:{0:#,##}PCS", int.Parse(strQution[3]));
+                        lblAppearQty.Text = string.Format("外觀不良数量:{0:#,##0}PCS", int.Parse(strQution[4] == "" ? "0" : strQution[4]));
+                        lblSuPiQty.Text = string.Format("锁配不良数量:{0:#,##0}PCS", int.Parse(strQution[3] == "" ? "0" : strQution[3]));
                     }
 
                 }
@@ -257,6 +257,7 @@ namespace SelteRia.Report_AssemblyLV
             var d = Convert.ToDateTime(txtQueryDate.Text);
             d = d.AddDays(-1);
             string befor = d.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            string current = d.AddDays(1).ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
             if (!string.IsNullOrEmpty(ddlProduct.SelectedValue.Trim()))
             {
                 var producct = ddlProduct.SelectedItem.Text.Trim().Replace("'", "''");
@@ -283,18 +284,18 @@ namespace SelteRia.Report_AssemblyLV
 
             if (ddlWorkType.SelectedValue == "1")
             {
-                bbgValues = txtQueryDate.Text + " 08:00:00";
-                s1 = txtQueryDate.Text + " 20:00:00";
+                bbgValues = current + " 08:00:00";
+                s1 = current + " 20:00:00";
             }
             else if (ddlWorkType.SelectedValue == "2")
             {
                 bbgValues = befor + " 20:00:00";
-                s1 = txtQueryDate.Text + " 08:00:00";
+                s1 = current + " 08:00:00";
             }
             else
             {
                 bbgValues = befor + " 20:00:00";
-                s1 = txtQueryDate.Text + " 20:00:00";
+                s1 = current + " 20:00:00";
             }
             if (ddlWorkType.SelectedValue != string.Empty && ddlWorkType.SelectedValue != null)
             {
@@ -487,7 +488,7 @@ namespace SelteRia.Report_AssemblyLV
             {
                 sql += @"SELECT sum(titleqty) titleqty,sum(charcterQty) charcterQty,sum(supeiqty)supeiqty,sum(appearqty)appearqty,
                 SUM(TITLEQTY)+SUM(CHARCTERQTY)+SUM(SUPEIQTY)+SUM(APPEARQTY) QUANTITY 
-                from  ZZ_AS_Move_STATION_SUMMARY WHERE NGBARCODE IS not NULL";
+                from  ZZ_AS_Move_STATION_SUMMARY WHERE ((titleQty+charcterQty+supeiQty+appearQty)!=0 OR (NGBARCODE) IS NOT NULL)";
                 bun = true;
             }
 

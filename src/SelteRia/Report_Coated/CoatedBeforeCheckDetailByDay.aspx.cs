@@ -137,7 +137,7 @@ namespace SelteRia.Report_Coated
                     gvData.DataSource = dt;
                     gvData.DataBind();
                     string[] totals = getTotalCount();
-                    lblQuantity.Text = string.Format("{0:#,##}", int.Parse(totals[0]));
+                    lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(totals[0]));
                 }
                 else
                 {

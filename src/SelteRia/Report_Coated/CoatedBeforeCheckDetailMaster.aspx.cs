@@ -148,7 +148,7 @@ namespace SelteRia.Report_Coated
                     gvData.DataSource = dt;
                     gvData.DataBind();
                     string[] strQty = getTotalCount();
-                    lblQuantity.Text = string.Format("{0:#,##}", int.Parse(strQty[0]));
+                    lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(strQty[0]));
                 }
                 else
                 {
