@@ -60,25 +60,17 @@ namespace SelteRia
                         ClientScript.RegisterStartupScript(this.GetType(), "Error", "alert('用户名或密码不能为空！');", true);
                     return;
                 }
-                string uid;
-                uid = this.UserName.Text.Trim();
-                string pwd;
-                pwd = this.Password.Text.Trim();
-                string SysId;
-                SysId = "PRS";
+                string uid = this.UserName.Text.Trim();
+                string pwd = this.Password.Text.Trim();
+                string SysId = "PRS";
                 CommonMenuService webMenuService = new CommonMenuService();
                 ErrMsg err = new ErrMsg();
                 bool loginResult = webMenuService.LoginAuthority(uid, pwd, SysId, ref err);
                 if (loginResult)
                 {
-                    string strInferiorErrTips = "";
-                    string authType = "AS";
-                    if (authType != null)
-                    {
-                        Session["UserID"] = uid;
-                        Session["SysId"] = SysId;
-                        Response.Redirect("~/Default.aspx", true);
-                    }
+                    Session["UserID"] = uid;
+                    Session["SysId"] = SysId;
+                    Response.Redirect("~/Default.aspx", true);
                 }
                 else
                 {
