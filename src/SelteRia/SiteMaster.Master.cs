@@ -56,7 +56,7 @@ namespace SelteRia
                         tabHeader.Controls.Add(tabHeader_a);
                         tabHeader_a.Controls.Add(tabheader_span);
 
-                        HtmlGenericControl tabtab_ul = new HtmlGenericControl("ul");
+                        HtmlGenericControl tab_ul = new HtmlGenericControl("ul");
                         #region 第二层菜单
                         if (dt.Select(string.Format("MENU_PID='{0}'", headerMENURow["MENU_ID"].ToString())).Length > 0)
                         {
@@ -66,7 +66,7 @@ namespace SelteRia
                             {
                                 DataRow tabMENURow = tabMENURows[j];
                                 
-                                tabtab_ul.Attributes.Add("class", "menu");
+                                tab_ul.Attributes.Add("class", "menu");
                                 HtmlGenericControl sectionTab = new HtmlGenericControl("li");
                                 HtmlGenericControl sectionTab_a = new HtmlGenericControl("a");
                                 header_ul.Controls.Add(sectionTab);
@@ -74,11 +74,11 @@ namespace SelteRia
                                     sectionTab_a.Attributes.Add("href", tabMENURow["MENU_URL"].ToString());
 
                                 sectionTab_a.Attributes.Add("class", "parent");
-                                HtmlGenericControl sessionTab_span = new HtmlGenericControl("span");
-                                sessionTab_span.InnerText = tabMENURow["MENU_NM"].ToString();
-                                sectionTab_a.Controls.Add(sessionTab_span);
+                                HtmlGenericControl sectionTab_span = new HtmlGenericControl("span");
+                                sectionTab_span.InnerText = tabMENURow["MENU_NM"].ToString();
+                                sectionTab_a.Controls.Add(sectionTab_span);
                                 sectionTab.Controls.Add(sectionTab_a);
-                                tabtab_ul.Controls.Add(sectionTab);
+                                tab_ul.Controls.Add(sectionTab);
                                 #region 第三层菜单
                                 if (dt.Select(string.Format("MENU_PID='{0}'", tabMENURow["MENU_ID"].ToString())).Length > 0)
                                 {
@@ -89,24 +89,24 @@ namespace SelteRia
                                     {
                                         DataRow sectionMENURow = sectionMENURows[k];
 
-                                        HtmlGenericControl sess_Tab = new HtmlGenericControl("li");
-                                        HtmlGenericControl sess_Tab_a = new HtmlGenericControl("a");
-                                        section_ul.Controls.Add(sess_Tab);
+                                        HtmlGenericControl subTab = new HtmlGenericControl("li");
+                                        HtmlGenericControl subTab_a = new HtmlGenericControl("a");
+                                        section_ul.Controls.Add(subTab);
 
-                                        sess_Tab.Controls.Add(sess_Tab_a);
+                                        subTab.Controls.Add(subTab_a);
                                         if (sectionMENURow["MENU_URL"].ToString() != "#" && sectionMENURow["MENU_URL"].ToString() != "")
-                                            sess_Tab_a.Attributes.Add("href", sectionMENURow["MENU_URL"].ToString());
-                                        sess_Tab_a.Attributes.Add("class", "parent");
-                                        HtmlGenericControl sess_Tab_span = new HtmlGenericControl("span");
-                                        sess_Tab_span.InnerText = sectionMENURow["MENU_NM"].ToString();
-                                        sess_Tab_a.Controls.Add(sess_Tab_span);
+                                            subTab_a.Attributes.Add("href", sectionMENURow["MENU_URL"].ToString());
+                                        subTab_a.Attributes.Add("class", "parent");
+                                        HtmlGenericControl subTab_span = new HtmlGenericControl("span");
+                                        subTab_span.InnerText = sectionMENURow["MENU_NM"].ToString();
+                                        subTab_a.Controls.Add(subTab_span);
                                     }
                                     sectionTab.Controls.Add(section_ul);
                                 }
                                 #endregion
                             }
 
-                            tabHeader.Controls.Add(tabtab_ul);
+                            tabHeader.Controls.Add(tab_ul);
                         }
                         #endregion
 
