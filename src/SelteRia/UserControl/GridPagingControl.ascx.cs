@@ -279,7 +279,7 @@ namespace SelteRia.UserControl
         {
             int selectedIndex = dpdnPagaIndex.SelectedIndex;
             int totalPageCount = Convert.ToInt32(lblCurrentPageValue.Text);
-            string commandArgument = ((ImageButton)sender).CommandArgument.ToString();
+            string commandArgument = ((ImageButton)sender).CommandArgument;
 
             if (commandArgument != null)
             {
