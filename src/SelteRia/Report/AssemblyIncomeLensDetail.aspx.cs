@@ -86,11 +86,9 @@ namespace SelteRia.Report
 
     protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
     {
-      WebControl webControl = (WebControl) null;
-      GridPagingControl gridPagingControl = (GridPagingControl) null;
+      WebControl webControl = null;
       if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
       {
-        gridPagingControl = (GridPagingControl) sender;
         this.onDataTableMovePaged();
       }
       else
@@ -128,14 +126,14 @@ namespace SelteRia.Report
         string str = sql + this.rowFilter;
         this.TotalRecordCount = 0;
         DataTable dataTable = this.rpsManage.QueryLikeCondition(str, pageIndex, this.pageSize, out this.TotalRecordCount);
-        this.Session["AssemblyIncomeLensDetail:dtTotal"] = (object) this.rpsManage.ABClearInOutQueryData(str);
+        this.Session["AssemblyIncomeLensDetail:dtTotal"] = this.rpsManage.ABClearInOutQueryData(str);
         this.TotalPageCount = this.TotalRecordCount % this.pageSize == 0 ? this.TotalRecordCount / this.pageSize : this.TotalRecordCount / this.pageSize + 1;
         if (dataTable == null)
           return;
         this.ucPaging.BindUI(this.gvData.ID, dataTable, pageIndex, this.TotalRecordCount, this.TotalPageCount);
-        this.Session["AssemblyIncomeLensDetail:gvData"] = (object) dataTable;
+        this.Session["AssemblyIncomeLensDetail:gvData"] = dataTable;
         this.dv.Merge(dataTable);
-        this.gvData.DataSource = (object) this.dv;
+        this.gvData.DataSource = this.dv;
         this.gvData.DataBind();
       }
       catch (Exception ex)
@@ -154,13 +152,13 @@ namespace SelteRia.Report
       if (this.txtStartDate.Text.Trim().Length == 0)
       {
         this.WriteClientMessageForAjax(this.Master.Page, MessageType.Notify, Message.MustInput, this.lbstartdate.Text);
-        return (string) null;
+        return null;
       }
       DateTime dateTime = Convert.ToDateTime(this.txtStartDate.Text.Trim());
-      dateTime = dateTime.AddDays(-1.0);
+      dateTime = dateTime.AddDays(-1);
       string str1 = dateTime.ToString("yyyy/MM/dd") + " 20:00:00";
       dateTime = Convert.ToDateTime(str1);
-      dateTime = dateTime.AddDays(1.0);
+      dateTime = dateTime.AddDays(1);
       string str2 = dateTime.ToString("yyyy/MM/dd HH:mm:ss");
       return "select to_char(t.create_date,'yyyy/MM/dd') as day,\r\n                        to_char(t.create_date,'hh24:mi:ss') time, \r\n                        t.partno_category_no, \r\n                        t.match_code, \r\n                        t.qty, \r\n                        t.partno, \r\n                        t.black_qty,\r\n                        t.dc_piao, \r\n                        t.fan_no, \r\n                        t.mx_num,\r\n                        t.create_user, \r\n                        t.create_username, \r\n                        substr(dateshift(t.create_date),9,2) dshift, \r\n                        t.deptname,\r\n                        t.ABLot               \r\n                        from zz_assemblyiclens_summary t \r\n                        where  Create_Date >= to_date('" + str1 + "','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + str2 + "','yyyy/MM/dd hh24:mi:ss') and t.partno_category_no like '%" + SqlText(this.ddlMachineType.SelectedValue) + "' and t.match_code like '%" + SqlText(this.txtMatchCode.Text.Trim()) + "%' and substr(dateshift(t.create_date),9,2) like '%" + SqlText(this.ddlShift.SelectedValue) + "%' and t.dc_piao like '%" + SqlText(this.txtDCPiao.Text.Trim()) + "%' and nvl(t.partno ,' ') like '%" + SqlText(this.ddlBlackPartNo.SelectedValue) + "' and nvl(t.mx_num,' ') like '%" + SqlText(this.txtMoldAndCavityNo.Text.Trim()) + "%' and t.create_user like '%" + SqlText(this.txtEmpNo.Text.Trim()) + "%' and t.ABLot like '%" + SqlText(this.txtABNo.Text.Trim()) + "%' and t.deptname like '%" + SqlText(this.ddlShiftGroup.SelectedValue) + "' ";
     }
@@ -168,7 +166,7 @@ namespace SelteRia.Report
     protected void gvData_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
       this.gvData.PageIndex = e.NewPageIndex;
-      this.gvData.DataSource = (object) (DataTable) this.Session["AssemblyIncomeLensDetail:gvData"];
+      this.gvData.DataSource = (DataTable) this.Session["AssemblyIncomeLensDetail:gvData"];
       this.gvData.DataBind();
     }
 
@@ -181,7 +179,7 @@ namespace SelteRia.Report
       }
       catch (Exception ex)
       {
-        this.WriteClientMessageForAjax((Page) this.Page, MessageType.Error, ex.Message);
+        this.WriteClientMessageForAjax(this.Page, MessageType.Error, ex.Message);
       }
     }
 
@@ -196,7 +194,7 @@ namespace SelteRia.Report
       }
       catch (Exception ex)
       {
-        this.WriteClientMessage((Page) this.Page, MessageType.Error, ex.Message);
+        this.WriteClientMessage(this.Page, MessageType.Error, ex.Message);
       }
     }
 
@@ -206,8 +204,8 @@ namespace SelteRia.Report
       {
         e.Row.Attributes.Add("onmouseover", "aa=this.style.backgroundColor;this.style.backgroundColor='#B7B7B7'");
         e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor=aa;");
-        e.Row.Cells[4].Text = string.Format("{0:N0}", (object) Convert.ToDecimal(e.Row.Cells[4].Text));
-        e.Row.Cells[7].Text = string.Format("{0:N0}", (object) Convert.ToDecimal(e.Row.Cells[7].Text));
+        e.Row.Cells[4].Text = string.Format("{0:N0}", Convert.ToDecimal(e.Row.Cells[4].Text));
+        e.Row.Cells[7].Text = string.Format("{0:N0}", Convert.ToDecimal(e.Row.Cells[7].Text));
       }
       else
       {
@@ -215,8 +213,8 @@ namespace SelteRia.Report
           return;
         DataTable dataTable = this.SummaryData((DataTable) this.Session["AssemblyIncomeLensDetail:dtTotal"]);
         e.Row.Cells[0].Text = SelteRiaFace.Summary;
-        e.Row.Cells[4].Text = string.Format("{0:N0}", (object) Convert.ToDecimal(dataTable.Rows[0]["qty"].ToString()));
-        e.Row.Cells[7].Text = string.Format("{0:N0}", (object) Convert.ToDecimal(dataTable.Rows[0]["black_qty"].ToString()));
+        e.Row.Cells[4].Text = string.Format("{0:N0}", Convert.ToDecimal(dataTable.Rows[0]["qty"].ToString()));
+        e.Row.Cells[7].Text = string.Format("{0:N0}", Convert.ToDecimal(dataTable.Rows[0]["black_qty"].ToString()));
       }
     }
 
@@ -227,7 +225,7 @@ namespace SelteRia.Report
         string str = "";
         GridView gridView = this.gvData;
         gridView.AllowPaging = false;
-        gridView.DataSource = (object) (DataTable) this.Session["AssemblyIncomeLensDetail:dtTotal"];
+        gridView.DataSource = (DataTable) this.Session["AssemblyIncomeLensDetail:dtTotal"];
         gridView.DataBind();
         if (ExcelUtil.SaveToExcel(this.fileName, gridView, this.Response, out str))
         {
@@ -282,10 +280,10 @@ namespace SelteRia.Report
 
     protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
     {
-      string sortField = e.SortExpression.ToString();
+      string sortField = e.SortExpression;
       string str = "ASC";
       if (sortField == this.gvData.Attributes["SortExpression"])
-        str = !(this.gvData.Attributes["SortDirection"].ToString() == str) ? "ASC" : "DESC";
+        str = this.gvData.Attributes["SortDirection"].ToString() == str ? "DESC" : "ASC";
       this.gvData.Attributes["SortExpression"] = sortField;
       this.gvData.Attributes["SortDirection"] = str;
       this.BindgvData();
@@ -296,7 +294,7 @@ namespace SelteRia.Report
       string str1 = this.gvData.Attributes["SortExpression"];
       string str2 = this.gvData.Attributes["SortDirection"];
       if (!string.IsNullOrEmpty(str1) && !string.IsNullOrEmpty(str2) && this.IsSortableColumn(str1) && (str2 == "ASC" || str2 == "DESC"))
-        this.rowFilter = " order by " + string.Format("{0} {1}", (object) str1, (object) str2);
+        this.rowFilter = " order by " + string.Format("{0} {1}", str1, str2);
       this.QueryData(this.ucPaging.PageIndex);
     }
 
@@ -325,12 +323,12 @@ namespace SelteRia.Report
       {
         DataTable dataTable = dt.Clone();
         DataRow row = dataTable.NewRow();
-        row["qty"] = (object) 0;
-        row["black_qty"] = (object) 0;
+        row["qty"] = 0;
+        row["black_qty"] = 0;
         foreach (DataRow dataRow in dt.Rows)
         {
-          row["qty"] = (object) (Convert.ToInt32(row["qty"].ToString()) + Convert.ToInt32(dataRow["qty"].ToString() == "" ? "0" : dataRow["qty"].ToString()));
-          row["black_qty"] = (object) (Convert.ToInt32(row["black_qty"].ToString()) + Convert.ToInt32(dataRow["black_qty"].ToString() == "" ? "0" : dataRow["black_qty"].ToString()));
+          row["qty"] = Convert.ToInt32(row["qty"].ToString()) + Convert.ToInt32(dataRow["qty"].ToString() == "" ? "0" : dataRow["qty"].ToString());
+          row["black_qty"] = Convert.ToInt32(row["black_qty"].ToString()) + Convert.ToInt32(dataRow["black_qty"].ToString() == "" ? "0" : dataRow["black_qty"].ToString());
         }
         dataTable.Rows.Add(row);
         return dataTable;
@@ -347,8 +345,8 @@ namespace SelteRia.Report
       try
       {
         this.ddlMachineType.Items.Clear();
-        this.Session["AssemblyIncomeLensDetail:Type"] = (object) this.DBlayer.ExecuteQuery("select  distinct p.PARTNO_CATEGORY_NO \r\n                        from ZZ_MATCH_LABEL p ");
-        this.ddlMachineType.DataSource = (object) (DataTable) this.Session["AssemblyIncomeLensDetail:Type"];
+        this.Session["AssemblyIncomeLensDetail:Type"] = this.DBlayer.ExecuteQuery("select  distinct p.PARTNO_CATEGORY_NO \r\n                        from ZZ_MATCH_LABEL p ");
+        this.ddlMachineType.DataSource = (DataTable) this.Session["AssemblyIncomeLensDetail:Type"];
         this.ddlMachineType.DataTextField = "PARTNO_CATEGORY_NO";
         this.ddlMachineType.DataValueField = "PARTNO_CATEGORY_NO";
         this.ddlMachineType.DataBind();
@@ -367,8 +365,8 @@ namespace SelteRia.Report
       try
       {
         this.ddlBlackPartNo.Items.Clear();
-        this.Session["AssemblyIncomeLensDetail:BlackPartNo"] = (object) this.DBlayer.ExecuteQuery("select distinct t.attribute_01 from wp_lot t where t.lot_type = 'Black' and  t.attribute_01 is not null");
-        this.ddlBlackPartNo.DataSource = (object) (DataTable) this.Session["AssemblyIncomeLensDetail:BlackPartNo"];
+        this.Session["AssemblyIncomeLensDetail:BlackPartNo"] = this.DBlayer.ExecuteQuery("select distinct t.attribute_01 from wp_lot t where t.lot_type = 'Black' and  t.attribute_01 is not null");
+        this.ddlBlackPartNo.DataSource = (DataTable) this.Session["AssemblyIncomeLensDetail:BlackPartNo"];
         this.ddlBlackPartNo.DataTextField = "attribute_01";
         this.ddlBlackPartNo.DataValueField = "attribute_01";
         this.ddlBlackPartNo.DataBind();
@@ -387,8 +385,8 @@ namespace SelteRia.Report
       try
       {
         this.ddlShiftGroup.Items.Clear();
-        this.Session["AssemblyIncomeLensDetail:ShiftGroup"] = (object) this.DBlayer.ExecuteQuery("select distinct t.deptname from zz_assemblyiclens_summary t order by t.deptname asc");
-        this.ddlShiftGroup.DataSource = (object) (DataTable) this.Session["AssemblyIncomeLensDetail:ShiftGroup"];
+        this.Session["AssemblyIncomeLensDetail:ShiftGroup"] = this.DBlayer.ExecuteQuery("select distinct t.deptname from zz_assemblyiclens_summary t order by t.deptname asc");
+        this.ddlShiftGroup.DataSource = (DataTable) this.Session["AssemblyIncomeLensDetail:ShiftGroup"];
         this.ddlShiftGroup.DataTextField = "deptname";
         this.ddlShiftGroup.DataValueField = "deptname";
         this.ddlShiftGroup.DataBind();
