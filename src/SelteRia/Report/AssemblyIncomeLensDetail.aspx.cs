@@ -123,10 +123,10 @@ namespace SelteRia.Report
         string sql = this.SQLDataString();
         if (sql == null)
           return;
-        string str = sql + this.rowFilter;
+        string strSql = sql + this.rowFilter;
         this.TotalRecordCount = 0;
-        DataTable dataTable = this.rpsManage.QueryLikeCondition(str, pageIndex, this.pageSize, out this.TotalRecordCount);
-        this.Session["AssemblyIncomeLensDetail:dtTotal"] = this.rpsManage.ABClearInOutQueryData(str);
+        DataTable dataTable = this.rpsManage.QueryLikeCondition(strSql, pageIndex, this.pageSize, out this.TotalRecordCount);
+        this.Session["AssemblyIncomeLensDetail:dtTotal"] = this.rpsManage.ABClearInOutQueryData(strSql);
         this.TotalPageCount = this.TotalRecordCount % this.pageSize == 0 ? this.TotalRecordCount / this.pageSize : this.TotalRecordCount / this.pageSize + 1;
         if (dataTable == null)
           return;
@@ -142,7 +142,7 @@ namespace SelteRia.Report
       }
     }
 
-    private static string SqlText(string value)
+    private static string EscapeSql(string value)
     {
       return value == null ? value : value.Replace("'", "''");
     }
@@ -156,11 +156,11 @@ namespace SelteRia.Report
       }
       DateTime dateTime = Convert.ToDateTime(this.txtStartDate.Text.Trim());
       dateTime = dateTime.AddDays(-1);
-      string str1 = dateTime.ToString("yyyy/MM/dd") + " 20:00:00";
-      dateTime = Convert.ToDateTime(str1);
+      string startTime = dateTime.ToString("yyyy/MM/dd") + " 20:00:00";
+      dateTime = Convert.ToDateTime(startTime);
       dateTime = dateTime.AddDays(1);
-      string str2 = dateTime.ToString("yyyy/MM/dd HH:mm:ss");
-      return "select to_char(t.create_date,'yyyy/MM/dd') as day,\r\n                        to_char(t.create_date,'hh24:mi:ss') time, \r\n                        t.partno_category_no, \r\n                        t.match_code, \r\n                        t.qty, \r\n                        t.partno, \r\n                        t.black_qty,\r\n                        t.dc_piao, \r\n                        t.fan_no, \r\n                        t.mx_num,\r\n                        t.create_user, \r\n                        t.create_username, \r\n                        substr(dateshift(t.create_date),9,2) dshift, \r\n                        t.deptname,\r\n                        t.ABLot               \r\n                        from zz_assemblyiclens_summary t \r\n                        where  Create_Date >= to_date('" + str1 + "','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + str2 + "','yyyy/MM/dd hh24:mi:ss') and t.partno_category_no like '%" + SqlText(this.ddlMachineType.SelectedValue) + "' and t.match_code like '%" + SqlText(this.txtMatchCode.Text.Trim()) + "%' and substr(dateshift(t.create_date),9,2) like '%" + SqlText(this.ddlShift.SelectedValue) + "%' and t.dc_piao like '%" + SqlText(this.txtDCPiao.Text.Trim()) + "%' and nvl(t.partno ,' ') like '%" + SqlText(this.ddlBlackPartNo.SelectedValue) + "' and nvl(t.mx_num,' ') like '%" + SqlText(this.txtMoldAndCavityNo.Text.Trim()) + "%' and t.create_user like '%" + SqlText(this.txtEmpNo.Text.Trim()) + "%' and t.ABLot like '%" + SqlText(this.txtABNo.Text.Trim()) + "%' and t.deptname like '%" + SqlText(this.ddlShiftGroup.SelectedValue) + "' ";
+      string endTime = dateTime.ToString("yyyy/MM/dd HH:mm:ss");
+      return "select to_char(t.create_date,'yyyy/MM/dd') as day,\r\n                        to_char(t.create_date,'hh24:mi:ss') time, \r\n                        t.partno_category_no, \r\n                        t.match_code, \r\n                        t.qty, \r\n                        t.partno, \r\n                        t.black_qty,\r\n                        t.dc_piao, \r\n                        t.fan_no, \r\n                        t.mx_num,\r\n                        t.create_user, \r\n                        t.create_username, \r\n                        substr(dateshift(t.create_date),9,2) dshift, \r\n                        t.deptname,\r\n                        t.ABLot               \r\n                        from zz_assemblyiclens_summary t \r\n                        where  Create_Date >= to_date('" + startTime + "','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + endTime + "','yyyy/MM/dd hh24:mi:ss') and t.partno_category_no like '%" + EscapeSql(this.ddlMachineType.SelectedValue) + "' and t.match_code like '%" + EscapeSql(this.txtMatchCode.Text.Trim()) + "%' and substr(dateshift(t.create_date),9,2) like '%" + EscapeSql(this.ddlShift.SelectedValue) + "%' and t.dc_piao like '%" + EscapeSql(this.txtDCPiao.Text.Trim()) + "%' and nvl(t.partno ,' ') like '%" + EscapeSql(this.ddlBlackPartNo.SelectedValue) + "' and nvl(t.mx_num,' ') like '%" + EscapeSql(this.txtMoldAndCavityNo.Text.Trim()) + "%' and t.create_user like '%" + EscapeSql(this.txtEmpNo.Text.Trim()) + "%' and t.ABLot like '%" + EscapeSql(this.txtABNo.Text.Trim()) + "%' and t.deptname like '%" + EscapeSql(this.ddlShiftGroup.SelectedValue) + "' ";
     }
 
     protected void gvData_PageIndexChanging(object sender, GridViewPageEventArgs e)
@@ -222,18 +222,18 @@ namespace SelteRia.Report
     {
       try
       {
-        string str = "";
+        string message = "";
         GridView gridView = this.gvData;
         gridView.AllowPaging = false;
         gridView.DataSource = (DataTable) this.Session["AssemblyIncomeLensDetail:dtTotal"];
         gridView.DataBind();
-        if (ExcelUtil.SaveToExcel(this.fileName, gridView, this.Response, out str))
+        if (ExcelUtil.SaveToExcel(this.fileName, gridView, this.Response, out message))
         {
           this.WriteClientMessageForAjax(this.Master.Page, MessageType.Success, SelteRiaFace.ExportSuccess);
         }
         else
         {
-          if (str == "Exclude")
+          if (message == "Exclude")
             return;
           this.WriteClientMessageForAjax(this.Master.Page, MessageType.Success, SelteRiaFace.ExportFail);
         }
@@ -281,20 +281,20 @@ namespace SelteRia.Report
     protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
     {
       string sortField = e.SortExpression;
-      string str = "ASC";
+      string sortDirection = "ASC";
       if (sortField == this.gvData.Attributes["SortExpression"])
-        str = this.gvData.Attributes["SortDirection"].ToString() == str ? "DESC" : "ASC";
+        sortDirection = this.gvData.Attributes["SortDirection"].ToString() == sortDirection ? "DESC" : "ASC";
       this.gvData.Attributes["SortExpression"] = sortField;
-      this.gvData.Attributes["SortDirection"] = str;
+      this.gvData.Attributes["SortDirection"] = sortDirection;
       this.BindgvData();
     }
 
     private void BindgvData()
     {
-      string str1 = this.gvData.Attributes["SortExpression"];
-      string str2 = this.gvData.Attributes["SortDirection"];
-      if (!string.IsNullOrEmpty(str1) && !string.IsNullOrEmpty(str2) && this.IsSortableColumn(str1) && (str2 == "ASC" || str2 == "DESC"))
-        this.rowFilter = " order by " + string.Format("{0} {1}", str1, str2);
+      string sortExpression = this.gvData.Attributes["SortExpression"];
+      string sortDirection = this.gvData.Attributes["SortDirection"];
+      if (!string.IsNullOrEmpty(sortExpression) && !string.IsNullOrEmpty(sortDirection) && this.IsSortableColumn(sortExpression) && (sortDirection == "ASC" || sortDirection == "DESC"))
+        this.rowFilter = " order by " + string.Format("{0} {1}", sortExpression, sortDirection);
       this.QueryData(this.ucPaging.PageIndex);
     }
 
@@ -341,7 +341,7 @@ namespace SelteRia.Report
 
     protected void BindType()
     {
-      ListItem listItem1 = new ListItem("==选择全部机种==", "%");
+      ListItem allItem = new ListItem("==选择全部机种==", "%");
       try
       {
         this.ddlMachineType.Items.Clear();
@@ -350,7 +350,7 @@ namespace SelteRia.Report
         this.ddlMachineType.DataTextField = "PARTNO_CATEGORY_NO";
         this.ddlMachineType.DataValueField = "PARTNO_CATEGORY_NO";
         this.ddlMachineType.DataBind();
-        this.ddlMachineType.Items.Add(listItem1);
+        this.ddlMachineType.Items.Add(allItem);
         this.ddlMachineType.SelectedValue = "%";
       }
       catch (Exception ex)
@@ -361,7 +361,7 @@ namespace SelteRia.Report
 
     protected void BindBlackPartNo()
     {
-      ListItem listItem1 = new ListItem("==选择全部==", "%");
+      ListItem allItem = new ListItem("==选择全部==", "%");
       try
       {
         this.ddlBlackPartNo.Items.Clear();
@@ -370,7 +370,7 @@ namespace SelteRia.Report
         this.ddlBlackPartNo.DataTextField = "attribute_01";
         this.ddlBlackPartNo.DataValueField = "attribute_01";
         this.ddlBlackPartNo.DataBind();
-        this.ddlBlackPartNo.Items.Add(listItem1);
+        this.ddlBlackPartNo.Items.Add(allItem);
         this.ddlBlackPartNo.SelectedValue = "%";
       }
       catch (Exception ex)
@@ -381,7 +381,7 @@ namespace SelteRia.Report
 
     protected void BindDeptName()
     {
-      ListItem listItem1 = new ListItem("==选择全部==", "%");
+      ListItem allItem = new ListItem("==选择全部==", "%");
       try
       {
         this.ddlShiftGroup.Items.Clear();
@@ -390,7 +390,7 @@ namespace SelteRia.Report
         this.ddlShiftGroup.DataTextField = "deptname";
         this.ddlShiftGroup.DataValueField = "deptname";
         this.ddlShiftGroup.DataBind();
-        this.ddlShiftGroup.Items.Add(listItem1);
+        this.ddlShiftGroup.Items.Add(allItem);
         this.ddlShiftGroup.SelectedValue = "%";
       }
       catch (Exception ex)
