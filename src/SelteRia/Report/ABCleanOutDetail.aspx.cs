@@ -96,11 +96,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl myControl = null;
-            UserControl.GridPagingControl uc = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                uc = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else
@@ -142,7 +140,7 @@ namespace SelteRia.Report
                 sqlDataString += rowFilter;
 
                 DataTable dt;
-                TotalRecordCount = Convert.ToInt32(0);
+                TotalRecordCount = 0;
                 dt = rpsManage.QueryLikeCondition(sqlDataString, pageIndex, pageSize, out TotalRecordCount);
 
                 Session["ABCleanOutDetail:dtTotal"] = rpsManage.ABClearInOutQueryData(sqlDataString);
@@ -198,8 +196,8 @@ namespace SelteRia.Report
             string sqlDatastring;
 
             sqlDatastring = @"select t.create_date,t.Shift,t.LOT,t.Att02,t.LOT_1,t.Attribute_11,t.CREATE_USER from ZZ_ABCleanOutDetail_SUMMARY t 
-                            where t.create_date>=" + StartDate + " and t.create_date<=" + EndDate + " and t.deptName like '" + EscapeSqlValue(ddlDeptName.SelectedValue) + "%'" + " and t.shift like '" + EscapeSqlValue(ddlShift.SelectedValue) + "%' " +
-                              "and t.Att02 like '" + EscapeSqlValue(txtComCode.Text) + "%'" + " and t.LOT_1 like '" + EscapeSqlValue(txtLot1.Text) + "%'" + " and t.CREATE_USER like '" + EscapeSqlValue(txtStockUser.Text) + "%' " + " ";
+                            where t.create_date>=" + StartDate + " and t.create_date<=" + EndDate + " and t.deptName like '" + EscapeSql(ddlDeptName.SelectedValue) + "%'" + " and t.shift like '" + EscapeSql(ddlShift.SelectedValue) + "%' " +
+                              "and t.Att02 like '" + EscapeSql(txtComCode.Text) + "%'" + " and t.LOT_1 like '" + EscapeSql(txtLot1.Text) + "%'" + " and t.CREATE_USER like '" + EscapeSql(txtStockUser.Text) + "%' " + " ";
             return sqlDatastring;
         }
 
@@ -208,7 +206,7 @@ namespace SelteRia.Report
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        private static string EscapeSqlValue(string value)
+        private static string EscapeSql(string value)
         {
             return value == null ? null : value.Replace("'", "''");
         }
@@ -368,7 +366,7 @@ namespace SelteRia.Report
         /// <param name="e"></param>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";//排序方向
 
             if (sortExpression == gvData.Attributes["SortExpression"])
