@@ -80,7 +80,6 @@ namespace SelteRia.Report
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
                 //点击每页展示行数后，翻页
-                var PagingSender = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else
@@ -340,7 +339,7 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
 
             string directionString = "ASC";
 
