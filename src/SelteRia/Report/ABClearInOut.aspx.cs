@@ -56,20 +56,17 @@ namespace SelteRia.Report
         {
             WebControl webControl = null;         
 
-            GridPagingControl page = null;
-
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                page = sender as GridPagingControl;               
                 onDataTableMovePaged();
                 return;
 
             }
             webControl = sender as WebControl;
 
-            String callbackArugment = webControl.Attributes["CallbackArgument"];
+            String callbackArgument = webControl.Attributes["CallbackArgument"];
 
-            switch (callbackArugment)
+            switch (callbackArgument)
             {
                 case "ImgBtnQuery":
                     QueryData(0);
@@ -98,7 +95,7 @@ namespace SelteRia.Report
             {
                 pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);                 
                 dv.Clear();
-                string sql = this.QueryData1();
+                string sql = this.SQLDataString();
                 if (sql == null)
                     return;
                 
@@ -133,7 +130,7 @@ namespace SelteRia.Report
             }
         }
 
-        private string QueryData1()
+        private string SQLDataString()
         {            
             try
             {
@@ -257,14 +254,14 @@ namespace SelteRia.Report
 
                 string errorMsg = "";
 
-                GridView g = this.gvData;
+                GridView gv = this.gvData;
 
-                g.AllowPaging = false;
+                gv.AllowPaging = false;
 
-                g.DataSource = (DataTable)Session["ABClearInOut:dtTotal"];
-                g.DataBind();
+                gv.DataSource = (DataTable)Session["ABClearInOut:dtTotal"];
+                gv.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileName, file, g, this.Response, out errorMsg))
+                if (ExcelUtil.SaveToExcel(fileName, file, gv, this.Response, out errorMsg))
                 {
                     base.WriteClientMessageForAjax(base.Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
                 }
@@ -393,16 +390,16 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string orderExp = e.SortExpression.ToString();
-            string orderDes = "ASC";
+            string sortExpression = e.SortExpression;
+            string sortDirection = "ASC";
 
-            if (orderExp == gvData.Attributes["SortExpression"])
+            if (sortExpression == gvData.Attributes["SortExpression"])
             {
-                orderDes = gvData.Attributes["SortDirection"].ToString() == orderDes ? "DESC" : "ASC";
+                sortDirection = gvData.Attributes["SortDirection"].ToString() == sortDirection ? "DESC" : "ASC";
             }
 
-            gvData.Attributes["SortExpression"] = orderExp;
-            gvData.Attributes["SortDirection"] = orderDes;
+            gvData.Attributes["SortExpression"] = sortExpression;
+            gvData.Attributes["SortDirection"] = sortDirection;
 
             BindgvData();
 
@@ -417,7 +414,7 @@ namespace SelteRia.Report
             string sortDirect = gvData.Attributes["SortDirection"];
 
             if (!(string.IsNullOrEmpty(sortExp) || string.IsNullOrEmpty(sortDirect))
-                && IsGridSortExpression(sortExp)
+                && IsSortableColumn(sortExp)
                 && (sortDirect == "ASC" || sortDirect == "DESC"))
             {
                 rowFilter = " order by " + string.Format("{0} {1}", sortExp, sortDirect);
@@ -426,7 +423,7 @@ namespace SelteRia.Report
             QueryData(ucPaging.PageIndex);
         }
 
-        private bool IsGridSortExpression(string sortExp)
+        private bool IsSortableColumn(string sortExp)
         {
             foreach (DataControlField field in gvData.Columns)
             {
