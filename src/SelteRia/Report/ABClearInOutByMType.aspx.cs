@@ -69,11 +69,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl webControl = null;
-            UserControl.GridPagingControl ucGrdPaging = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                ucGrdPaging = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else
@@ -121,7 +119,7 @@ namespace SelteRia.Report
             {
                 dv.Clear();
                 pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
-                string strCQuery = QueryData();
+                string strCQuery = SQLDataString();
                 if (strCQuery == null) return;
                 strCQuery = strCQuery + rowFilter;
                 TotalRecordCount = 0;
@@ -150,7 +148,7 @@ namespace SelteRia.Report
         }
 
         #region
-        private string QueryData()
+        private string SQLDataString()
         {
             if (this.txtStartDate.Text.Trim().Length == 0)
             {
@@ -171,9 +169,9 @@ namespace SelteRia.Report
                 return null;
             }
 
-            DateTime dt1 = DateTime.Parse(txtStartDate.Text);
-            DateTime dt2 = DateTime.Parse(txtEndDate.Text);
-            if(dt1.AddDays(30)<dt2)
+            DateTime dtStart = DateTime.Parse(txtStartDate.Text);
+            DateTime dtEnd = DateTime.Parse(txtEndDate.Text);
+            if(dtStart.AddDays(30)<dtEnd)
             {
                 WriteClientMessageForAjax(Master.Page, MessageType.Info, "查询区间不得大于31天!");
                 return null;
@@ -268,7 +266,7 @@ namespace SelteRia.Report
             {
                 string[] chartPath = new string[] { HttpRuntime.AppDomainAppPath + "ReportImages\\" + userID + "_" + numChartNumName, 
                                                     HttpRuntime.AppDomainAppPath + "ReportImages\\" + userID + "_" + numChartLotName};
-                string mailPath = "";
+                string message = "";
 
                 //把没有分页的数据用于导出EXCEL
                 GridView gvImprotToExcel = gvData;
@@ -276,7 +274,7 @@ namespace SelteRia.Report
                 gvImprotToExcel.DataSource = (DataTable)this.Session["ABCleanInOutByMType:dtTotal"];
                 gvImprotToExcel.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileName, chartPath, gvImprotToExcel, Response, out mailPath))
+                if (ExcelUtil.SaveToExcel(fileName, chartPath, gvImprotToExcel, Response, out message))
                 {
                     //导出数据成功
                     WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
@@ -498,7 +496,7 @@ namespace SelteRia.Report
             string sortDirection = "ASC";               //点击一次，排序方式
 
             //设置排序数据行序号
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             if (sortExpression == gvData.Attributes["SortExpression"])
             {
                 sortDirection = gvData.Attributes["SortDirection"].ToString() == sortDirection ? "DESC" : "ASC";
