@@ -67,12 +67,10 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wc = null;
-            UserControl.GridPagingControl paging = null;
             
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                paging = (UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
             }
             else
@@ -246,7 +244,7 @@ namespace SelteRia.Report
         {
             try
             {
-                string filePath = "";
+                string message = "";
 
                 GridView export = gvData;
 
@@ -254,7 +252,7 @@ namespace SelteRia.Report
                 export.DataSource = (DataTable)Session["AssemblyCheckOutLensByDay:dtTotal"];
                 export.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileName, export, Response, out filePath))
+                if (ExcelUtil.SaveToExcel(fileName, export, Response, out message))
                 {
 
                     WriteClientMessageForAjax(Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
@@ -329,7 +327,7 @@ namespace SelteRia.Report
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
             //得到当前排序的字段
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             //默认为 ASC
             string sortDirection = "ASC";
             //判断上一次排序的字段是否是现在点击的字段.若是,则排序倒转.
