@@ -76,12 +76,10 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wc = null;
-            SelteRia.UserControl.GridPagingControl ucPagin = null;
 
             //1.客戶端是否有觸發翻頁事件
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                ucPagin = (SelteRia.UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
             }
             else
@@ -184,8 +182,8 @@ group by to_char(create_date,'HH24')";
 
             gvData.DataSource = (DataTable)this.Session["AssemblyCheckOutLensByHour:gvData"];
             gvData.DataBind();
-            DataView dt1 = new DataView((DataTable)this.Session["AssemblyCheckOutLensByHour:gvData"]);
-            BindChart(dt1);
+            DataView dvData = new DataView((DataTable)this.Session["AssemblyCheckOutLensByHour:gvData"]);
+            BindChart(dvData);
         }
         /// <summary>
         /// 因為GridView無法在PageIndexChanging事件中QueryData
@@ -310,11 +308,11 @@ group by to_char(create_date,'HH24')";
                 DataChartLot.ChartAreas[0].AxisY.Title = Resources.SelteRiaFace.Number + "(k)";
                 DataChartLot.ChartAreas[0].AxisX.LabelStyle.Angle=-45;
 
-                DataVisualization.Charting.StripLine StripLineVKiller = new DataVisualization.Charting.StripLine();
-                StripLineVKiller.BackColor = Color.Red;
+                DataVisualization.Charting.StripLine stripLine = new DataVisualization.Charting.StripLine();
+                stripLine.BackColor = Color.Red;
                 try
                 {
-                    StripLineVKiller.IntervalOffset = Convert.ToDouble(TxtTargetValue.Text.Trim());
+                    stripLine.IntervalOffset = Convert.ToDouble(TxtTargetValue.Text.Trim());
                 }
                 catch (Exception ex)
                 {
@@ -324,9 +322,9 @@ group by to_char(create_date,'HH24')";
                     return;
                 }
 
-                StripLineVKiller.StripWidth = 0.5;
-                StripLineVKiller.TextAlignment = StringAlignment.Near;
-                DataChartLot.ChartAreas[0].AxisY.StripLines.Add(StripLineVKiller);
+                stripLine.StripWidth = 0.5;
+                stripLine.TextAlignment = StringAlignment.Near;
+                DataChartLot.ChartAreas[0].AxisY.StripLines.Add(stripLine);
 
                 
                 DataTable dt = dv.Table.Clone();
@@ -389,7 +387,7 @@ group by to_char(create_date,'HH24')";
         }
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
 
             string sortDirection = "ASC";
 
