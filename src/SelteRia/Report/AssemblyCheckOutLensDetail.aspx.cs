@@ -54,11 +54,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(Object sender, EventArgs e)
         {
             WebControl WCC = null;
-            SelteRia.UserControl.GridPagingControl myPagingControl = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                myPagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
                 return;
             }
@@ -123,9 +121,9 @@ namespace SelteRia.Report
                 WriteClientMessageForAjax(Master.Page, MessageType.Normal, Resources.Message.MustInput, this.lbstartdate.Text);
                 return null;
             }
-            DateTime TimeOfDay = Convert.ToDateTime(txtStartDate.Text.Trim());
-            TimeOfDay = TimeOfDay.AddDays(-1);
-            string start = TimeOfDay.ToString("yyyy/MM/dd") + " 20:00:00";
+            DateTime DayStart = Convert.ToDateTime(txtStartDate.Text.Trim());
+            DayStart = DayStart.AddDays(-1);
+            string start = DayStart.ToString("yyyy/MM/dd") + " 20:00:00";
             DateTime DayEnd = Convert.ToDateTime(start + "");
             DayEnd = DayEnd.AddDays(1);
             string end = DayEnd.ToString("yyyy/MM/dd HH:mm:ss");
@@ -290,15 +288,15 @@ deptname, deptno, lot, lot_2,
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
 
-            string field = e.SortExpression.ToString();
-            string diretion = "ASC";
+            string field = e.SortExpression;
+            string direction = "ASC";
             if (field == gvData.Attributes["SortExpression"])//排序列与之前的相同
             {
-                diretion = (gvData.Attributes["SortDirection"].ToString() == diretion) ? "DESC" : "ASC";
+                direction = (gvData.Attributes["SortDirection"].ToString() == direction) ? "DESC" : "ASC";
             }
             //保存相关属性值到视图状态
             gvData.Attributes["SortExpression"] = field;
-            gvData.Attributes["SortDirection"] = diretion;
+            gvData.Attributes["SortDirection"] = direction;
             BindgvData();
 
 
