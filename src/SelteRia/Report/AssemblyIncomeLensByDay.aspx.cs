@@ -81,10 +81,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl ctrl = null;
-            GridPagingControl pagingCtrl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pagingCtrl = (GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else
@@ -153,9 +151,9 @@ namespace SelteRia.Report
                 WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.Message.MustInput, lbstartdate.Text);
                 return null;
             }
-            string d1, d2, sql;
-            d1 = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " 20:00:00";
-            d2 = Convert.ToDateTime(d1).AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
+            string startTime, endTime, sql;
+            startTime = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " 20:00:00";
+            endTime = Convert.ToDateTime(startTime).AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
             sql = @"select  substr(dateshift(t.create_date),1,8) as create_date,--日期
                                         t.partno_category_no,--机种
                                         t.match_code, --配对
@@ -164,7 +162,7 @@ namespace SelteRia.Report
                                         t.deptname,
                                         sum(t.black_qty) black_qty --黑料接料量
                                         from zz_assemblyiclens_summary t 
-                                        where Create_Date >= to_date('" + d1 + @"','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + d2 + @"','yyyy/MM/dd hh24:mi:ss') and t.partno_category_no like '" + EscapeSql(ddlMachineType.SelectedValue) + "%' and substr(dateshift(t.create_date),9,2) like '" + EscapeSql(ddlShift.SelectedValue) + @"'  and t.deptname like '" + EscapeSql(ddlShiftGroup.SelectedValue) + "%'";
+                                        where Create_Date >= to_date('" + startTime + @"','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + endTime + @"','yyyy/MM/dd hh24:mi:ss') and t.partno_category_no like '" + EscapeSql(ddlMachineType.SelectedValue) + "%' and substr(dateshift(t.create_date),9,2) like '" + EscapeSql(ddlShift.SelectedValue) + @"'  and t.deptname like '" + EscapeSql(ddlShiftGroup.SelectedValue) + "%'";
                                  
             sql = sql + @" group by substr(dateshift(t.create_date),1,8),t.partno_category_no,t.match_code, substr(dateshift(t.create_date),9,2), t.deptname";
             return sql;
@@ -254,12 +252,12 @@ namespace SelteRia.Report
             try
             {
                 //从Table对象构建到Excel
-                string filePath = "";
+                string message = "";
                 GridView new_gvData = this.gvData;
                 new_gvData.AllowPaging = false;
                 new_gvData.DataSource = (DataTable)Session["AssemblyIncomeLensByDay:dtTotal"];
                 new_gvData.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, new_gvData, Response, out filePath))
+                if (ExcelUtil.SaveToExcel(fileName, new_gvData, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
                 }
@@ -317,7 +315,7 @@ namespace SelteRia.Report
         //排序
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             if (!IsSortableColumn(sortExpression)) return;
             string sortDir = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])
