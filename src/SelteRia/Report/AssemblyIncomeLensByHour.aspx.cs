@@ -60,8 +60,6 @@ namespace SelteRia.Report
             //分页控件
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                UserControl.GridPagingControl pageingcontrol = (UserControl.GridPagingControl)sender;
-
                 onDataTableMovePaged();
             }
             else
@@ -123,14 +121,14 @@ namespace SelteRia.Report
                     WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.Message.MustInput, lbstartdate.Text);
                     return null;
                 }
-                string stratTime;
+                string startTime;
                 string endTime;
-                stratTime = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " " + "20:00:00";
-                endTime = Convert.ToDateTime(stratTime).AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
+                startTime = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " " + "20:00:00";
+                endTime = Convert.ToDateTime(startTime).AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
                 string type = (ddlType.SelectedValue ?? "").Replace("'", "''");
                 string strSql = @"select to_char(A.CREATE_DATE,'HH24') dTIME,to_char(SUM(A.QTY)/1000,'fm9999999990.9') qtynum
                                 from zz_assemblyiclens_summary A 
-                                WHERE create_Date >= to_date('" + stratTime + @"','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + endTime + @"','yyyy/MM/dd hh24:mi:ss') and A.PARTNO_CATEGORY_NO LIKE '%" + type + "%'  GROUP BY to_char(A.CREATE_DATE,'HH24')";
+                                WHERE create_Date >= to_date('" + startTime + @"','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + endTime + @"','yyyy/MM/dd hh24:mi:ss') and A.PARTNO_CATEGORY_NO LIKE '%" + type + "%'  GROUP BY to_char(A.CREATE_DATE,'HH24')";
                 return strSql;
             }
             catch (Exception e)
@@ -187,8 +185,8 @@ namespace SelteRia.Report
             {
                 string[] path = new string[1];
                 path[0] = HttpRuntime.AppDomainAppPath + "ReportImages\\" + userID + "_" + numChartLotName;
-                string saveRoute = "";
-                if (ExcelUtil.SaveToExcel(fileName, path, Response, out saveRoute))
+                string message = "";
+                if (ExcelUtil.SaveToExcel(fileName, path, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
                 }
@@ -246,11 +244,11 @@ namespace SelteRia.Report
                 DataChartLot.ChartAreas[0].AxisY.Title = Resources.SelteRiaFace.Number + "(k)";
                 DataChartLot.ChartAreas[0].AxisX.LabelStyle.Angle = -45;
                 //添加目标参照线
-                StripLine stripLine3 = new StripLine();
-                stripLine3.BackColor = Color.Red;
+                StripLine stripLine = new StripLine();
+                stripLine.BackColor = Color.Red;
                 try
                 {
-                    stripLine3.IntervalOffset = Convert.ToDouble(TxtTargetValue.Text.Trim());
+                    stripLine.IntervalOffset = Convert.ToDouble(TxtTargetValue.Text.Trim());
                 }
                 catch (Exception e)
                 {
@@ -259,21 +257,21 @@ namespace SelteRia.Report
                     WriteClientMessageForAjax(Master.Page, MessageType.Error, "目标置请输入数字！");
                     return;
                 }
-                stripLine3.StripWidth = 0.01;
-                stripLine3.TextAlignment = StringAlignment.Near;
-                DataChartLot.ChartAreas[0].AxisY.StripLines.Add(stripLine3);
+                stripLine.StripWidth = 0.01;
+                stripLine.TextAlignment = StringAlignment.Near;
+                DataChartLot.ChartAreas[0].AxisY.StripLines.Add(stripLine);
                 //赋值插入显示
                 DataTable dt = dv.Table.Clone();
-                string[] time = HourName.Split(';');
-                foreach (string timeAA in time)
+                string[] hours = HourName.Split(';');
+                foreach (string hour in hours)
                 {
                     DataRow dr = dt.NewRow();
-                    dr["dTIME"] = timeAA;
-                    foreach (DataRow ddr in dv.Table.Rows)
+                    dr["dTIME"] = hour;
+                    foreach (DataRow row in dv.Table.Rows)
                     {
-                        if (ddr["dTIME"].ToString() == timeAA)
+                        if (row["dTIME"].ToString() == hour)
                         {
-                            dr["qtynum"] = ddr["qtynum"].ToString();
+                            dr["qtynum"] = row["qtynum"].ToString();
                             break;
                         }
                         dr["qtynum"] = "0";
@@ -310,7 +308,7 @@ namespace SelteRia.Report
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
             //排序
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string direction = "ASC";
             //判断是否为点的同一列排序
             if (sortExpression == gvData.Attributes["SortExpression"])
