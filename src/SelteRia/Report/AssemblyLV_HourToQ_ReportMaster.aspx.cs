@@ -131,8 +131,8 @@ namespace SelteRia.Report
             }
             else
             {
-                WebControl obj = (WebControl)sender;
-                switch (obj.Attributes["CallbackArgument"])
+                WebControl control = (WebControl)sender;
+                switch (control.Attributes["CallbackArgument"])
                 {
                     case "ImgBtnQuery":
                         this.QueryData(0);
@@ -221,7 +221,7 @@ namespace SelteRia.Report
 
             sql += "GROUP BY TO_CHAR(CREATE_DATE,'YYYY-MM-DD HH24'),SHIFTCODE,PRODUCT,GSEOPN,CUSTOMER,SHIFT";
             if (stor == "" || stor == null) stor = " ORDER BY CREATE_DATE";
-            return sql.ToString();
+            return sql;
         }
 
 
@@ -245,7 +245,7 @@ namespace SelteRia.Report
 
             sql += "GROUP BY TO_CHAR(CREATE_DATE,'YYYY-MM-DD HH24')";
 
-            return sql.ToString();
+            return sql;
         }
 
 
@@ -445,7 +445,7 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortField = e.SortExpression.ToString();
+            string sortField = e.SortExpression;
             string sortDirection = "ASC";
             if (sortField == gvData.Attributes["SortExpression"])
             {
@@ -466,7 +466,7 @@ namespace SelteRia.Report
             DataTable dt = (DataTable)Session["AssemblyLV_HourToQ_ReportMaster:gvData"];
             if (!string.IsNullOrEmpty(sortField) && !string.IsNullOrEmpty(sortDirection)
                 && (sortDirection == "ASC" || sortDirection == "DESC")
-                && IsSortableField(sortField, dt))
+                && IsSortableColumn(sortField, dt))
             {
                 stor = " ORDER BY " +
                     string.Format("{0} {1}", sortField, sortDirection);
@@ -474,7 +474,7 @@ namespace SelteRia.Report
             QueryData(ucPaging.PageIndex);
         }
 
-        private bool IsSortableField(string sortField, DataTable dt)
+        private bool IsSortableColumn(string sortField, DataTable dt)
         {
             foreach (DataControlField field in gvData.Columns)
             {
