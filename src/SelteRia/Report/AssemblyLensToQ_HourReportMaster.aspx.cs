@@ -117,10 +117,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(Object sender, System.EventArgs e)
         {
             WebControl wb = null;
-            SelteRia.UserControl.GridPagingControl myControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                myControl = (SelteRia.UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
             }
             else
@@ -162,12 +160,12 @@ namespace SelteRia.Report
             {
                 pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
 
-                string sq = SQLDataString();
-                if (sq == null) return;
-                sq += stor;
-                toExcelSQL = sq;
+                string sql = SQLDataString();
+                if (sql == null) return;
+                sql += stor;
+                toExcelSQL = sql;
                 this.TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(sq, pageIndex, pageSize, out TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                 // 计算页数
                 TotalPageCount = (TotalRecordCount % pageSize == 0) ? (TotalRecordCount / pageSize) : (TotalRecordCount / pageSize) + 1;
 
@@ -286,18 +284,18 @@ namespace SelteRia.Report
             }
             try
             {
-                String location = "";
+                String message = "";
                 GridView myGrid = gvData;
                 myGrid.AllowPaging = false;
-                DataTable NoPageBeday_dt = rpsManage.ABClearInOutQueryData(toExcelSQL);
-                if (NoPageBeday_dt.Rows.Count == 0)
+                DataTable dt = rpsManage.ABClearInOutQueryData(toExcelSQL);
+                if (dt.Rows.Count == 0)
                 {
                     base.WriteClientMessageForAjax(base.Master.Page, MessageType.Information, "没有数据可导出", "");
                     return;
                 }
-                myGrid.DataSource = NoPageBeday_dt;
+                myGrid.DataSource = dt;
                 myGrid.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, myGrid, base.Response, out location))
+                if (ExcelUtil.SaveToExcel(fileName, myGrid, base.Response, out message))
                 {
                     base.WriteClientMessageForAjax(base.Master.Page, MessageType.Information, SelteRiaFace.ExportSuccess);
                 }
@@ -357,7 +355,7 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string column = e.SortExpression.ToString();
+            string column = e.SortExpression;
             string order = "ASC";
             if (column == gvData.Attributes["SortExpression"])
             {
@@ -373,8 +371,6 @@ namespace SelteRia.Report
         {
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
-
-            DataTable dt = (DataTable)this.Session["AssemblyLensToQ_HourReport:gvData"];
 
             if (!(string.IsNullOrEmpty(sortExpression) || string.IsNullOrEmpty(sortDirection)))
             {
@@ -445,12 +441,12 @@ namespace SelteRia.Report
 
             DataTable dt = DBlayer.ExecuteQuery(sql);
 
-            string EndCol = "";
+            string sum = "";
             if (dt != null && dt.Rows.Count != 0)
             {
-                EndCol = String.Format("{0:#,##0}", int.Parse(dt.Rows[0][0].ToString()));
+                sum = String.Format("{0:#,##0}", int.Parse(dt.Rows[0][0].ToString()));
             }
-            return EndCol;
+            return sum;
 
         }
         #endregion
@@ -494,10 +490,10 @@ namespace SelteRia.Report
                     return false;
                 }
             }
-            string EndDate = txtStartDate.Text + " " + ddlStartTime.SelectedValue + ":00:00";
-            string StartDay = txtEndDate.Text + " " + ddlEndTime.SelectedValue + ":59:59";
-            DateTime StartTime = DateTime.Parse(EndDate);
-            DateTime EndTime = DateTime.Parse(StartDay);
+            string StartDate = txtStartDate.Text + " " + ddlStartTime.SelectedValue + ":00:00";
+            string EndDate = txtEndDate.Text + " " + ddlEndTime.SelectedValue + ":59:59";
+            DateTime StartTime = DateTime.Parse(StartDate);
+            DateTime EndTime = DateTime.Parse(EndDate);
             if ((EndTime - StartTime).TotalHours <= 0)
             {
                 base.WriteClientMessageForAjax(base.Master.Page, MessageType.Information, "结束时间必须大于开始时间");
@@ -518,13 +514,12 @@ namespace SelteRia.Report
         {
             try
             {
-                string startDate = txtStartDate.Text.Trim() + " " + ddlStartTime.SelectedValue.Trim() + ":00:00";
-                DateTime StarTime = Convert.ToDateTime(txtStartDate.Text.Trim() + " " + ddlStartTime.SelectedValue.Trim() + ":00:00");
+                DateTime StartTime = Convert.ToDateTime(txtStartDate.Text.Trim() + " " + ddlStartTime.SelectedValue.Trim() + ":00:00");
                 DateTime EndTime = Convert.ToDateTime(txtEndDate.Text.Trim() + " " + ddlEndTime.SelectedValue.Trim() + ":00:00");
-                double count = (EndTime - StarTime).TotalHours+1;
+                double count = (EndTime - StartTime).TotalHours+1;
                 for (int i = 0; i < count;i++ )
                 {
-                    HourName +=  StarTime.AddHours(i).Hour.ToString("#00");
+                    HourName +=  StartTime.AddHours(i).Hour.ToString("#00");
                     if (i == count-1){}
                     else HourName += ";";
                 }
@@ -625,16 +620,16 @@ namespace SelteRia.Report
                 DataChartLot.ChartAreas[0].AxisY.StripLines.Add(strip);
 
                 DataTable dtTemp = dv.Table.Clone();
-                String[] arr = HourName.Split(';');
-                foreach (String i in arr)
+                String[] hours = HourName.Split(';');
+                foreach (String hour in hours)
                 {
                     DataRow dr = dtTemp.NewRow();
-                    dr["CREATE_DATE"] = i;
-                    foreach (DataRow dr1 in dv.Table.Rows)
+                    dr["CREATE_DATE"] = hour;
+                    foreach (DataRow row in dv.Table.Rows)
                     {
-                        if (dr1["CREATE_DATE"].ToString().Split(' ')[1].Substring(0, 2) == i)
+                        if (row["CREATE_DATE"].ToString().Split(' ')[1].Substring(0, 2) == hour)
                         {
-                            dr["QUANTITY"] = dr1["QUANTITY"].ToString();
+                            dr["QUANTITY"] = row["QUANTITY"].ToString();
                             break;
                         }
                         else dr["QUANTITY"] = "0";
