@@ -98,11 +98,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl control = null;
-            UserControl.GridPagingControl page = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                page = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else
@@ -130,21 +128,21 @@ namespace SelteRia.Report
             try
             {
                 pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
-                string sqlResults = SQLDataString();
-                if (sqlResults == null)
+                string sql = SQLDataString();
+                if (sql == null)
                 {
                     return;
                 }
-                sqlResults = sqlResults + stor;
-                toExcelSQL = sqlResults;
+                sql = sql + stor;
+                toExcelSQL = sql;
                 TotalRecordCount = 0;
-                DataTable rptApplyConstDt = rpsManage.QueryLikeCondition(sqlResults, pageIndex, pageSize, out TotalRecordCount);
+                DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
-                ucPaging.BindUI(gvData.ID, rptApplyConstDt, pageIndex, TotalRecordCount, TotalPageCount);
-                if (rptApplyConstDt != null && rptApplyConstDt.Rows.Count > 0)
+                ucPaging.BindUI(gvData.ID, dt, pageIndex, TotalRecordCount, TotalPageCount);
+                if (dt != null && dt.Rows.Count > 0)
                 {
-                    Session["AssemblyMTFFirstDailyReportMaster:gvData"] = rptApplyConstDt;
-                    gvData.DataSource = rptApplyConstDt;
+                    Session["AssemblyMTFFirstDailyReportMaster:gvData"] = dt;
+                    gvData.DataSource = dt;
                     gvData.DataBind();
 
                     string[] total= getTotalCount();
@@ -211,7 +209,7 @@ namespace SelteRia.Report
                     L.ATTRIBUTE_02,M.PRODUCT,M.EQP_NO,Z.DEPTNAME";
                 if (stor == "" || stor == null)
                     stor = " ORDER BY TO_CHAR(M.CREATE_DATE,'YYYY-MM-DD')";
-                return strSQL.ToString();
+                return strSQL;
             }
         }
 
@@ -368,21 +366,20 @@ namespace SelteRia.Report
         #region 排序
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string strGvpRCDt_Sort = e.SortExpression.ToString();
-            string strDesc = "ASC";
-            if (strGvpRCDt_Sort == gvData.Attributes["SortExpression"])
+            string sortExpression = e.SortExpression;
+            string sortDirection = "ASC";
+            if (sortExpression == gvData.Attributes["SortExpression"])
             {
-                strDesc = gvData.Attributes["SortDirection"].ToString() == strDesc ? "DESC" : "ASC";
+                sortDirection = gvData.Attributes["SortDirection"].ToString() == sortDirection ? "DESC" : "ASC";
             }
-            gvData.Attributes["SortExpression"] = strGvpRCDt_Sort;
-            gvData.Attributes["SortDirection"] = strDesc;
+            gvData.Attributes["SortExpression"] = sortExpression;
+            gvData.Attributes["SortDirection"] = sortDirection;
             BindgvData();
         }
         private void BindgvData()
         {
             string sortExpression = gvData.Attributes["SortExpression"];
             string SortDirection = gvData.Attributes["SortDirection"];
-            DataTable dtSource = (DataTable)Session["AssemblyMTFFirstDailyReportMaster:gvData"];
             if (!string.IsNullOrEmpty(sortExpression) && !string.IsNullOrEmpty(SortDirection))
             {
                 stor = " ORDER BY " + string.Format("{0} {1}", sortExpression, SortDirection);
@@ -399,9 +396,9 @@ namespace SelteRia.Report
         }
         private string[] getTotalCount()
         {
-            string QUANTITY = string.Empty;
+            string sql = string.Empty;
             string[] strResult = new string[4];
-            QUANTITY= @"SELECT 
+            sql= @"SELECT 
                         NVL(SUM(M.QUANTITY),0) QUANTITY,
                         NVL(SUM(M.GOODQTY),0) OKQTY,
                         NVL(SUM(M.QUANTITY-M.GOODQTY),0) NGQTY,
@@ -410,12 +407,12 @@ namespace SelteRia.Report
                     LEFT JOIN WP_LOT L ON M.MATCHLABELNO = L.LOT
                     LEFT JOIN ZZ_HR_EMP_INFO Z ON M.CREATE_USER = Z.EMPNO ";
             string condition = getSqlCondition();
-            if (QUANTITY.IndexOf("WHERE") > 0)
+            if (sql.IndexOf("WHERE") > 0)
             {
                 condition = condition.Replace("WHERE", "AND");
             }
-            QUANTITY = QUANTITY + condition;
-            DataTable dt = getResult(QUANTITY);
+            sql = sql + condition;
+            DataTable dt = getResult(sql);
             if (dt != null && dt.Rows.Count > 0)
             {
                 strResult[0] = dt.Rows[0]["QUANTITY"].ToString();
