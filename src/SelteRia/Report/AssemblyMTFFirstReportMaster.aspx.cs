@@ -215,22 +215,21 @@ namespace SelteRia.Report
                     LEFT JOIN WP_LOT L ON M.MATCHLABELNO = L.LOT
                     LEFT JOIN ZZ_HR_EMP_INFO Z ON M.CREATE_USER = Z.EMPNO 
                 ";
-            string b = getSqlCondition();
+            string condition = getSqlCondition();
             if (SqlString.IndexOf("WHERE") > 0)
             {
-                b = b.Replace("WHERE", "AND");
+                condition = condition.Replace("WHERE", "AND");
             }
-            SqlString += b;
+            SqlString += condition;
             if (stor == "" || stor == null)
                 stor = " ORDER BY M.CREATE_DATE ";
-            return SqlString.ToString();
+            return SqlString;
         }
         private string getSqlCondition()
         {
             StringBuilder sqlWhere = new StringBuilder();
-            string Shift = string.Empty;
-            string Shift1 = string.Empty;
-            string queryDate = string.Empty;
+            string start = string.Empty;
+            string end = string.Empty;
 
             DateTime date = Convert.ToDateTime(txtQueryDate.Text);
             date = date.AddDays(-1);
@@ -263,23 +262,23 @@ namespace SelteRia.Report
             }
             if (ddlWorkType.SelectedValue == "1")
             {
-                Shift = txtQueryDate.Text + " 08:00:00";
-                Shift1 = txtQueryDate.Text + " 20:00:00";
+                start = txtQueryDate.Text + " 08:00:00";
+                end = txtQueryDate.Text + " 20:00:00";
             }
             else if (ddlWorkType.SelectedValue == "2")
             {
-                Shift = yesterday + " 20:00:00";
-                Shift1 = txtQueryDate.Text + " 08:00:00";
+                start = yesterday + " 20:00:00";
+                end = txtQueryDate.Text + " 08:00:00";
             }
             else
             {
-                Shift = yesterday + " 20:00:00";
-                Shift1 = txtQueryDate.Text + " 20:00:00";
+                start = yesterday + " 20:00:00";
+                end = txtQueryDate.Text + " 20:00:00";
             }
             if ((ddlWorkType.SelectedValue != string.Empty) && (ddlWorkType.SelectedValue != null))
             {
-                sqlWhere.AppendFormat(" {0} M.CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", Shift);
-                sqlWhere.AppendFormat(" {0} M.CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", Shift1);
+                sqlWhere.AppendFormat(" {0} M.CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", start);
+                sqlWhere.AppendFormat(" {0} M.CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", end);
             }
             return sqlWhere.ToString();
         }
@@ -341,8 +340,8 @@ namespace SelteRia.Report
                 try
                 {
                     string msg = "";
-                    GridView g = gvData;
-                    g.AllowPaging = false;
+                    GridView gv = gvData;
+                    gv.AllowPaging = false;
                     DataTable dt = rpsManage.ABClearInOutQueryData(toExcelSQL);
 
                     if (dt.Rows.Count == 0)
@@ -350,9 +349,9 @@ namespace SelteRia.Report
                         WriteClientMessageForAjax(Master.Page, MessageType.Warning, "没有数据可导出", "");
                         return;
                     }
-                    g.DataSource = dt;
-                    g.DataBind();
-                    if (ExcelUtil.SaveToExcel(fileName, g, Response, out msg))
+                    gv.DataSource = dt;
+                    gv.DataBind();
+                    if (ExcelUtil.SaveToExcel(fileName, gv, Response, out msg))
                     {
                         WriteClientMessageForAjax(Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                     }
@@ -407,7 +406,7 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])
             {
@@ -422,9 +421,6 @@ namespace SelteRia.Report
         {
             string expression = gvData.Attributes["SortExpression"];
             string direction = gvData.Attributes["SortDirection"];
-            //获取资料集
-            DataTable _gvSource = (DataTable)this.Session["AssemblyMTFFirstReportMaster:gvData"];
-
             if (!(string.IsNullOrEmpty(expression) || string.IsNullOrEmpty(direction)))
             {
                 stor = " ORDER BY " + string.Format("{0} {1}", expression, direction);
@@ -450,12 +446,12 @@ namespace SelteRia.Report
                     FROM ZZ_ASSEMLY_FIRST_QC M 
                     LEFT JOIN WP_LOT L ON M.MATCHLABELNO = L.LOT
                     LEFT JOIN ZZ_HR_EMP_INFO Z ON M.CREATE_USER = Z.EMPNO ";
-            string b = getSqlCondition();
+            string condition = getSqlCondition();
             if (strSql.IndexOf("WHERE") > 0)
             {
-                b = b.Replace("WHERE", "AND");
+                condition = condition.Replace("WHERE", "AND");
             }
-            strSql += b;
+            strSql += condition;
             DataTable dtResult = getResult(strSql);
             if (dtResult != null && dtResult.Rows.Count > 0)
             {
