@@ -17,11 +17,11 @@ namespace SelteRia.Report
     public partial class AssemblyMTFWIPReportMaster : PageBase
     {
         #region 属性
-        private int TotalPageCount = new int();
-        private int TotalRecordCount = new int();
+        private int TotalPageCount;
+        private int TotalRecordCount;
         //排序
         private RpsManage rpsManage = new RpsManage();
-        private string sroter
+        private string stor
         {
             get
             {
@@ -102,12 +102,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl webcontrol = null;
-            //分页控件
-            UserControl.GridPagingControl gridpagingcontrol = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                gridpagingcontrol = (UserControl.GridPagingControl)sender;
                 //迁移
                 onDataTableMovePaged();
                 return;
@@ -147,7 +144,7 @@ namespace SelteRia.Report
                 string sql = SQLDataString();
                 if (sql == null) return;
                 //拼接排序
-                sql += sroter;
+                sql += stor;
                 toExcelSQL = sql;
                 TotalRecordCount = 0;
                 DataTable dt = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
@@ -206,13 +203,13 @@ namespace SelteRia.Report
                     AND W.OPERATION='MTF1' 
                     AND W.FUN_NAME='Assembly-0012'   
                 ";
-            string tmp = getSqlCondition();
+            string condition = getSqlCondition();
             if (sql.IndexOf("WHERE") > 0)
             {
-                tmp = tmp.Replace("WHERE", "AND");
+                condition = condition.Replace("WHERE", "AND");
             }
-            sql += tmp;
-            return sql.ToString();
+            sql += condition;
+            return sql;
         }
 
         private string getSqlCondition()
@@ -319,7 +316,7 @@ namespace SelteRia.Report
         protected void ImgBtnExportToExcel(object sender, ImageClickEventArgs e)
         {
             string strMessage;
-            GridView gvdata = gvData;
+            GridView gv = gvData;
             if ((toExcelSQL == "") || (toExcelSQL == null))
             {
                 WriteClientMessageForAjax(Master.Page, MessageType.Information, "没有数据可导出", "");
@@ -329,17 +326,17 @@ namespace SelteRia.Report
                 try
                 {
                     strMessage = "";
-                    gvdata.AllowPaging = false;
+                    gv.AllowPaging = false;
                     DataTable dt = rpsManage.ABClearInOutQueryData(toExcelSQL);
                     if (dt.Rows.Count == 0)
                     {
                         WriteClientMessageForAjax(Master.Page, MessageType.Information, "没有数据可导出", "");
                         return;
                     }
-                    gvdata.DataSource = dt;
-                    gvdata.DataBind();
+                    gv.DataSource = dt;
+                    gv.DataBind();
 
-                    if (ExcelUtil.SaveToExcel(fileName, gvdata, Response, out strMessage))
+                    if (ExcelUtil.SaveToExcel(fileName, gv, Response, out strMessage))
                     {
                         WriteClientMessageForAjax(Master.Page, MessageType.Information, Resources.SelteRiaFace.ExportSuccess);
                     }
@@ -366,20 +363,20 @@ namespace SelteRia.Report
             try
             {
                 // 去除文件夹和子文件夹没有写权限的文件属性
-                string[] Files = Directory.GetFileSystemEntries(dir);
-                for (int i = 0; i < Files.Length; i++)
+                string[] fileList = Directory.GetFileSystemEntries(dir);
+                for (int i = 0; i < fileList.Length; i++)
                 {
-                    string files = Files[i];
-                    if (!files.Contains(userID))
+                    string file = fileList[i];
+                    if (!file.Contains(userID))
                         continue;
-                    if (File.Exists(files))
+                    if (File.Exists(file))
                     {
-                        FileInfo fi = new FileInfo(files);
+                        FileInfo fi = new FileInfo(file);
                         if (fi.Attributes.ToString().IndexOf("Readonly") != 1)
                         {
                             fi.Attributes = FileAttributes.Normal;
                         }
-                        File.Delete(files);
+                        File.Delete(file);
                     }
 
                 }
@@ -410,7 +407,7 @@ namespace SelteRia.Report
         protected void gvData_Sorting(Object sender, GridViewSortEventArgs e)
         {
 
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])
                 sortDirection = gvData.Attributes["SortDirection"].ToString() == sortDirection ? "DESC" : "ASC";
@@ -426,10 +423,9 @@ namespace SelteRia.Report
         {
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
-            DataTable queryResult = (DataTable)this.Session["AssemblyMTFWIPReportMaster:gvData"];
             if (!(string.IsNullOrEmpty(sortExpression) || string.IsNullOrEmpty(sortDirection)))
             {
-                sroter = " ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection);
+                stor = " ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection);
             }
             QueryData(ucPaging.PageIndex);
         }        
@@ -462,12 +458,12 @@ namespace SelteRia.Report
                     AND W.STATUS = 'Wait'
                     AND W.OPERATION='MTF1' 
                     AND W.FUN_NAME='Assembly-0012' ";
-            string tmp = getSqlCondition();
+            string condition = getSqlCondition();
             if(strSQL.IndexOf("WHERE")>0)
             {
-                tmp = tmp.Replace("WHERE","AND");
+                condition = condition.Replace("WHERE","AND");
             }
-            strSQL+= tmp;
+            strSQL+= condition;
              DataTable dt = getResult(strSQL);
             if (dt != null && dt.Rows.Count > 0)
             {
