@@ -256,7 +256,7 @@ namespace SelteRia.Report
 
             if (stor == "" || stor == null) stor = @" ORDER BY TO_CHAR(Z.CREATE_DATE,'YYYY-MM-DD HH24')";
 
-            return sql.ToString();
+            return sql;
         }
 
         private string SQLDataString()
@@ -286,7 +286,7 @@ namespace SelteRia.Report
 
             if (stor == "" || stor == null) stor = @" ORDER BY TO_CHAR(Z.CREATE_DATE,'YYYY-MM-DD HH24')";
 
-            return sql.ToString();
+            return sql;
         }
 
         //SqlCondition
@@ -456,24 +456,24 @@ namespace SelteRia.Report
         {
             try
             {
-                string[] strs = Directory.GetFileSystemEntries(dir);
+                string[] entries = Directory.GetFileSystemEntries(dir);
 
-                for (int i = 0; i < strs.Length; i++)
+                for (int i = 0; i < entries.Length; i++)
                 {
-                    string s = strs[i];
+                    string entry = entries[i];
 
                     //如果路径中不包含userID就略过
-                    if (!s.Contains(userID))
+                    if (!entry.Contains(userID))
                     {
                         continue;
                     }
 
-                    if (File.Exists(s))
+                    if (File.Exists(entry))
                     {
-                        FileInfo fInfo = new FileInfo(s);
+                        FileInfo fInfo = new FileInfo(entry);
                         if (fInfo.Attributes.ToString().IndexOf("Readonly") != 1)
                             fInfo.Attributes = FileAttributes.Normal;
-                        File.Delete(s);
+                        File.Delete(entry);
                     }
                 }
             }
@@ -499,7 +499,7 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string strSort = e.SortExpression.ToString();
+            string strSort = e.SortExpression;
             string strOrder = "ASC";
             if (strSort == gvData.Attributes["SortExpression"])
             {
@@ -624,8 +624,7 @@ namespace SelteRia.Report
 
         private DataTable getResult(string sql)
         {
-            DataTable dt = DBlayer.ExecuteQuery(sql);
-            return dt;
+            return DBlayer.ExecuteQuery(sql);
         }
 
         private int getTotalCount()
@@ -764,20 +763,18 @@ namespace SelteRia.Report
 
             try
             {
-                string startDateTime = txtStartDate.Text.Trim() + " " + ddlStartTime.SelectedValue.Trim() + ":00:00";
+                DateTime startTime = Convert.ToDateTime(txtStartDate.Text.Trim() + " " + ddlStartTime.SelectedValue.Trim() + ":00:00");
+                DateTime endTime = Convert.ToDateTime(txtEndDate.Text.Trim() + " " + ddlEndTime.SelectedValue.Trim() + ":00:00");
 
-                DateTime eTime = Convert.ToDateTime(txtStartDate.Text.Trim() + " " + ddlStartTime.SelectedValue.Trim() + ":00:00");
-                DateTime sTime = Convert.ToDateTime(txtEndDate.Text.Trim() + " " + ddlEndTime.SelectedValue.Trim() + ":00:00");
-
-                double daySpan = (sTime - eTime).TotalHours;
+                double hourSpan = (endTime - startTime).TotalHours;
 
                 //创建DataView的对象
-                for (int i = 0; i < daySpan; i++)
+                for (int i = 0; i < hourSpan; i++)
                 {
-                    int hour = eTime.AddHours(i).Hour;
+                    int hour = startTime.AddHours(i).Hour;
                     HourName += hour.ToString("#00");               
 
-                    if (i == daySpan - 1)
+                    if (i == hourSpan - 1)
                     {
                     }
                     else HourName += ";";
