@@ -23,13 +23,13 @@ namespace SelteRia.Report
         private string stor
         {
             get { return ((string)(this.Session["BlackPartOnStorageWIPMaster:stor_VIEW"])); }
-            set { this.Session["BlackPartOnStorageWIPMaster:stor_VIEW"] = (object)value; }
+            set { this.Session["BlackPartOnStorageWIPMaster:stor_VIEW"] = value; }
         }
 
         private string toExcelSQL
         {
             get { return ((string)(this.Session["BlackPartOnStorageWIPMaster:toExcelSQL"])); }
-            set { this.Session["BlackPartOnStorageWIPMaster:toExcelSQL"] = ((string)(value)); }
+            set { this.Session["BlackPartOnStorageWIPMaster:toExcelSQL"] = value; }
         }
 
         private bool doQuery
@@ -44,7 +44,7 @@ namespace SelteRia.Report
             }
             set
             {
-                this.ViewState["BlackPartOnStorageWIPMaster:doQuery"] = ((bool)(value));
+                this.ViewState["BlackPartOnStorageWIPMaster:doQuery"] = value;
             }
         }
         #endregion
@@ -234,7 +234,7 @@ namespace SelteRia.Report
 
             SQL += "GROUP BY TO_CHAR(SYSDATE,'YYYY-MM-DD'),W.ATTRIBUTE_01,W.ATTRIBUTE_03,W.ATTRIBUTE_04,D.MOULD_NO,W.STATUS";
 
-            return SQL.ToString();
+            return SQL;
         }
         /// <summary>
         /// 拼合查询条件
@@ -243,8 +243,6 @@ namespace SelteRia.Report
         private string getSqlCondition()
         {
             StringBuilder sbWhereCluase = new StringBuilder();
-            string condition = string.Empty;
-            string dateCon = string.Empty;
             if (ddlProduct.SelectedValue != string.Empty && ddlProduct.SelectedValue != null)
             {
              sbWhereCluase.AppendFormat(" {0} W.ATTRIBUTE_01 = '{1}' " + Environment.NewLine, sbWhereCluase.Length > 0 ? "AND" : "WHERE", ddlProduct.SelectedValue.Replace("'", "''"));
@@ -425,7 +423,7 @@ namespace SelteRia.Report
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
 
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
 
             if (sortExpression == gvData.Attributes["SortExpression"])
@@ -448,7 +446,7 @@ namespace SelteRia.Report
             DataTable dtTemp = (DataTable)Session["BlackPartOnStorageWIPMaster:gvData"];
             if (!string.IsNullOrEmpty(sortExpression) && !string.IsNullOrEmpty(sortDirection)
                 && (sortDirection == "ASC" || sortDirection == "DESC")
-                && IsSortableField(sortExpression, dtTemp))
+                && IsSortableColumn(sortExpression, dtTemp))
             {
                 this.stor = " ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection);
             }
@@ -456,7 +454,7 @@ namespace SelteRia.Report
             this.QueryData(ucPaging.PageIndex);
         }
 
-        private bool IsSortableField(string sortExpression, DataTable dt)
+        private bool IsSortableColumn(string sortExpression, DataTable dt)
         {
             foreach (DataControlField field in gvData.Columns)
             {
@@ -471,8 +469,7 @@ namespace SelteRia.Report
 
         private DataTable getResult(string sql)
         {
-            DataTable dtResult = DBlayer.ExecuteQuery(sql);
-            return dtResult;
+            return DBlayer.ExecuteQuery(sql);
         }
         #region 结果统计
       
@@ -582,9 +579,9 @@ namespace SelteRia.Report
             try
             {
                 ddlMoldCave.Items.Clear();
-                string roles = ddlMoldType.SelectedValue;
-                int rolesKeyValue = int.Parse(roles.Split('~')[1]);
-                for (int i = 1; i <= rolesKeyValue; i++)
+                string moldTypeValue = ddlMoldType.SelectedValue;
+                int moldNum = int.Parse(moldTypeValue.Split('~')[1]);
+                for (int i = 1; i <= moldNum; i++)
                 {
                     ListItem li = new ListItem();
                     li.Text = i.ToString();
@@ -617,9 +614,9 @@ namespace SelteRia.Report
                 doQuery = true;
                 ddlMoldType.Items.Clear();
                 ddlMoldCave.Items.Clear();
-                if (ddlProduct.SelectedValue.ToString() != string.Empty && ddlProduct.SelectedValue.ToString() != null)
+                if (ddlProduct.SelectedValue != string.Empty && ddlProduct.SelectedValue != null)
                 {
-                    getMoldType(ddlProduct.SelectedValue.ToString());
+                    getMoldType(ddlProduct.SelectedValue);
                     ddlMoldCave.Items.Clear();
                 }
             }
@@ -639,7 +636,7 @@ namespace SelteRia.Report
             {
                 doQuery = true;
                 ddlMoldCave.Items.Clear();
-                if (ddlMoldType.SelectedValue.ToString() != string.Empty && ddlMoldType.SelectedValue.ToString() != null)
+                if (ddlMoldType.SelectedValue != string.Empty && ddlMoldType.SelectedValue != null)
                 {
                     getMoldNum();
                 }
