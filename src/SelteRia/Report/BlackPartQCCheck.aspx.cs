@@ -99,7 +99,7 @@ namespace SelteRia.Report
         /// <param name="e">EventArgs</param>
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
-            WebControl obj = null;
+            WebControl control = null;
             SelteRia.UserControl.GridPagingControl ucPagingObj = null;
             // 判断控件类型
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
@@ -109,8 +109,8 @@ namespace SelteRia.Report
             }
             else
             {
-                obj = (WebControl)sender;
-                string callBackArgument = obj.Attributes["CallbackArgument"];
+                control = (WebControl)sender;
+                string callBackArgument = control.Attributes["CallbackArgument"];
                 switch (callBackArgument)
                 {
                     // 查询数据
@@ -285,7 +285,7 @@ namespace SelteRia.Report
             }
 
         }
-        protected new void ddltopN_SelectedIndexChanged()
+        protected void ddltopN_SelectedIndexChanged()
         {
 
             if (ddltopN.SelectedValue != "*")
@@ -298,7 +298,7 @@ namespace SelteRia.Report
         #region GridView排序
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDir = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])
             {
