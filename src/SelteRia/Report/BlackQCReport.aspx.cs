@@ -56,10 +56,10 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             System.Web.UI.WebControls.WebControl ctrl = null;
-            UserControl.GridPagingControl page = null;
+            UserControl.GridPagingControl pagingControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                page = (UserControl.GridPagingControl)sender;
+                pagingControl = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else
@@ -121,7 +121,7 @@ namespace SelteRia.Report
 
         }
 
-        private static string EscapeSqlLiteral(string value)
+        private static string EscapeSql(string value)
         {
             return value == null ? null : value.Replace("'", "''");
         }
@@ -135,7 +135,7 @@ namespace SelteRia.Report
             }
           
             
-            string startDate = EscapeSqlLiteral(this.txtStartDate.Text.Trim());
+            string startDate = EscapeSql(this.txtStartDate.Text.Trim());
        
             string sqlString;
             sqlString = @" SELECT S.gtai_no,
@@ -186,10 +186,10 @@ namespace SelteRia.Report
                        shift --班别
                   from zz_blackqcreport_summary
                 where CREATE_DATE >=TO_DATE('" + startDate + @" 20:00:00', 'yyyy/MM/dd hh24:mi:ss')-1 AND CREATE_DATE <=TO_DATE('" + startDate + @" 20:00:00', 'yyyy/MM/dd hh24:mi:ss') and
-                         gtai_no LIKE '" + EscapeSqlLiteral(ddlEQPName.SelectedValue) + @"%'
-                        and shift LIKE '%" + EscapeSqlLiteral(ddlShift.SelectedValue) + @"%'
-                        and G_TYPE like '%" + EscapeSqlLiteral(ddlBlackPartName.SelectedValue) + @"%'
-                        and mode_type like '%" + EscapeSqlLiteral(txtMold.Text) + @"%'
+                         gtai_no LIKE '" + EscapeSql(ddlEQPName.SelectedValue) + @"%'
+                        and shift LIKE '%" + EscapeSql(ddlShift.SelectedValue) + @"%'
+                        and G_TYPE like '%" + EscapeSql(ddlBlackPartName.SelectedValue) + @"%'
+                        and mode_type like '%" + EscapeSql(txtMold.Text) + @"%'
                  group by substr(dateshift(CREATE_DATE), 1, 8),
                           gtai_no,
                           G_TYPE || '-'|| mode_type,
@@ -338,7 +338,7 @@ namespace SelteRia.Report
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
             //获取正在排序的字段
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";   //默认按升序排序
             //比较字段，确定排序顺序（是升序还是降序）
             if (sortExpression == gvData.Attributes["SortExpression"])
@@ -355,7 +355,7 @@ namespace SelteRia.Report
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
             if (!(string.IsNullOrEmpty(sortExpression) || string.IsNullOrEmpty(sortDirection))
-                && IsGridSortExpression(sortExpression)
+                && IsSortableColumn(sortExpression)
                 && (sortDirection == "ASC" || sortDirection == "DESC"))
             {
                 rowFilter = " order by " + string.Format("{0} {1}", sortExpression, sortDirection);
@@ -363,7 +363,7 @@ namespace SelteRia.Report
             QueryData(this.ucPaging.PageIndex);
         }
 
-        private bool IsGridSortExpression(string sortExpression)
+        private bool IsSortableColumn(string sortExpression)
         {
             foreach (DataControlField field in gvData.Columns)
             {
