@@ -175,7 +175,7 @@ namespace SelteRia.Report
             }
 
             GetDate();
-            string strSql1 = @"Select to_char(Create_date,'yyyy/MM/dd') Dday,to_char(Create_date,'hh24:Mi:ss') DTime, hour_value,black_pm gtype, shift, deptname, blacke_no, black_pm, black_type, black_lh, mtype,OLD_OPERATION,sum(qty) qty
+            string strSql = @"Select to_char(Create_date,'yyyy/MM/dd') Dday,to_char(Create_date,'hh24:Mi:ss') DTime, hour_value,black_pm gtype, shift, deptname, blacke_no, black_pm, black_type, black_lh, mtype,OLD_OPERATION,sum(qty) qty
                       from zz_blackstoragee04g05_summary where create_date >= " + StartDate + " and create_date <= " + EndDate + " " +
               @"
                             and deptname like '" + ddlShiftGroup.SelectedValue.Replace("'", "''") + "'" +
@@ -186,11 +186,10 @@ namespace SelteRia.Report
               @"
                             and black_lh like '" + txtBlackPartNo.Text.Trim().Replace("'", "''") + "%' " +
               @"
-                            and mtype like '%" + txtMouldAndCavityNo.Text.ToString().Replace("'", "''") + "%'" +
+                            and mtype like '%" + txtMouldAndCavityNo.Text.Replace("'", "''") + "%'" +
               @"
                             and OLD_OPERATION LIKE '%" + ddlStorageNo.SelectedValue.Replace("'", "''") + "' group by to_char(Create_date,'yyyy/MM/dd') ,to_char(Create_date,'hh24:Mi:ss')  ,hour_value,black_pm, shift, deptname, blacke_no, black_type, black_lh, mtype,OLD_OPERATION";
 
-            string strSql = strSql1;
             return strSql;
         }
 
@@ -218,9 +217,9 @@ namespace SelteRia.Report
 
                 BindgvData();
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                WriteClientMessageForAjax(this.Page, MessageType.Error, exception1.Message);
+                WriteClientMessageForAjax(this.Page, MessageType.Error, ex.Message);
             }
         }
 
@@ -241,9 +240,9 @@ namespace SelteRia.Report
                 e.Row.Attributes.Add("onmouseover", "SetNewStyle(this);");
                 e.Row.Attributes.Add("onmouseout", "SetOldStyle(this);");
             }
-            catch (Exception exception1)
+            catch (Exception ex)
             {
-                WriteClientMessage(this.Page,MessageType.Error, exception1.Message);
+                WriteClientMessage(this.Page,MessageType.Error, ex.Message);
             }
         }
 
@@ -350,7 +349,7 @@ namespace SelteRia.Report
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
 
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])
             {
