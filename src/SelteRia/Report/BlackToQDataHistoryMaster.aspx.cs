@@ -59,10 +59,10 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl control = null;
-            SelteRia.UserControl.GridPagingControl ucGridPhasePagingControl = null;
+            SelteRia.UserControl.GridPagingControl pagingControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                ucGridPhasePagingControl = (SelteRia.UserControl.GridPagingControl)sender;
+                pagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else
@@ -203,9 +203,9 @@ namespace SelteRia.Report
                 string endDate;
                 startDate = String.Empty;
                 endDate = String.Empty;
-                DateTime dt = Convert.ToDateTime(txtDate.Text);
-                dt = dt.AddDays(-1);
-                string yestory = dt.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                DateTime date = Convert.ToDateTime(txtDate.Text);
+                date = date.AddDays(-1);
+                string yesterday = date.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
                 if (ddlCoatedClass.Text == "日班")
                 {
                     startDate = txtDate.Text + " 08:00:00";
@@ -213,12 +213,12 @@ namespace SelteRia.Report
                 }
                 else if (ddlCoatedClass.Text == "夜班")
                 {
-                    startDate = yestory + " 20:00:00";
+                    startDate = yesterday + " 20:00:00";
                     endDate = txtDate.Text + " 08:00:00";
                 }
                 else
                 {
-                    startDate = (yestory + " 20:00:00");
+                    startDate = (yesterday + " 20:00:00");
                     endDate = (txtDate.Text + " 20:00:00");
                 }
                 if ((ddlCoatedClass.SelectedValue != String.Empty) && ddlCoatedClass.SelectedValue != null)
@@ -297,13 +297,13 @@ namespace SelteRia.Report
                 GridView gvExportToExcel = this.gvData;
                 gvExportToExcel.AllowPaging = false;
                 {
-                    DataTable dtLoginList = rpsManage.ABClearInOutQueryData(toExcelSQL);
-                    if (dtLoginList.Rows.Count == 0)
+                    DataTable dtExport = rpsManage.ABClearInOutQueryData(toExcelSQL);
+                    if (dtExport.Rows.Count == 0)
                     {
                         this.WriteClientMessageForAjax(Master.Page, MessageType.Info, "没有数据可导出", "");
                         return;
                     }
-                    gvExportToExcel.DataSource = dtLoginList;
+                    gvExportToExcel.DataSource = dtExport;
                     gvExportToExcel.DataBind();
                    
                 }
@@ -372,7 +372,7 @@ namespace SelteRia.Report
         /// <param name="e">e </param>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])
             {
@@ -389,7 +389,6 @@ namespace SelteRia.Report
         {
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
-            DataTable DT = (DataTable)this.Session["ProBlackToQReport:gvData"];
             if (!(string.IsNullOrEmpty(sortExpression) || string.IsNullOrEmpty(sortDirection)))
             {
                 this.stor = " ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection);
@@ -600,9 +599,9 @@ namespace SelteRia.Report
                 string endDate;
                 startDate = String.Empty;
                 endDate = String.Empty;
-                DateTime dt = Convert.ToDateTime(txtDate.Text);
-                dt = dt.AddDays(-1);
-                string yestory = dt.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+                DateTime date = Convert.ToDateTime(txtDate.Text);
+                date = date.AddDays(-1);
+                string yesterday = date.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
                 if (ddlCoatedClass.Text == "日班")
                 {
                     startDate = txtDate.Text + " 08:00:00";
@@ -610,12 +609,12 @@ namespace SelteRia.Report
                 }
                 else if (ddlCoatedClass.Text == "夜班")
                 {
-                    startDate = yestory + " 20:00:00";
+                    startDate = yesterday + " 20:00:00";
                     endDate = txtDate.Text + " 08:00:00";
                 }
                 else
                 {
-                    startDate = (yestory + " 20:00:00");
+                    startDate = (yesterday + " 20:00:00");
                     endDate = (txtDate.Text + " 20:00:00");
                 }
                 if ((ddlCoatedClass.SelectedValue != String.Empty) && ddlCoatedClass.SelectedValue != null)
