@@ -76,26 +76,26 @@ namespace SelteRia.Report
 
             for (int i = 0; i < 4; i++)
             {
-                string aa = gvData.Columns[i].HeaderText;
+                string headerText = gvData.Columns[i].HeaderText;
 
                 if (ddlRewindAndStorage.Text == "收料")
                 {
-                    if (aa == "AAA")
+                    if (headerText == "AAA")
                     {
                         gvData.Columns[i].HeaderText = "收料数量（颗）";
                     }
-                    if (aa == "BBB")
+                    if (headerText == "BBB")
                     {
                         gvData.Columns[i].HeaderText = "收料时间";
                     }
                 }
                 else
                 {
-                    if (aa == "AAA")
+                    if (headerText == "AAA")
                     {
                         gvData.Columns[i].HeaderText = "入库数量（颗）";
                     }
-                    if (aa == "BBB")
+                    if (headerText == "BBB")
                     {
                         gvData.Columns[i].HeaderText = "入库收料时间";
                     }
@@ -103,18 +103,18 @@ namespace SelteRia.Report
             }
             for (int i = 0; i < 2; i++)
             {
-                string aa = gvSet.Columns[i].HeaderText;
+                string headerText = gvSet.Columns[i].HeaderText;
 
                 if (ddlRewindAndStorage.Text == "收料")
                 {
-                    if (aa == "AAA")
+                    if (headerText == "AAA")
                     {
                         gvSet.Columns[i].HeaderText = "收料数量（套）";
                     }
                 }
                 else
                 {
-                    if (aa == "AAA")
+                    if (headerText == "AAA")
                     {
                         gvSet.Columns[i].HeaderText = "入库数量（套）";
                     }
@@ -153,19 +153,19 @@ namespace SelteRia.Report
         }
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
-            WebControl webcontorl = null;
-            GridPagingControl gridpage = null;
+            WebControl control = null;
+            GridPagingControl pagingControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                gridpage = (GridPagingControl)sender;
+                pagingControl = (GridPagingControl)sender;
                 onDataTableMovePaged();
                 return;
             }
             else
             {
-                webcontorl = (WebControl)sender;
+                control = (WebControl)sender;
             }
-            switch (webcontorl.Attributes["CallbackArgument"])
+            switch (control.Attributes["CallbackArgument"])
             {
                 case "ImgBtnQuery":
                     this.QueryData(0);
@@ -269,22 +269,22 @@ namespace SelteRia.Report
                     return null;
                 }
 
-                string sqlwhere = "";
-                string where1 = "";
-                string where2 = "";
-                string where22 = "";
+                string sql = "";
+                string matchWhere = "";
+                string matchSelect = "";
+                string setSql = "";
                 if (ddlRewindAndStorage.Text == "收料")
                 {
-                    where2 = " SELECT A.MATCHNO MATCHNO,A.MATCHCODE||'-'||A.DW MATCH,SUM(A.QUANTITY) COME_PART_QUANTITY,TO_CHAR(A.CREATE_DATE,'yyyy/MM/dd hh24') COME_PART_CREATE_DATE  "
+                    matchSelect = " SELECT A.MATCHNO MATCHNO,A.MATCHCODE||'-'||A.DW MATCH,SUM(A.QUANTITY) COME_PART_QUANTITY,TO_CHAR(A.CREATE_DATE,'yyyy/MM/dd hh24') COME_PART_CREATE_DATE  "
                              + "FROM ZZ_IN_COME_PART_SUMMARY A  WHERE 1=1 ";
-                    where22 = "  SELECT Count(A.MATCHNO)COME_PART_QUANTITY,A.MATCHCODE||'-'||A.DW MATCH  "
+                    setSql = "  SELECT Count(A.MATCHNO)COME_PART_QUANTITY,A.MATCHCODE||'-'||A.DW MATCH  "
                              + "FROM ZZ_IN_COME_PART_SUMMARY A  WHERE 1=1 ";
                 }
                 else
                 {
-                    where2 = " SELECT B.MATCHNO MATCHNO,B.MATCHCODE||'-'||B.DW MATCH,SUM(B.QUANTITY) COME_PART_QUANTITY , TO_CHAR(B.CREATE_DATE,'yyyy/MM/dd hh24') COME_PART_CREATE_DATE "
+                    matchSelect = " SELECT B.MATCHNO MATCHNO,B.MATCHCODE||'-'||B.DW MATCH,SUM(B.QUANTITY) COME_PART_QUANTITY , TO_CHAR(B.CREATE_DATE,'yyyy/MM/dd hh24') COME_PART_CREATE_DATE "
                             + "FROM  ZZ_COATED_ONSTORAGE_SUMMARY B WHERE 1=1 ";
-                    where22 = "  SELECT Count(B.MATCHNO)COME_PART_QUANTITY,B.MATCHCODE||'-'||B.DW MATCH  "
+                    setSql = "  SELECT Count(B.MATCHNO)COME_PART_QUANTITY,B.MATCHCODE||'-'||B.DW MATCH  "
                              + "FROM ZZ_COATED_ONSTORAGE_SUMMARY B  WHERE 1=1 ";
                 }
                 if (ddlMATCHorSet.Text == "配对")
@@ -292,35 +292,35 @@ namespace SelteRia.Report
                     if (ddlRewindAndStorage.Text == "收料")
                     {
                         if (txtDATE.Text.Replace("'", "") != "")
-                            where1 = where1 + " AND A.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
+                            matchWhere = matchWhere + " AND A.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
                              "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text + " " + ddlEndTime.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
                     }
                     else
                     {
                         if (txtDATE.Text.Replace("'", "") != "")
-                            where1 = where1 + " AND B.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
+                            matchWhere = matchWhere + " AND B.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
                                    "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text + " " + ddlEndTime.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
                     }
                     if (ddlProduct.Text.Trim().Replace("'", "") != "")
                     {
                         if (ddlRewindAndStorage.Text == "收料")
                         {
-                            where1 = where1 + " AND A.PRODUCT = '" + ddlProduct.Text.Trim().Replace("'", "") + "'";
+                            matchWhere = matchWhere + " AND A.PRODUCT = '" + ddlProduct.Text.Trim().Replace("'", "") + "'";
                         }
                         else
                         {
-                            where1 = where1 + " AND B.PRODUCT = '" + ddlProduct.Text.Trim().Replace("'", "") + "'";
+                            matchWhere = matchWhere + " AND B.PRODUCT = '" + ddlProduct.Text.Trim().Replace("'", "") + "'";
                         }
                     }
                     if (ddlRewindAndStorage.Text == "收料")
                     {
-                        sqlwhere = where2 + where1 + " GROUP BY  A.MATCHNO,A.MATCHCODE||'-'||A.DW ,TO_CHAR(A.CREATE_DATE,'yyyy/MM/dd hh24')  ";
+                        sql = matchSelect + matchWhere + " GROUP BY  A.MATCHNO,A.MATCHCODE||'-'||A.DW ,TO_CHAR(A.CREATE_DATE,'yyyy/MM/dd hh24')  ";
                     }
                     else
                     {
-                        sqlwhere = where2 + where1 + " GROUP BY  B.MATCHNO,B.MATCHCODE||'-'||B.DW  , TO_CHAR(B.CREATE_DATE,'yyyy/MM/dd hh24') ";
+                        sql = matchSelect + matchWhere + " GROUP BY  B.MATCHNO,B.MATCHCODE||'-'||B.DW  , TO_CHAR(B.CREATE_DATE,'yyyy/MM/dd hh24') ";
                     }
-                    DataTable ds = DBlayer.ExecuteQuery("SELECT SUM(COME_PART_QUANTITY)COME_PART_QUANTITY FROM (" + sqlwhere + " )");
+                    DataTable ds = DBlayer.ExecuteQuery("SELECT SUM(COME_PART_QUANTITY)COME_PART_QUANTITY FROM (" + sql + " )");
                     if (ds.Rows.Count > 0)
                     {
                         string CHText = "";
@@ -341,36 +341,36 @@ namespace SelteRia.Report
                     if (ddlRewindAndStorage.Text == "收料")
                     {
                         if (txtDATE.Text.Replace("'", "") != "")
-                            where22 = where22 + " AND A.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
+                            setSql = setSql + " AND A.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
                                   "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text + " " + ddlEndTime.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
                     }
                     else
                     {
                         if (txtDATE.Text.Replace("'", "") != "")
-                            where22 = where22 + " AND B.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
+                            setSql = setSql + " AND B.CREATE_DATE BETWEEN TO_DATE('" + txtDATE.Text + " " + ddlStartTime.Text + "','yyyy/MM/dd HH24:MI:SS') " +
                                   "AND TO_DATE('" + DateTime.Parse(txtOnStorageDate.Text + " " + ddlEndTime.Text).ToString("yyyy/MM/dd") + " " + ddlEndTime.Text + "','yyyy/MM/dd HH24:MI:SS')";
                     }
                     if (ddlProduct.Text.Trim().Replace("'", "") != "")
                     {
                         if (ddlRewindAndStorage.Text == "收料")
                         {
-                            where22 = where22 + " AND A.PRODUCT = '" + ddlProduct.Text.Trim().Replace("'", "") + "'";
+                            setSql = setSql + " AND A.PRODUCT = '" + ddlProduct.Text.Trim().Replace("'", "") + "'";
                         }
                         else
                         {
-                            where22 = where22 + " AND B.PRODUCT = '" + ddlProduct.Text.Trim().Replace("'", "") + "'";
+                            setSql = setSql + " AND B.PRODUCT = '" + ddlProduct.Text.Trim().Replace("'", "") + "'";
                         }
                     }
 
                     if (ddlRewindAndStorage.Text == "收料")
                     {
-                        sqlwhere = where22 + "GROUP BY A.MATCHCODE||'-'||A.DW ";
+                        sql = setSql + "GROUP BY A.MATCHCODE||'-'||A.DW ";
                     }
                     else
                     {
-                        sqlwhere = where22 + "GROUP BY B.MATCHCODE||'-'||B.DW ";
+                        sql = setSql + "GROUP BY B.MATCHCODE||'-'||B.DW ";
                     }
-                    DataTable ds = DBlayer.ExecuteQuery("SELECT SUM(COME_PART_QUANTITY)CountMATCHNO FROM (" + sqlwhere + " )");
+                    DataTable ds = DBlayer.ExecuteQuery("SELECT SUM(COME_PART_QUANTITY)CountMATCHNO FROM (" + sql + " )");
                     if (ds.Rows.Count > 0)
                     {
                         string CHText = "";
@@ -392,7 +392,7 @@ namespace SelteRia.Report
                 }
                 if (stor == "" || stor == null)
                     stor = "  ORDER BY MATCH  ASC ";
-                return sqlwhere;
+                return sql;
             }
         }
         protected void gvData_PageIndexChanging(object sender, GridViewPageEventArgs e)
@@ -541,7 +541,7 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
 
             if (ddlMATCHorSet.Text == "配对")
@@ -567,22 +567,21 @@ namespace SelteRia.Report
 
         private void BindgvData()
         {
-            string sei = "";
-            string sco = "";
+            string sortExpression = "";
+            string sortDirection = "";
             if (ddlMATCHorSet.Text == "配对")
             {
-                sei = gvData.Attributes["SortExpression"];
-                sco = gvData.Attributes["SortDirection"];
+                sortExpression = gvData.Attributes["SortExpression"];
+                sortDirection = gvData.Attributes["SortDirection"];
             }
             else
             {
-                sei = gvSet.Attributes["SortExpression"];
-                sco = gvSet.Attributes["SortDirection"];
+                sortExpression = gvSet.Attributes["SortExpression"];
+                sortDirection = gvSet.Attributes["SortDirection"];
             }
-            DataTable SourceTable = (DataTable)this.Session["ProStorageReport:gvData"];
-            if (!string.IsNullOrEmpty(sei) && !string.IsNullOrEmpty(sco))
+            if (!string.IsNullOrEmpty(sortExpression) && !string.IsNullOrEmpty(sortDirection))
             {
-                stor = " ORDER BY " + string.Format("{0} {1}", sei, sco);
+                stor = " ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection);
             }
             QueryData(ddlMATCHorSet.Text == "配对" ? ucPaging.PageIndex : ucInComeAndOnStorage.PageIndex);
 
