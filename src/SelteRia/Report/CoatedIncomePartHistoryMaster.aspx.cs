@@ -185,12 +185,12 @@ namespace SelteRia.Report
             }
 
             if (stor == "" || stor == null) stor = " ORDER BY CREATE_DATE ASC";
-            DataTable dt1 = DBlayer.ExecuteQuery("SELECT SUM(QUANTITY),SUM(ABCOUNT) FROM ZZ_IN_COME_PART_SUMMARY  WHERE 1=1 " + where);
+            DataTable dtTotal = DBlayer.ExecuteQuery("SELECT SUM(QUANTITY),SUM(ABCOUNT) FROM ZZ_IN_COME_PART_SUMMARY  WHERE 1=1 " + where);
 
-            if (dt1.Rows.Count > 0)
+            if (dtTotal.Rows.Count > 0)
             {
-                lblCount.Text = dt1.Rows[0][0].ToString() == "" ? "0" : String.Format("{0:#,##0}", int.Parse(dt1.Rows[0][0].ToString()));
-                lblOnStorage.Text = dt1.Rows[0][1].ToString() == "" ? "0" : String.Format("{0:#,##0}", int.Parse(dt1.Rows[0][1].ToString()));
+                lblCount.Text = dtTotal.Rows[0][0].ToString() == "" ? "0" : String.Format("{0:#,##0}", int.Parse(dtTotal.Rows[0][0].ToString()));
+                lblOnStorage.Text = dtTotal.Rows[0][1].ToString() == "" ? "0" : String.Format("{0:#,##0}", int.Parse(dtTotal.Rows[0][1].ToString()));
             }
 
             return selectSql + where;
@@ -208,7 +208,7 @@ namespace SelteRia.Report
         {
             try
             {
-                int pageIndex = (int)ucPaging.PageIndex;
+                int pageIndex = ucPaging.PageIndex;
 
                 QueryData(pageIndex);
             }
@@ -294,8 +294,8 @@ namespace SelteRia.Report
         {
             try
             {
-                string[] ErrorFile = Directory.GetFileSystemEntries(dir);
-                foreach (string d in ErrorFile)
+                string[] entries = Directory.GetFileSystemEntries(dir);
+                foreach (string d in entries)
                 {
                     if (!d.Contains(userID)) continue;
 
@@ -335,7 +335,7 @@ namespace SelteRia.Report
         {
             //排序方法提取
             //设定排列的条件
-            string SortExpression = e.SortExpression.ToString();
+            string SortExpression = e.SortExpression;
             //设定默认排列为正序
             string SortDirection = "ASC";
             if (SortExpression == gvData.Attributes["SortExpression"])
@@ -355,7 +355,6 @@ namespace SelteRia.Report
             //排序方法提取   
             string strExp = gvData.Attributes["SortExpression"];
             string strDir = gvData.Attributes["SortDirection"];
-            DataTable myDataTable = (DataTable)this.Session["ProStorageReport:gvData"];
             if (!(string.IsNullOrEmpty(strExp) || string.IsNullOrEmpty(strDir)))
             {
                 stor = " ORDER BY " + string.Format("{0} {1}", strExp, strDir);
@@ -373,7 +372,7 @@ namespace SelteRia.Report
         }
         public void ShowOrHide()
         {
-            Control div_condition = (Control)FindControl("div_condition");
+            Control div_condition = FindControl("div_condition");
             if (hidedstr == "Show")
             {
                 hidedstr = "Hide";
