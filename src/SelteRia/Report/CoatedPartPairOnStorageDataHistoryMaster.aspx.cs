@@ -125,7 +125,7 @@ namespace SelteRia.Report
             {
                 wc = (WebControl)sender;
 
-                switch ((String)wc.Attributes["CallbackArgument"])
+                switch (wc.Attributes["CallbackArgument"])
                 {
                     case "ImgBtnQuery":
                         QueryData(0);//執行查詢
@@ -247,12 +247,12 @@ namespace SelteRia.Report
 
             //合计sql
 
-            DataTable dtof = DBlayer.ExecuteQuery(@"SELECT SUM(QUANTITY),SUM(ABCOUNT) FROM ZZ_COATED_ONSTORAGE_SUMMARY WHERE 1=1 " + sqldata);
+            DataTable dtTotal = DBlayer.ExecuteQuery(@"SELECT SUM(QUANTITY),SUM(ABCOUNT) FROM ZZ_COATED_ONSTORAGE_SUMMARY WHERE 1=1 " + sqldata);
 
-            if (dtof.Rows.Count > 0)
+            if (dtTotal.Rows.Count > 0)
             {
-                lblCount.Text = dtof.Rows[0][0].ToString() == "" ? "0" : String.Format("{0:#,##0}",int.Parse(dtof.Rows[0][0].ToString()));
-                lblOnStorage.Text = dtof.Rows[0][1].ToString() == "" ? "0" : String.Format("{0:#,##0}", int.Parse(dtof.Rows[0][1].ToString()));
+                lblCount.Text = dtTotal.Rows[0][0].ToString() == "" ? "0" : String.Format("{0:#,##0}",int.Parse(dtTotal.Rows[0][0].ToString()));
+                lblOnStorage.Text = dtTotal.Rows[0][1].ToString() == "" ? "0" : String.Format("{0:#,##0}", int.Parse(dtTotal.Rows[0][1].ToString()));
             }
 
 
@@ -432,7 +432,7 @@ namespace SelteRia.Report
         #region 排序功能部分
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            String nextSortExpression = e.SortExpression.ToString();
+            String nextSortExpression = e.SortExpression;
 
             String nextSortDirection = "ASC";
 
@@ -459,8 +459,6 @@ namespace SelteRia.Report
             String SortName = gvData.Attributes["SortExpression"];
 
             String SortDirection = gvData.Attributes["SortDirection"];
-
-            DataTable dtData = (DataTable)this.Session["ProStorageReport:gvData"];
 
             if (!(String.IsNullOrEmpty(SortName) || String.IsNullOrEmpty(SortDirection)))
             {
