@@ -162,16 +162,16 @@ namespace SelteRia.Report
             StartDate = txtStartDate.Text.Trim() + " " + ddlStartTime.SelectedValue.Trim() + ":00:00";
             EndDate = txtEndDate.Text.Trim() + " " + ddlEndTime.SelectedValue.Trim() + ":59:59";
 
-            DateTime d1 = Convert.ToDateTime(StartDate);
-            DateTime d2 = Convert.ToDateTime(EndDate);
+            DateTime startTime = Convert.ToDateTime(StartDate);
+            DateTime endTime = Convert.ToDateTime(EndDate);
 
-            if (d2 < d1)
+            if (endTime < startTime)
             {
                 WriteClientMessageForAjax(Master.Page, MessageType.Information, "结束时间不能大于开始时间!");
                 return null;
             }
 
-            if (d1.AddDays(1) < d2)
+            if (startTime.AddDays(1) < endTime)
             {
                 WriteClientMessageForAjax(Master.Page, MessageType.Information, "查询区间不得大于1天!");
                 return null;
@@ -247,15 +247,15 @@ namespace SelteRia.Report
                 // Loop through the contents of the directory.
                 for (int i = 0; i < entries.Length; i++)
                 {
-                    string rootDir = entries[i];
-                    if (!rootDir.Contains(userID)) continue;
+                    string entry = entries[i];
+                    if (!entry.Contains(userID)) continue;
                     // If we find a file delete it.
-                    if (File.Exists(rootDir))
+                    if (File.Exists(entry))
                     {
-                        FileInfo fileInfo = new FileInfo(rootDir);
+                        FileInfo fileInfo = new FileInfo(entry);
                         if (fileInfo.Attributes.ToString().IndexOf("Readonly") != 1)
                             fileInfo.Attributes = FileAttributes.Normal;
-                        File.Delete(rootDir);
+                        File.Delete(entry);
                     }
                 }
             }
@@ -288,7 +288,7 @@ namespace SelteRia.Report
         /// </summary>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             const string ASC = "ASC";
             const string DESC = "DESC";
             string direction = ASC;
@@ -319,8 +319,8 @@ namespace SelteRia.Report
         {
             try
             {
-                DataTable tb2 = dt.Clone();
-                DataRow dr = tb2.NewRow();
+                DataTable dtTotal = dt.Clone();
+                DataRow dr = dtTotal.NewRow();
                 dr["qtyin"] = 0;
                 dr["qtyout"] = 0;
                 foreach (DataRow drow in dt.Rows)
@@ -328,8 +328,8 @@ namespace SelteRia.Report
                     dr["qtyin"] = Convert.ToInt32(dr["qtyin"].ToString()) + Convert.ToInt32(drow["qtyin"].ToString() == "" ? "0" : drow["qtyin"].ToString());
                     dr["qtyout"] = Convert.ToInt32(dr["qtyout"].ToString()) + Convert.ToInt32(drow["qtyout"].ToString() == "" ? "0" : drow["qtyout"].ToString());
                 }
-                tb2.Rows.Add(dr);
-                return tb2;
+                dtTotal.Rows.Add(dr);
+                return dtTotal;
             }
             catch (Exception)
             {
@@ -428,10 +428,10 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl control = null;
-            SelteRia.UserControl.GridPagingControl ucPaging = null;
+            SelteRia.UserControl.GridPagingControl pagingControl = null;
             if (sender.GetType().ToString().Equals("ASP.usercontrol_gridpagingcontrol_ascx"))
             {
-                ucPaging = (SelteRia.UserControl.GridPagingControl)sender;
+                pagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else
@@ -505,10 +505,10 @@ namespace SelteRia.Report
             }
             else if (e.Row.RowType == DataControlRowType.Footer)
             {
-                DataTable dt1 = SummaryData((DataTable)Session["CoatedQCByDay:dtTotal"]);
+                DataTable dtTotal = SummaryData((DataTable)Session["CoatedQCByDay:dtTotal"]);
                 e.Row.Cells[0].Text = Resources.SelteRiaFace.Summary;
-                e.Row.Cells[10].Text = String.Format("{0:N0}", Convert.ToInt32(dt1.Rows[0]["qtyin"].ToString()));
-                e.Row.Cells[11].Text = String.Format("{0:N0}", Convert.ToInt32(dt1.Rows[0]["qtyout"].ToString()));
+                e.Row.Cells[10].Text = String.Format("{0:N0}", Convert.ToInt32(dtTotal.Rows[0]["qtyin"].ToString()));
+                e.Row.Cells[11].Text = String.Format("{0:N0}", Convert.ToInt32(dtTotal.Rows[0]["qtyout"].ToString()));
 
 
 
