@@ -78,7 +78,7 @@ namespace SelteRia.Report
             {
                 webControl = (WebControl)sender;
             }
-            switch ((webControl as WebControl).Attributes["CallbackArgument"])
+            switch (webControl.Attributes["CallbackArgument"])
             {
                 case "ImgBtnQuery"://查询按钮 搜索数据
                     QueryData(0);
@@ -100,13 +100,13 @@ namespace SelteRia.Report
             try
             {
                 pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
-                string stor_str = SQLDataString();
-                if (stor_str == null)
+                string sql = SQLDataString();
+                if (sql == null)
                     return;
-                stor_str += stor;
-                toExcelSQL = stor_str;
+                sql += stor;
+                toExcelSQL = sql;
                 TotalRecordCount = 0;
-                DataTable dataTable = rpsManage.QueryLikeCondition(stor_str, pageIndex, pageSize, out TotalRecordCount);
+                DataTable dataTable = rpsManage.QueryLikeCondition(sql, pageIndex, pageSize, out TotalRecordCount);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
                 ucPaging.BindUI(gvData.ID, dataTable, pageIndex, TotalRecordCount, TotalPageCount);
                 if ((dataTable)!=null)
@@ -128,13 +128,13 @@ namespace SelteRia.Report
         /// <returns></returns>
         private string SQLDataString()
         {
-            string whereString = "";
+            string sql = "";
             if (dateValidator())
             {
-                whereString = "select trunc(totaltime,1) totaltime,round(utilization,1)||'%' utilization,shift ,eqp_no,eqp_name,t.utilization_date\r\n               from fc_equipment_utilization t ";
-                whereString +=getSqlCondition();
+                sql = "select trunc(totaltime,1) totaltime,round(utilization,1)||'%' utilization,shift ,eqp_no,eqp_name,t.utilization_date\r\n               from fc_equipment_utilization t ";
+                sql +=getSqlCondition();
             }
-            return whereString;
+            return sql;
         }
         private string getSqlCondition()
         {
@@ -142,18 +142,18 @@ namespace SelteRia.Report
             
              if ((txtDate.Text!= string.Empty) && (txtDate.Text != null))
              {
-                  string txtDateStar = Convert.ToDateTime(txtDate.Text).ToString("yyyy/MM/dd", DateTimeFormatInfo.InvariantInfo);
+                  string utilizationDate = Convert.ToDateTime(txtDate.Text).ToString("yyyy/MM/dd", DateTimeFormatInfo.InvariantInfo);
                  if (ddlShift.SelectedValue == "1")
                  {
-                     whereStr.Append(" where t.utilization_date='" + txtDateStar + "' and t.shift='日班'");
+                     whereStr.Append(" where t.utilization_date='" + utilizationDate + "' and t.shift='日班'");
                  }
                  else if (ddlShift.SelectedValue == "2")
                  {
-                     whereStr.Append(" where t.utilization_date='" + txtDateStar + "' and t.shift='夜班'");
+                     whereStr.Append(" where t.utilization_date='" + utilizationDate + "' and t.shift='夜班'");
                  }
                  else
                  {
-                     whereStr.Append(" where t.utilization_date='" + txtDateStar + "'");
+                     whereStr.Append(" where t.utilization_date='" + utilizationDate + "'");
                  }
                  if (txtEqpNo.Text != string.Empty)
                  {
@@ -163,20 +163,20 @@ namespace SelteRia.Report
                  {
                      whereStr.Append(" AND ");
                      whereStr.Append("(");
-                     int tempMaChineProcessType = 0;
+                     int selectedCount = 0;
                      for (int i = 0; i < cblProcessType.Items.Count; i++)
                      {
                          if (cblProcessType.Items[i].Selected == true)
                          {
                              if (cblProcessType.Items[i].Value != "其它")
                              {
-                                 whereStr.AppendFormat(" {0} eqp_name like '%{1}%' " + Environment.NewLine, tempMaChineProcessType > 0 ? "OR" : "", cblProcessType.Items[i].Value);
-                                tempMaChineProcessType++;
+                                 whereStr.AppendFormat(" {0} eqp_name like '%{1}%' " + Environment.NewLine, selectedCount > 0 ? "OR" : "", cblProcessType.Items[i].Value);
+                                selectedCount++;
                              }
                              if (cblProcessType.Items[i].Value == "其它")
                              {
-                                 whereStr.AppendFormat(" {0} (t.eqp_name not like '%黑料射出机' and t.eqp_name not like '%白料射出机' and  t.eqp_name not like '%MTF%' and  t.eqp_name not like '%自动组%' and t.eqp_name not like '%镀镆机') " + Environment.NewLine, tempMaChineProcessType > 0 ? "OR" : "");
-                                 tempMaChineProcessType++;
+                                 whereStr.AppendFormat(" {0} (t.eqp_name not like '%黑料射出机' and t.eqp_name not like '%白料射出机' and  t.eqp_name not like '%MTF%' and  t.eqp_name not like '%自动组%' and t.eqp_name not like '%镀镆机') " + Environment.NewLine, selectedCount > 0 ? "OR" : "");
+                                 selectedCount++;
                             }
                          }
                      }
@@ -226,7 +226,7 @@ namespace SelteRia.Report
         {
             try
             {
-                int pageIndex = (int)ucPaging.PageIndex;
+                int pageIndex = ucPaging.PageIndex;
                 QueryData(pageIndex);
             }
             catch (Exception ex)
@@ -310,10 +310,10 @@ namespace SelteRia.Report
             try
             {
                 //添加匹配userId
-                string[] Temparr = Directory.GetFileSystemEntries(dir);
-                for (int i = 0; i < Temparr.Length; i++)
+                string[] entries = Directory.GetFileSystemEntries(dir);
+                for (int i = 0; i < entries.Length; i++)
                 {
-                    string fullPath = Temparr[i];
+                    string fullPath = entries[i];
                     if (!fullPath.Contains(userID))
                     {
                         continue;
@@ -352,7 +352,7 @@ namespace SelteRia.Report
         /// <param name="e"></param>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])
             {
@@ -371,13 +371,13 @@ namespace SelteRia.Report
             string sortDirection = gvData.Attributes["SortDirection"];
             if (!(string.IsNullOrEmpty(sortExpression) || string.IsNullOrEmpty(sortDirection))
                 && (sortDirection == "ASC" || sortDirection == "DESC")
-                && IsGridSortExpression(sortExpression))
+                && IsSortableColumn(sortExpression))
             {
                 stor = (" ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection));//根据GridView里面的排序表达式及排序方向，对数据排序
             }
             QueryData(ucPaging.PageIndex);
         }
-        private bool IsGridSortExpression(string sortExpression)
+        private bool IsSortableColumn(string sortExpression)
         {
             foreach (DataControlField field in gvData.Columns)
             {
