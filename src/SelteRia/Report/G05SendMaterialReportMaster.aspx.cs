@@ -94,10 +94,10 @@ namespace SelteRia.Report
             else
             {
                 wc = (WebControl)sender;
-                string cba = wc.Attributes["CallbackArgument"];
-                if (cba != null)
+                string callbackArgument = wc.Attributes["CallbackArgument"];
+                if (callbackArgument != null)
                 {
-                    switch (cba)
+                    switch (callbackArgument)
                     {
                         case "ImgBtnQuery":
                             QueryData(0);
@@ -208,7 +208,7 @@ namespace SelteRia.Report
             if (stor == "" || stor == null)//如果没有排序
                 stor = " ORDER BY TO_CHAR(A.CREATE_DATE,'YYYY-MM-DD HH24') ";
 
-            return strSql.ToString();
+            return strSql;
         }
 
         /// <summary>
@@ -218,8 +218,8 @@ namespace SelteRia.Report
         private string getSqlCondition()
         {
             StringBuilder strCondition = new StringBuilder();
-            string ststartdate = string.Empty;
-            string stenddate = string.Empty;
+            string startDate = string.Empty;
+            string endDate = string.Empty;
 
             string preCreateDate;
             DateTime predate = Convert.ToDateTime(txtDate.Text);
@@ -247,24 +247,24 @@ namespace SelteRia.Report
 
                 if (ddlShift.SelectedValue == "1") // 08:00~最新20:00
                 {
-                    ststartdate = txtDate.Text + " 08:00:00";
-                    stenddate = txtDate.Text + " 20:00:00";
+                    startDate = txtDate.Text + " 08:00:00";
+                    endDate = txtDate.Text + " 20:00:00";
                 }
                 else if (ddlShift.SelectedValue == "2")  // 20:00~隔天08:00
                 {
-                    ststartdate = preCreateDate + " 20:00:00";
-                    stenddate = txtDate.Text + " 08:00:00";
+                    startDate = preCreateDate + " 20:00:00";
+                    endDate = txtDate.Text + " 08:00:00";
                 }
                 else // 前一晚20:00~最新20:00
                 {
-                    ststartdate = preCreateDate + " 20:00:00";
-                    stenddate = txtDate.Text + " 20:00:00";
+                    startDate = preCreateDate + " 20:00:00";
+                    endDate = txtDate.Text + " 20:00:00";
                 }
 
                 if (ddlShift.SelectedValue != string.Empty && ddlShift.SelectedValue != null)
                 {
-                    strCondition.AppendFormat(" {0} A.CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", ststartdate);
-                    strCondition.AppendFormat(" {0} A.CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", stenddate);
+                    strCondition.AppendFormat(" {0} A.CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", startDate);
+                    strCondition.AppendFormat(" {0} A.CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", endDate);
                 }
             }
 
@@ -384,11 +384,11 @@ namespace SelteRia.Report
             try
             {
                 //返回是目录中的文件和目录的名称数组
-                string[] dd = Directory.GetFileSystemEntries(dir);
+                string[] entries = Directory.GetFileSystemEntries(dir);
 
-                for (int i = 0; i < dd.Length; i++)
+                for (int i = 0; i < entries.Length; i++)
                 {
-                    string file = dd[i];
+                    string file = entries[i];
 
                     if (!file.Contains(userID)) continue;
 
@@ -430,7 +430,7 @@ namespace SelteRia.Report
         #region gvData 排序
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortByExpression = e.SortExpression.ToString();//获取用户点击列的sortexpression
+            string sortByExpression = e.SortExpression;//获取用户点击列的sortexpression
             string sortDirection = "ASC";//默认排序方向
             if (sortByExpression == gvData.Attributes["SortExpression"])//如果两次点击的列相同
             {
@@ -450,8 +450,6 @@ namespace SelteRia.Report
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
 
-            DataTable dt = (DataTable)Session["G05SendMaterialReportMaster:gvData"];//从Session中取出DataTable控制排序
-
             if (!(string.IsNullOrEmpty(sortExpression) || string.IsNullOrEmpty(sortDirection)))
             {
                 stor = " ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection);
@@ -467,9 +465,7 @@ namespace SelteRia.Report
         /// <returns>result</returns>
         private DataTable getResult(string sql)
         {
-            DataTable importTable = DBlayer.ExecuteQuery(sql);
-
-            return importTable;
+            return DBlayer.ExecuteQuery(sql);
         }
 
         private int[] getTotalCount()
