@@ -147,23 +147,22 @@ namespace SelteRia.Report
                 return null;
             }
 
-            string TxtStartDate = txtStartDate.Text.Trim();
-            TxtStartDate =  Convert.ToDateTime(txtStartDate.Text.Trim()).ToString("yyyyMMdd");
+            string startDate =  Convert.ToDateTime(txtStartDate.Text.Trim()).ToString("yyyyMMdd");
 
             string sql = @"select lot, create_user, to_char(create_date,'hh24:mi:ss') as create_date, to_char(create_date,'yyyy/MM/dd') day, 
                     shift, mtype, customer, qty, period_endtime, shiftgroup                     
                     from zz_lvlockfinish_summary t
-                    where t.sdate like '" + TxtStartDate + "%' and t.mtype like '%" +
-                EscapeSqlLiteral(ddlMachineType.SelectedValue) + @"%' and t.lot like '%" +
-                 EscapeSqlLiteral(txtDCPiao.Text.Trim()) + "%' and t.create_user like '%" + EscapeSqlLiteral(txtEmpNo.Text.Trim()) +
-                 "%' and t.shiftgroup like '%" + EscapeSqlLiteral(ddlShiftGroup.SelectedItem.Value) +
-                 "%' and t.shift like '%" + EscapeSqlLiteral(ddlShift.SelectedItem.Value) +
-                 "%' and t.customer like '%" + EscapeSqlLiteral(txtCustomer.Text.Trim()) + "%'";
+                    where t.sdate like '" + startDate + "%' and t.mtype like '%" +
+                EscapeSql(ddlMachineType.SelectedValue) + @"%' and t.lot like '%" +
+                 EscapeSql(txtDCPiao.Text.Trim()) + "%' and t.create_user like '%" + EscapeSql(txtEmpNo.Text.Trim()) +
+                 "%' and t.shiftgroup like '%" + EscapeSql(ddlShiftGroup.SelectedItem.Value) +
+                 "%' and t.shift like '%" + EscapeSql(ddlShift.SelectedItem.Value) +
+                 "%' and t.customer like '%" + EscapeSql(txtCustomer.Text.Trim()) + "%'";
 
             return sql;
         }
 
-        private static string EscapeSqlLiteral(string value)
+        private static string EscapeSql(string value)
         {
             return value == null ? value : value.Replace("'", "''");
         }
@@ -240,13 +239,13 @@ namespace SelteRia.Report
             {
                 string strMessage = "";
 
-                GridView gvToExprot = gvData;
+                GridView gvToExport = gvData;
 
-                gvToExprot.AllowPaging = false;
-                gvToExprot.DataSource = (DataTable)Session["LVLockFinishDetail:dtTotal"];
-                gvToExprot.DataBind();
+                gvToExport.AllowPaging = false;
+                gvToExport.DataSource = (DataTable)Session["LVLockFinishDetail:dtTotal"];
+                gvToExport.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileName, gvToExprot, Response, out strMessage))
+                if (ExcelUtil.SaveToExcel(fileName, gvToExport, Response, out strMessage))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Alert, Resources.SelteRiaFace.ExportSuccess);
                 }
@@ -312,7 +311,7 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
 
             string directionString = "ASC";
 
