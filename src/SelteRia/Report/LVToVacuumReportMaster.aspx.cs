@@ -53,8 +53,8 @@ namespace SelteRia.Report
 
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
-            WebControl wc = null; GridPagingControl ucPaging = null;
-            if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx") { ucPaging = (GridPagingControl)sender; onDataTableMovePaged(); }
+            WebControl wc = null; GridPagingControl pagingControl = null;
+            if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx") { pagingControl = (GridPagingControl)sender; onDataTableMovePaged(); }
             else
             {
                 wc = (WebControl)sender;
@@ -131,7 +131,7 @@ namespace SelteRia.Report
             string strSql = string.Empty;
             
             #region sql
-            strSql =@"SELECT '"+SqlQuote(txtDate.Text)+@"' CREATE_DATE,
+            strSql =@"SELECT '"+EscapeSql(txtDate.Text)+@"' CREATE_DATE,
                         A.PRODUCT PRODUCT,
                         A.CUSTOMER CUSTOMER,
                         (CASE WHEN (TO_CHAR(A.CREATE_DATE,'HH24')>'07' AND TO_CHAR(A.CREATE_DATE,'HH24')<'20') THEN '日班' ELSE '夜班' END)  SHIFT,
@@ -147,10 +147,10 @@ namespace SelteRia.Report
             strSql += SqlCondition;
             strSql += "GROUP BY A.PRODUCT,A.CUSTOMER,(CASE WHEN (TO_CHAR(A.CREATE_DATE,'HH24')>'07' AND TO_CHAR(A.CREATE_DATE,'HH24')<'20') THEN '日班' ELSE '夜班' END) ";
             if (stor == "" || stor == null) stor = " ORDER BY CREATE_DATE ";
-            return strSql.ToString();
+            return strSql;
         }
 
-        private static string SqlQuote(string value)
+        private static string EscapeSql(string value)
         {
             return value == null ? null : value.Replace("'", "''");
         }
@@ -160,20 +160,20 @@ namespace SelteRia.Report
             StringBuilder sbstrSql = new StringBuilder();
             string dateFrom = string.Empty;
             string dateEnd = string.Empty;
-            string yestoday;
+            string yesterday;
             DateTime nowdate = Convert.ToDateTime(txtDate.Text);
             nowdate = nowdate.AddDays(-1);
-            yestoday = nowdate.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
+            yesterday = nowdate.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
             if (txtDate.Text != string.Empty && txtDate.Text != null)
             {
                 if (!string.IsNullOrEmpty(ddlProduct.SelectedValue.Trim()))
                 {
-                    sbstrSql.AppendFormat(" {0} A.PRODUCT = '{1}' " + Environment.NewLine, sbstrSql.Length > 0 ? "AND" : "WHERE", SqlQuote(ddlProduct.SelectedItem.Text.Trim()));
+                    sbstrSql.AppendFormat(" {0} A.PRODUCT = '{1}' " + Environment.NewLine, sbstrSql.Length > 0 ? "AND" : "WHERE", EscapeSql(ddlProduct.SelectedItem.Text.Trim()));
                 }
                 //取客戶代碼
                 if (ddlCustomer.SelectedValue != string.Empty && ddlCustomer.SelectedValue != null)
                 {
-                    sbstrSql.AppendFormat(" {0} A.CUSTOMER = '{1}' " + Environment.NewLine, sbstrSql.Length > 0 ? "AND" : "WHERE", SqlQuote(ddlCustomer.SelectedValue));
+                    sbstrSql.AppendFormat(" {0} A.CUSTOMER = '{1}' " + Environment.NewLine, sbstrSql.Length > 0 ? "AND" : "WHERE", EscapeSql(ddlCustomer.SelectedValue));
                 }
                 //取輸入日期--班別
                 if (ddlShift.SelectedValue == "1")
@@ -183,18 +183,18 @@ namespace SelteRia.Report
                 }
                 else if (ddlShift.SelectedValue == "2")
                 {
-                    dateFrom = yestoday + " 20:00:00";
+                    dateFrom = yesterday + " 20:00:00";
                     dateEnd = txtDate.Text + " 08:00:00";
                 }
                 else
                 {
-                    dateFrom = yestoday + " 20:00:00";
+                    dateFrom = yesterday + " 20:00:00";
                     dateEnd = txtDate.Text + " 20:00:00";
                 }
                 if (ddlShift.SelectedValue != string.Empty && ddlShift.SelectedValue != null)
                 {
-                    sbstrSql.AppendFormat(" {0} A.CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, sbstrSql.Length > 0 ? "AND" : "WHERE", SqlQuote(dateFrom));
-                    sbstrSql.AppendFormat(" {0} A.CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + Environment.NewLine, sbstrSql.Length > 0 ? "AND" : "WHERE", SqlQuote(dateEnd));
+                    sbstrSql.AppendFormat(" {0} A.CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, sbstrSql.Length > 0 ? "AND" : "WHERE", EscapeSql(dateFrom));
+                    sbstrSql.AppendFormat(" {0} A.CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + Environment.NewLine, sbstrSql.Length > 0 ? "AND" : "WHERE", EscapeSql(dateEnd));
                 }
             }
             return sbstrSql.ToString();
@@ -203,7 +203,7 @@ namespace SelteRia.Report
         /// <summary>
         /// gridview分頁功能實現.
         /// </summary>
-        protected new void gvData_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        protected void gvData_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             this.gvData.PageIndex = e.NewPageIndex;
             this.gvData.DataSource = (DataTable)this.Session["LVToVacuumReportMaster:gvData"];
@@ -309,7 +309,7 @@ namespace SelteRia.Report
         /// </summary>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             String direction = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"]) // 同一列排序
             {
@@ -328,7 +328,6 @@ namespace SelteRia.Report
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
 
-            DataTable dt = (DataTable)this.Session["LVToVacuumReportMaster:gvData"];
             if (!string.IsNullOrEmpty(sortExpression) && !string.IsNullOrEmpty(sortDirection))
             {
                 this.stor = " ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection);
@@ -341,8 +340,7 @@ namespace SelteRia.Report
         /// </summary>
         private DataTable getResult(string sql)
         {
-            DataTable result = DBlayer.ExecuteQuery(sql);
-            return result;
+            return DBlayer.ExecuteQuery(sql);
         }
 
         private int getTotalCount()
@@ -400,7 +398,7 @@ namespace SelteRia.Report
                 string strSql = @" SELECT DISTINCT CUSTOMERS FROM ZZ_PARTNO_CATEGORY_PD_PAG WHERE 1=1";
                 if (!string.IsNullOrEmpty(ddlProduct.SelectedValue.Trim()))
                 {
-                    strSql = strSql + " AND PARTNO_CATEGORY_SID ='" + SqlQuote(ddlProduct.SelectedValue.Trim()) + "'";
+                    strSql = strSql + " AND PARTNO_CATEGORY_SID ='" + EscapeSql(ddlProduct.SelectedValue.Trim()) + "'";
                 }
 
                 DataTable dt = DBlayer.ExecuteQuery(strSql);
