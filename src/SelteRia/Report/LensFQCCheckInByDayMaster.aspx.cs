@@ -16,10 +16,6 @@ namespace SelteRia.Report
 {
     public partial class LensFQCCheckInByDayMaster : PageBase
     {
-        public LensFQCCheckInByDayMaster()
-        {
-        }
-
         private int TotalPageCount;
         private int TotalRecordCount;
         private int pageSize = 10;
@@ -141,9 +137,6 @@ namespace SelteRia.Report
         private string SQLDataString()
         {
             string strSql = "";
-            string endDate = string.Empty;
-            string sttDate = string.Empty;
-
 
             if (dateValidator() == true)
             {
@@ -220,12 +213,12 @@ namespace SelteRia.Report
         {
             StringBuilder sb = new StringBuilder();
             string endDate = string.Empty;
-            string sttDate = string.Empty;
+            string startDate = string.Empty;
 
-            DateTime dt = Convert.ToDateTime(txtDate.Text);
-            dt = dt.AddDays(-1);
-            string previousDate = dt.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo); 
-            string currentDate = dt.AddDays(1).ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            DateTime date = Convert.ToDateTime(txtDate.Text);
+            date = date.AddDays(-1);
+            string previousDate = date.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo); 
+            string currentDate = date.AddDays(1).ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
 
             if (txtDate.Text != string.Empty && txtDate.Text != null)
             {
@@ -244,23 +237,23 @@ namespace SelteRia.Report
 
                 if (ddlShift.SelectedValue == "1")
                 {
-                    sttDate = currentDate +" 08:00:00" ;
+                    startDate = currentDate +" 08:00:00" ;
                     endDate = currentDate + " 20:00:00";
                 }
                 else if (ddlShift.SelectedValue == "2")
                 {
-                    sttDate = previousDate +" 20:00:00" ;
+                    startDate = previousDate +" 20:00:00" ;
                     endDate = currentDate + " 08:00:00";
                 }
                 else
                 {
-                    sttDate = previousDate + " 20:00:00";
+                    startDate = previousDate + " 20:00:00";
                     endDate = currentDate + " 20:00:00";
                 }
 
                 if (ddlShift.SelectedValue != string.Empty && ddlShift.SelectedValue != null)
                 {
-                    sb.AppendFormat(" {0} CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, "AND", sttDate);
+                    sb.AppendFormat(" {0} CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, "AND", startDate);
                     sb.AppendFormat(" {0} CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + Environment.NewLine, "AND", endDate);
                 }
 
@@ -349,24 +342,24 @@ namespace SelteRia.Report
                 try
                 {
                     string file = "";
-                    GridView sender_ = gvData;
-                    sender_.AllowPaging = false;
+                    GridView gvExport = gvData;
+                    gvExport.AllowPaging = false;
                     DataTable dt = rpsManage.ABClearInOutQueryData(toExcelSQL);
                     if (dt.Rows.Count == 0)
                     {
                         base.WriteClientMessageForAjax(Master.Page, MessageType.Warning, "没有数据可导出", "");
                         return;
                     }
-                    sender_.DataSource = dt;
-                    sender_.DataBind();
-                    if (ExcelUtil.SaveToExcel(fileName, sender_, this.Response, out file))
+                    gvExport.DataSource = dt;
+                    gvExport.DataBind();
+                    if (ExcelUtil.SaveToExcel(fileName, gvExport, this.Response, out file))
                         base.WriteClientMessageForAjax(Master.Page, MessageType.Warning, SelteRiaFace.ExportSuccess);
                     else
                         base.WriteClientMessageForAjax(Master.Page, MessageType.Warning, SelteRiaFace.ExportFail);
                 }
-                catch (Exception ee)
+                catch (Exception ex)
                 {
-                    base.WriteClientMessageForAjax(Master.Page, MessageType.Error, ee.Message);
+                    base.WriteClientMessageForAjax(Master.Page, MessageType.Error, ex.Message);
                 }
             }
         }
@@ -385,7 +378,7 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            String sortExpression = e.SortExpression.ToString();
+            String sortExpression = e.SortExpression;
             String sortDirection = "ASC";
             if (sortExpression == this.gvData.Attributes["SortExpression"])
             {
@@ -401,7 +394,6 @@ namespace SelteRia.Report
         {
             String sortExpression = this.gvData.Attributes["SortExpression"];
             String sortDirection = this.gvData.Attributes["SortDirection"];
-            DataTable dtSource = (DataTable)this.Session["ProStorageReport:gvData"];
             if (!(String.IsNullOrEmpty(sortExpression) || String.IsNullOrEmpty(sortDirection)))
             {
                 stor = " ORDER BY " + String.Format("{0} {1}", sortExpression, sortDirection);
