@@ -258,15 +258,15 @@ namespace SelteRia.Report
             if (stor == "" || stor == null) stor = " ORDER BY CREATE_DATE ASC";
 
             DataTable dt = DBlayer.ExecuteQuery("SELECT SUM(LENSQTY) FROM ZZ_LENS_TO_Q_SUMMARY  WHERE 1=1 " + strSql);
-            DataTable dt1 = DBlayer.ExecuteQuery("SELECT COUNT(DISTINCT QC_NO) FROM   ZZ_LENS_TO_Q_SUMMARY WHERE 1=1" + strSql);
+            DataTable dtCount = DBlayer.ExecuteQuery("SELECT COUNT(DISTINCT QC_NO) FROM   ZZ_LENS_TO_Q_SUMMARY WHERE 1=1" + strSql);
             if (dt.Rows.Count > 0)
             {
                 lblLENSQTY.Text = dt.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##0}", int.Parse(dt.Rows[0][0].ToString()));
             }
 
-            if (dt1.Rows.Count > 0)
+            if (dtCount.Rows.Count > 0)
             {
-                lblLENSTOQCOUNT.Text = dt1.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##0}", int.Parse(dt1.Rows[0][0].ToString()));
+                lblLENSTOQCOUNT.Text = dtCount.Rows[0][0].ToString() == "" ? "0" : string.Format("{0:#,##0}", int.Parse(dtCount.Rows[0][0].ToString()));
             }
 
             return SQLSTR + strSql;
@@ -285,8 +285,8 @@ namespace SelteRia.Report
 
             try
             {
-                Int32 pageIdex = ucPaging.PageIndex;
-                QueryData(pageIdex);
+                Int32 pageIndex = ucPaging.PageIndex;
+                QueryData(pageIndex);
             }
             catch (Exception ex)
             {
@@ -372,13 +372,13 @@ namespace SelteRia.Report
 
 
             }
-            catch (Exception Oex)
+            catch (Exception ex)
             {
 
                 WriteClientMessageForAjax(
                     this.Master.Page,
                     MessageType.Error,
-                    Oex.Message
+                    ex.Message
                     );
             }
         }
@@ -402,12 +402,12 @@ namespace SelteRia.Report
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string newSortExpression = e.SortExpression.ToString();
+            string newSortExpression = e.SortExpression;
             string newSortDirection = "ASC";
 
-            if (newSortExpression == (string)gvData.Attributes["SortExpression"])
+            if (newSortExpression == gvData.Attributes["SortExpression"])
             {
-                if ((string)gvData.Attributes["SortDirection"] == "ASC")
+                if (gvData.Attributes["SortDirection"] == "ASC")
                 {
                     newSortDirection = "DESC";
                 }
@@ -426,7 +426,6 @@ namespace SelteRia.Report
         {
             string strSortExpression = gvData.Attributes["SortExpression"];
             string strSortDirection = gvData.Attributes["SortDirection"];
-            DataTable dtSorting = (DataTable)this.Session["ProStorageReport:gvData"];
 
             if (!(string.IsNullOrEmpty(strSortExpression) || string.IsNullOrEmpty(strSortDirection)))
             {
