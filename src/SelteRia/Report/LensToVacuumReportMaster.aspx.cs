@@ -165,7 +165,7 @@ namespace SelteRia.Report
             {
                 try
                 {
-                    DateTime coating_Date = DateTime.Parse(this.txtDate.Text);
+                    DateTime.Parse(this.txtDate.Text);
                 }
                 catch (Exception)
                 {
@@ -176,7 +176,7 @@ namespace SelteRia.Report
 
             string sql = string.Empty;
 
-            sql = @"SELECT '" + SqlEscape(txtDate.Text) + @"' CREATE_DATE,
+            sql = @"SELECT '" + EscapeSql(txtDate.Text) + @"' CREATE_DATE,
                         A.PRODUCT PRODUCT,
                         A.CUSTOMER CUSTOMER,
                         (CASE WHEN (TO_CHAR(A.CREATE_DATE,'HH24')>'07' AND TO_CHAR(A.CREATE_DATE,'HH24')<'20') THEN '日班' ELSE '夜班' END)  SHIFT,
@@ -186,11 +186,10 @@ namespace SelteRia.Report
                         FROM ZZ_LENS_TO_VACUUM_SUMMARY A
                 ";
 
-            string str = getSqlCondition();
-            sql += str + @"GROUP BY A.PRODUCT,A.CUSTOMER,(CASE WHEN (TO_CHAR(A.CREATE_DATE,'HH24')>'07' AND TO_CHAR(A.CREATE_DATE,'HH24')<'20') THEN '日班' ELSE '夜班' END) ";
+            sql += getSqlCondition() + @"GROUP BY A.PRODUCT,A.CUSTOMER,(CASE WHEN (TO_CHAR(A.CREATE_DATE,'HH24')>'07' AND TO_CHAR(A.CREATE_DATE,'HH24')<'20') THEN '日班' ELSE '夜班' END) ";
 
             if (stor == "" || stor == null) stor = " ORDER BY CREATE_DATE";
-            return sql.ToString();
+            return sql;
         }
         private string getSqlCondition()
         {
@@ -199,10 +198,10 @@ namespace SelteRia.Report
             string startDate = string.Empty;
             string endDate = string.Empty;
 
-            string YDate;
-            DateTime cfbzd = Convert.ToDateTime(txtDate.Text);
-            cfbzd = cfbzd.AddDays(-1);
-            YDate = cfbzd.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            string yesterday;
+            DateTime date = Convert.ToDateTime(txtDate.Text);
+            date = date.AddDays(-1);
+            yesterday = date.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
 
 
             if (txtDate.Text != string.Empty && txtDate.Text != null)
@@ -210,13 +209,13 @@ namespace SelteRia.Report
                 if (!string.IsNullOrEmpty(ddlProduct.SelectedValue.Trim()))
                 {
                     sqlSearchString.AppendFormat(" {0} A.PRODUCT = '{1}' " + System.Environment.NewLine,
-                        sqlSearchString.Length > 0 ? "AND" : "WHERE", SqlEscape(ddlProduct.SelectedItem.Text.Trim()));
+                        sqlSearchString.Length > 0 ? "AND" : "WHERE", EscapeSql(ddlProduct.SelectedItem.Text.Trim()));
                 }
 
                 if (ddlCustomer.SelectedValue != string.Empty && ddlCustomer.SelectedValue != null)
                 {
                     sqlSearchString.AppendFormat(" {0} A.CUSTOMER = '{1}' " + System.Environment.NewLine,
-                        sqlSearchString.Length > 0 ? "AND" : "WHERE", SqlEscape(ddlCustomer.SelectedValue));
+                        sqlSearchString.Length > 0 ? "AND" : "WHERE", EscapeSql(ddlCustomer.SelectedValue));
                 }
 
                 if (ddlShift.SelectedValue == "1")
@@ -226,20 +225,20 @@ namespace SelteRia.Report
                 }
                 else if (ddlShift.SelectedValue == "2")
                 {
-                    startDate = YDate + " 20:00:00";
+                    startDate = yesterday + " 20:00:00";
                     endDate = txtDate.Text + " 08:00:00";
                 }
                 else
                 {
-                    startDate = YDate + " 20:00:00";
+                    startDate = yesterday + " 20:00:00";
                     endDate = txtDate.Text + " 20:00:00";
                 }
                 if (ddlShift.SelectedValue != string.Empty && ddlShift.SelectedValue != null)
                 {
                     sqlSearchString.AppendFormat(" {0} A.CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + System.Environment.NewLine,
-                        sqlSearchString.Length > 0 ? "AND" : "WHERE", SqlEscape(startDate));
+                        sqlSearchString.Length > 0 ? "AND" : "WHERE", EscapeSql(startDate));
                     sqlSearchString.AppendFormat(" {0} A.CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + System.Environment.NewLine,
-                        sqlSearchString.Length > 0 ? "AND" : "WHERE", SqlEscape(endDate));
+                        sqlSearchString.Length > 0 ? "AND" : "WHERE", EscapeSql(endDate));
                 }
 
             }
@@ -384,7 +383,7 @@ namespace SelteRia.Report
         #region 排序
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirectionNext = "ASC";
             if (sortExpression == this.gvData.Attributes["SortExpression"])
             {
@@ -424,25 +423,24 @@ namespace SelteRia.Report
         #region Private Methord
         DataTable getResult(string sql)
         {
-            DataTable dt = DBlayer.ExecuteQuery(sql);
-            return dt;
+            return DBlayer.ExecuteQuery(sql);
         }
-        private static string SqlEscape(string value)
+        private static string EscapeSql(string value)
         {
             return value == null ? null : value.Replace("'", "''");
         }
         private int getTotalCount()
         {
             string sql = string.Empty;
-            int cout = 0;
+            int count = 0;
             sql += @"SELECT NVL(SUM(A.BOX_QTY),0) QUANTITY FROM ZZ_LENS_TO_VACUUM_SUMMARY A";
             sql += getSqlCondition();
             DataTable dt = getResult(sql);
             if (dt != null && dt.Rows.Count != 0)
             {
-                cout = int.Parse(dt.Rows[0]["QUANTITY"].ToString());
+                count = int.Parse(dt.Rows[0]["QUANTITY"].ToString());
             }
-            return cout;
+            return count;
         }
         private void getProduct()
         {
@@ -485,7 +483,7 @@ namespace SelteRia.Report
                 string sql = @" SELECT DISTINCT CUSTOMERS FROM ZZ_PARTNO_CATEGORY_PD_PAG WHERE 1=1";
                 if (!string.IsNullOrEmpty(ddlProduct.SelectedValue.Trim()))
                 {
-                    sql = sql + " AND PARTNO_CATEGORY_SID ='" + SqlEscape(ddlProduct.SelectedValue.Trim()) + "'";
+                    sql = sql + " AND PARTNO_CATEGORY_SID ='" + EscapeSql(ddlProduct.SelectedValue.Trim()) + "'";
                 }
                 DataTable dt = DBlayer.ExecuteQuery(sql);
 
