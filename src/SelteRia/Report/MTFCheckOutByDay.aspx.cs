@@ -123,8 +123,7 @@ namespace SelteRia.Report
                 return null;
             }
 
-            string Day = txtStartDate.Text.Trim();
-            Day = Convert.ToDateTime(txtStartDate.Text.Trim()).ToString("yyyyMMdd");
+            string Day = Convert.ToDateTime(txtStartDate.Text.Trim()).ToString("yyyyMMdd");
             string strSql;
             strSql = @"select 
                             sdate,--班别日期
@@ -281,15 +280,15 @@ namespace SelteRia.Report
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
 
-            string field = e.SortExpression.ToString();
-            string diretion = "ASC";
+            string field = e.SortExpression;
+            string direction = "ASC";
             if (field == gvData.Attributes["SortExpression"])//排序列与之前的相同
             {
-                diretion = (gvData.Attributes["SortDirection"].ToString() == diretion) ? "DESC" : "ASC";
+                direction = (gvData.Attributes["SortDirection"].ToString() == direction) ? "DESC" : "ASC";
             }
             //保存相关属性值到视图状态
             gvData.Attributes["SortExpression"] = field;
-            gvData.Attributes["SortDirection"] = diretion;
+            gvData.Attributes["SortDirection"] = direction;
             BindgvData();
 
 
