@@ -151,28 +151,28 @@ namespace SelteRia.Report
                     this.WriteClientMessageForAjax(Master.Page, MessageType.Alarm, Resources.Message.MustInput, lbstartdate.Text);
                     return null;
                 }
-                string ddlDay,ddlDay1,StrSQ= string.Empty;
+                string endTime,startTime,strSql= string.Empty;
                 DateTime dtNowTime = Convert.ToDateTime(txtStartDate.Text.Trim());
                 dtNowTime = dtNowTime.AddDays(-1);
-                ddlDay1 = dtNowTime.ToString("yyyy/MM/dd") + " 20:00:00";
+                startTime = dtNowTime.ToString("yyyy/MM/dd") + " 20:00:00";
 
-                dtNowTime = Convert.ToDateTime(ddlDay1);
+                dtNowTime = Convert.ToDateTime(startTime);
                 dtNowTime = dtNowTime.AddDays(1);
-                ddlDay = dtNowTime.ToString();
+                endTime = dtNowTime.ToString();
 
             
 
-                StrSQ = @"select 
+                strSql = @"select 
 to_char(create_date,'HH24') dTIME,--时间
 to_char(sum(nvl(oklot_qty,0))/1000,'fm9999999990.9')  qtynum--良品数量
 from zz_mtfcheckout_summary
-where Create_Date >= to_date('" + ddlDay1 + @"','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + ddlDay + @"','yyyy/MM/dd hh24:mi:ss')
+where Create_Date >= to_date('" + startTime + @"','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + endTime + @"','yyyy/MM/dd hh24:mi:ss')
 AND shift like '" + ddlShift.SelectedValue.Replace("'", "''") + @"'
 and eqp_no like '" + ddlMachine.SelectedValue.Replace("'", "''") + @"'
 and gtype_no like '" + ddlType.SelectedValue.Replace("'", "''") + @"'
 and deptname like '" + ddlShiftGroup.SelectedValue.Replace("'", "''") + @"'
 group by to_char(create_date,'HH24')";
-                return StrSQ; 
+                return strSql; 
             }
             catch (Exception ex)
             {
@@ -194,8 +194,7 @@ group by to_char(create_date,'HH24')";
         {
             try
             {
-                int pageIndex = ucPaging.PageIndex;
-                QueryData(pageIndex);
+                QueryData(ucPaging.PageIndex);
                 BindgvData();
             }
             catch (Exception ex)
@@ -315,11 +314,11 @@ group by to_char(create_date,'HH24')";
                 stripLine.TextAlignment = StringAlignment.Near;
                 DataChartLot.ChartAreas[0].AxisY.StripLines.Add(stripLine);
 
-                DataTable dt1 = dv.Table.Clone();
+                DataTable dtHour = dv.Table.Clone();
 
                 foreach (string time in HourName.Split(';'))
                 {
-                    System.Data.DataRow dr = dt1.NewRow();
+                    System.Data.DataRow dr = dtHour.NewRow();
                     dr["dTIME"] = time;
 
                     foreach (DataRow row in dv.Table.Rows)
@@ -334,10 +333,10 @@ group by to_char(create_date,'HH24')";
                             dr["qtynum"] = "0";
                         }
                     }
-                    dt1.Rows.Add(dr);
+                    dtHour.Rows.Add(dr);
 
                 }
-                DataChartLot.Series[Resources.SelteRiaFace.WIPName].Points.DataBindXY(dt1.DefaultView, "dTIME", dt1.DefaultView, "qtynum");
+                DataChartLot.Series[Resources.SelteRiaFace.WIPName].Points.DataBindXY(dtHour.DefaultView, "dTIME", dtHour.DefaultView, "qtynum");
                 DataChartLot.Series[0].IsValueShownAsLabel = true;
 
                 DataChartLot.ChartAreas[0].AxisX.MajorGrid.Interval = 1;
@@ -369,7 +368,7 @@ group by to_char(create_date,'HH24')";
         //以下是给列表绑定动态排序功能
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string strSortExpression = e.SortExpression.ToString();
+            string strSortExpression = e.SortExpression;
             string strSortDirection = "ASC";
             if (strSortExpression == gvData.Attributes["SortExpression"])
             {
