@@ -307,15 +307,15 @@ namespace SelteRia.Report
         #region 分页、排序Sort
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExp = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
 
-            string sortDri = "ASC";
-            if (sortExp == gvData.Attributes["SortExpression"])
+            string sortDirection = "ASC";
+            if (sortExpression == gvData.Attributes["SortExpression"])
             {
-                sortDri = gvData.Attributes["SortDirection"].ToString() == sortDri ? "DESC" : "ASC";
+                sortDirection = gvData.Attributes["SortDirection"].ToString() == sortDirection ? "DESC" : "ASC";
             }
-            gvData.Attributes["SortExpression"] = sortExp;
-            gvData.Attributes["SortDirection"] = sortDri;
+            gvData.Attributes["SortExpression"] = sortExpression;
+            gvData.Attributes["SortDirection"] = sortDirection;
 
             BindgvData();
         }
@@ -325,7 +325,7 @@ namespace SelteRia.Report
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
             if (!string.IsNullOrEmpty(sortExpression) && !string.IsNullOrEmpty(sortDirection)
-                && IsSortColumn(sortExpression)
+                && IsSortableColumn(sortExpression)
                 && (sortDirection == "ASC" || sortDirection == "DESC"))
             {
                 rowFilter = " order by " + string.Format("{0} {1}", sortExpression, sortDirection);
@@ -333,7 +333,7 @@ namespace SelteRia.Report
             QueryData(ucPaging.PageIndex);
         }
 
-        private bool IsSortColumn(string name)
+        private bool IsSortableColumn(string name)
         {
             foreach (DataControlField field in gvData.Columns)
             {
