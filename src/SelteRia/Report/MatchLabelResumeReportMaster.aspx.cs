@@ -411,7 +411,7 @@ namespace SelteRia.Report
             }
             #endregion
 
-            return sql.ToString();
+            return sql;
         }
         #endregion
         #region 明细DATA_PAGING
@@ -632,7 +632,7 @@ namespace SelteRia.Report
         /// <param name="e"></param>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string gvSortExp = e.SortExpression.ToString();
+            string gvSortExp = e.SortExpression;
             string gvSortDir = "ASC";
             if (TabContainer1.ActiveTabIndex == 0)
             {
@@ -669,13 +669,11 @@ namespace SelteRia.Report
         {
             string gvSortExp; //明细
             string gvSortDir; //明细                
-            DataTable dt;
             if (TabContainer1.ActiveTabIndex == 0)
             {
                 gvSortExp = gvData.Attributes["SortExpression"];
                 gvSortDir = gvData.Attributes["SortDirection"];
-                dt = (DataTable)this.Session["MatchLabelResumeReportMaster:gvData"];
-                if (!string.IsNullOrEmpty(gvSortExp) && !string.IsNullOrEmpty(gvSortDir) && IsSafeSort(gvSortExp, gvSortDir))
+                if (!string.IsNullOrEmpty(gvSortExp) && !string.IsNullOrEmpty(gvSortDir) && IsSortableColumn(gvSortExp, gvSortDir))
                 {
                     stor = " ORDER BY " + string.Format("{0} {1}", gvSortExp, gvSortDir);
                 }
@@ -685,8 +683,7 @@ namespace SelteRia.Report
             {
                 gvSortExp = assemblyData.Attributes["SortExpression"];
                 gvSortDir = assemblyData.Attributes["SortDirection"];
-                dt = (DataTable)this.Session["MatchLabelResumeReportMaster:assemblyData"];
-                if (!string.IsNullOrEmpty(gvSortExp) && !string.IsNullOrEmpty(gvSortDir) && IsSafeSort(gvSortExp, gvSortDir))
+                if (!string.IsNullOrEmpty(gvSortExp) && !string.IsNullOrEmpty(gvSortDir) && IsSortableColumn(gvSortExp, gvSortDir))
                 {
                     assemblySort = " ORDER BY " + string.Format("{0} {1}", gvSortExp, gvSortDir);
                 }
@@ -696,8 +693,7 @@ namespace SelteRia.Report
             {
                 gvSortExp = lotData.Attributes["SortExpression"];
                 gvSortDir = lotData.Attributes["SortDirection"];
-                dt = (DataTable)this.Session["MatchLabelResumeReportMaster:lotData"];
-                if (!string.IsNullOrEmpty(gvSortExp) && !string.IsNullOrEmpty(gvSortDir) && IsSafeSort(gvSortExp, gvSortDir))
+                if (!string.IsNullOrEmpty(gvSortExp) && !string.IsNullOrEmpty(gvSortDir) && IsSortableColumn(gvSortExp, gvSortDir))
                 {
                     lotSort = " ORDER BY " + string.Format("{0} {1}", gvSortExp, gvSortDir);
                 }
@@ -705,7 +701,7 @@ namespace SelteRia.Report
             }
         }
         //排序字段只允许列名，方向只允许ASC/DESC
-        private static bool IsSafeSort(string sortExp, string sortDir)
+        private static bool IsSortableColumn(string sortExp, string sortDir)
         {
             return Regex.IsMatch(sortExp, @"^\w+$") && (sortDir == "ASC" || sortDir == "DESC");
         }
@@ -713,8 +709,7 @@ namespace SelteRia.Report
         #region 导出结果
         private DataTable getResult(string sql)
         {
-            DataTable dt = DBlayer.ExecuteQuery(sql);
-            return dt;
+            return DBlayer.ExecuteQuery(sql);
         }
         #endregion
         #region 统计资料
