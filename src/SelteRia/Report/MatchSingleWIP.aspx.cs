@@ -327,15 +327,15 @@ namespace SelteRia.Report
               FileInfo fi;
               for (int i = 0; i < files.Length; i++)
               {
-                  String temp = files[i];
-                  if (!temp.Contains(userID)) continue;
+                  String file = files[i];
+                  if (!file.Contains(userID)) continue;
 
-                  if (File.Exists(temp))
+                  if (File.Exists(file))
                   {
-                      fi = new FileInfo(temp);
+                      fi = new FileInfo(file);
                       if (fi.Attributes.ToString().IndexOf("Readonly") != 1)
                           fi.Attributes = FileAttributes.Normal;
-                      File.Delete(temp);
+                      File.Delete(file);
 
                   }
               }
@@ -360,12 +360,12 @@ namespace SelteRia.Report
         }
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string previousSortExpress = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string currentSortDirection = "ASC";
-            if (previousSortExpress == gvData.Attributes["SortExpression"])
+            if (sortExpression == gvData.Attributes["SortExpression"])
                 currentSortDirection = gvData.Attributes["SortDirection"].ToString() == currentSortDirection ? "DESC" : "ASC";
 
-            gvData.Attributes["SortExpression"] = previousSortExpress;
+            gvData.Attributes["SortExpression"] = sortExpression;
             gvData.Attributes["SortDirection"] = currentSortDirection;
             BindgvData();
         }
@@ -410,8 +410,8 @@ namespace SelteRia.Report
         {
             try
             {
-                DataTable t = dt.Clone();
-                DataRow row = t.NewRow();
+                DataTable dtTotal = dt.Clone();
+                DataRow row = dtTotal.NewRow();
                 row["b_quantity"] = 0;
                 row["pcs_num"] = 0;
 
@@ -421,8 +421,8 @@ namespace SelteRia.Report
                     row["pcs_num"] = Convert.ToInt32(row["pcs_num"].ToString()) + Convert.ToInt32(dr["pcs_num"].ToString() == "" ? "0" : dr["pcs_num"].ToString());
 
                 }
-                t.Rows.Add(row);
-                return t;
+                dtTotal.Rows.Add(row);
+                return dtTotal;
                 
             }
             catch (Exception)
