@@ -214,7 +214,7 @@ namespace SelteRia.Report
             if (stor == "" || stor == null)
                 stor = " ORDER BY M.MEASURE_TYPE";
             #endregion
-            return sqlstr.ToString();
+            return sqlstr;
         }
         /// <summary>
         /// 查詢條件拼接
@@ -290,8 +290,7 @@ namespace SelteRia.Report
         {
             try
             {
-                int PageIndex = ucPaging.PageIndex;
-                QueryData(PageIndex);
+                QueryData(ucPaging.PageIndex);
             }
             catch (Exception ex)
             {
@@ -387,20 +386,20 @@ namespace SelteRia.Report
         {
             try
             {
-                string[] filseSystemEntries = Directory.GetFileSystemEntries(dir);
-                for (int i = 0; i < filseSystemEntries.Length; i++)
+                string[] fileSystemEntries = Directory.GetFileSystemEntries(dir);
+                for (int i = 0; i < fileSystemEntries.Length; i++)
                 {
-                    string d = filseSystemEntries[i];
-                    if (!d.Contains(userID))
+                    string file = fileSystemEntries[i];
+                    if (!file.Contains(userID))
                     {
                         continue;
                     }
-                    if (File.Exists(d))//判断是否为文件
+                    if (File.Exists(file))//判断是否为文件
                     {
-                        FileInfo fi = new FileInfo(d);
+                        FileInfo fi = new FileInfo(file);
                         if (fi.Attributes.ToString().IndexOf("Readonly") != 1)
                             fi.Attributes = FileAttributes.Normal;
-                        File.Delete(d);    //直接删除最后的文件名
+                        File.Delete(file);    //直接删除最后的文件名
                     }
                 }
             }
@@ -430,7 +429,7 @@ namespace SelteRia.Report
         /// <param name="e"></param>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             //初始值先設為升序
             string sortDirection = "ASC";
             //如果是相同欄位則把目前自訂欄位屬性值取出來傳值給sortDirection判斷資料顯示降序
@@ -450,8 +449,6 @@ namespace SelteRia.Report
         {
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
-            DataTable dt;
-            dt = (DataTable)Session["MeasureLabelPrintReportMaster:gvData"];
             if (!(string.IsNullOrEmpty(sortExpression) || string.IsNullOrEmpty(sortDirection)))
             {
                 stor = " ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection);
@@ -466,8 +463,7 @@ namespace SelteRia.Report
         /// <returns></returns>
         private DataTable getResult(string sql)
         {
-            DataTable dt = DBlayer.ExecuteQuery(sql);
-            return dt;
+            return DBlayer.ExecuteQuery(sql);
         }
         /// <summary>
         /// 獲取產品料號
@@ -513,7 +509,7 @@ namespace SelteRia.Report
         {
             ddlEqpNo.Items.Clear();
             string sql = @"SELECT M.EQP_NO FROM ZZ_MEASURE_LABEL M
-                        WHERE M.AREA_NAME='" + ddlAreaName.SelectedValue.ToString().Replace("'", "''") + "' GROUP BY M.EQP_NO";
+                        WHERE M.AREA_NAME='" + ddlAreaName.SelectedValue.Replace("'", "''") + "' GROUP BY M.EQP_NO";
             DataTable dt = DBlayer.ExecuteQuery(sql);
             if (dt != null && dt.Rows.Count > 0)
             {
