@@ -120,7 +120,6 @@ namespace SelteRia.Report
         private string SQLDataString()
         {
             string strstartdate;
-            string strenddate;
             if (txtStartDate.Text.Trim().Length == 0)
             {
                 WriteClientMessageForAjax(Master.Page, MessageType.INFO, Message.MustInput, lbstartdate.Text);
@@ -140,24 +139,23 @@ namespace SelteRia.Report
             }
 
             strstartdate = txtStartDate.Text.Trim();
-            strenddate = txtEndDate.Text.Trim();
             String Sql = " select distinct t.create_date,t.gkind,t.littlebox_barcode,t.lot_no,t.littlepkg_num,\r\n" +
                             "t.cust,t.drameria_pin,t.cust_liaono,t.pkgplate_barcode,t.pkgplate_num,t.create_user,\r\n" +
                             "t.period_endtime,substr(dateshift(t.create_date),9,2) Shift " +
                             "from ZZ_PROSTORAGEREPORT_SUMMARY t \r\n" +
                             "where \r\n" +
-                            " to_char(t.create_date,'yyyy/MM/dd')='" + SqlText(strstartdate) +
-                            "'" + "  and t.drameria_pin like '" + SqlText(ddlDrameria_Pn.SelectedValue) + "' " +
-                            "and t.cust like '" + SqlText(ddlCustomer.SelectedValue) + "%' " +
-                             "and t.gkind like '" + SqlText(ddlType.SelectedValue) + "%' " +
-                            "and substr(dateshift(t.create_date),9,2) like '" + SqlText(ddlShift.SelectedValue) + "' " +
-                             "and t.littlebox_barcode like '" + SqlText(txtInnerBox.Text.Trim()) + "%' " +
-                             "and t.pkgplate_barcode like '" + SqlText(txtBox_NO.Text.Trim()) + "%' ";
+                            " to_char(t.create_date,'yyyy/MM/dd')='" + EscapeSql(strstartdate) +
+                            "'" + "  and t.drameria_pin like '" + EscapeSql(ddlDrameria_Pn.SelectedValue) + "' " +
+                            "and t.cust like '" + EscapeSql(ddlCustomer.SelectedValue) + "%' " +
+                             "and t.gkind like '" + EscapeSql(ddlType.SelectedValue) + "%' " +
+                            "and substr(dateshift(t.create_date),9,2) like '" + EscapeSql(ddlShift.SelectedValue) + "' " +
+                             "and t.littlebox_barcode like '" + EscapeSql(txtInnerBox.Text.Trim()) + "%' " +
+                             "and t.pkgplate_barcode like '" + EscapeSql(txtBox_NO.Text.Trim()) + "%' ";
             return Sql;
         }
 
         //SQL字符串中的单引号转义
-        private static string SqlText(string value)
+        private static string EscapeSql(string value)
         {
             return value == null ? null : value.Replace("'", "''");
         }
@@ -286,7 +284,7 @@ namespace SelteRia.Report
         {
 
             ////////记录排序SortExpression,SortDirection值/////////////////
-            string sortExpression = e.SortExpression.ToString();//dataview 只支持按名称排序
+            string sortExpression = e.SortExpression;//dataview 只支持按名称排序
             string sortDirection = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])//再次排序
             {
@@ -303,7 +301,7 @@ namespace SelteRia.Report
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
             if (!(String.IsNullOrEmpty(sortExpression) || String.IsNullOrEmpty(sortDirection))
-                && IsGridSortExpression(sortExpression)
+                && IsSortableColumn(sortExpression)
                 && (sortDirection == "ASC" || sortDirection == "DESC"))
             {
                 rowFilter = " order by " + String.Format("{0} {1}", sortExpression, sortDirection);
@@ -312,7 +310,7 @@ namespace SelteRia.Report
         }
 
         //排序字段必须是gvData列上定义的SortExpression
-        private bool IsGridSortExpression(string sortExpression)
+        private bool IsSortableColumn(string sortExpression)
         {
             foreach (DataControlField field in gvData.Columns)
             {
@@ -356,10 +354,10 @@ namespace SelteRia.Report
             try
             {
                 ddlCustomer.Items.Clear();
-                string str = " select  distinct p.customers" +
+                string strSql = " select  distinct p.customers" +
                         " from  zz_partno_category_custpn p " +
-                        "where  p.partno_category_no like '" + SqlText(TypeName) + "%'";
-                Session["ProStorageReport:Customer"] = DBlayer.ExecuteQuery(str);
+                        "where  p.partno_category_no like '" + EscapeSql(TypeName) + "%'";
+                Session["ProStorageReport:Customer"] = DBlayer.ExecuteQuery(strSql);
                 ddlCustomer.DataSource = (DataTable)Session["ProStorageReport:Customer"];
                 ddlCustomer.DataTextField = "customers";
                 ddlCustomer.DataValueField = "customers";
@@ -381,10 +379,10 @@ namespace SelteRia.Report
             try
             {
                 ddlDrameria_Pn.Items.Clear();
-                string str = "select  distinct drameria_partno " +
+                string strSql = "select  distinct drameria_partno " +
                         "from  zz_partno_category_custpn p " +
-                        "where  p.partno_Category_No like '%" + SqlText(TypeName) + "%' and p.customers like '%"+ SqlText(CustomeName) + "%'";
-                Session["ProStorageReport:DrameriaPn"] = DBlayer.ExecuteQuery(str);
+                        "where  p.partno_Category_No like '%" + EscapeSql(TypeName) + "%' and p.customers like '%"+ EscapeSql(CustomeName) + "%'";
+                Session["ProStorageReport:DrameriaPn"] = DBlayer.ExecuteQuery(strSql);
                 ddlDrameria_Pn.DataSource = (DataTable)Session["ProStorageReport:DrameriaPn"];
                 ddlDrameria_Pn.DataTextField = "drameria_partno";
                 ddlDrameria_Pn.DataValueField = "drameria_partno";
@@ -405,8 +403,8 @@ namespace SelteRia.Report
         {
             try
             {
-                DataTable dt1 = dt.Clone();
-                DataRow dr = dt1.NewRow();
+                DataTable dtTotal = dt.Clone();
+                DataRow dr = dtTotal.NewRow();
                 dr["littlepkg_num"] = 0;
                 dr["pkgplate_num"] = 0;
                 foreach (DataRow row in dt.Rows)
@@ -414,8 +412,8 @@ namespace SelteRia.Report
                     dr["littlepkg_num"] = Convert.ToInt32(dr["littlepkg_num"].ToString()) + Convert.ToInt32(row["littlepkg_num"].ToString() == "" ? "0" : row["littlepkg_num"].ToString());
                     dr["pkgplate_num"] = Convert.ToInt32(dr["pkgplate_num"].ToString()) + Convert.ToInt32(row["pkgplate_num"].ToString() == "" ? "0" : row["pkgplate_num"].ToString());
                 }
-                dt1.Rows.Add(dr);
-                return dt1;
+                dtTotal.Rows.Add(dr);
+                return dtTotal;
             }
             catch (Exception ex)
             {
@@ -429,21 +427,21 @@ namespace SelteRia.Report
         try
             {
                 DataTable Newdt = dt.Copy();
-                String sTemp = "";
+                String previousBarcode = "";
                 foreach (DataRow rdata in Newdt.Rows)
                 {
-                    if (sTemp == "")
+                    if (previousBarcode == "")
                     {
-                        sTemp = rdata["littlebox_barcode"].ToString();
+                        previousBarcode = rdata["littlebox_barcode"].ToString();
 
                     }
                     else
                     {
-                        if (sTemp == rdata["littlebox_barcode"].ToString())
+                        if (previousBarcode == rdata["littlebox_barcode"].ToString())
                         {
                             rdata["littlepkg_num"] = 0;
                         }
-                        else sTemp = rdata["littlebox_barcode"].ToString();
+                        else previousBarcode = rdata["littlebox_barcode"].ToString();
                     }
                 }
                 return Newdt;
