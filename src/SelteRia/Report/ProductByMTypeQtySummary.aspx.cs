@@ -109,7 +109,7 @@ namespace SelteRia.Report
 
                 pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
                 dv.Clear();
-                string sql = QueryData1();
+                string sql = SQLDataString();
                 if (sql == null)
                     return;
                 sql += rowFilter;
@@ -133,7 +133,7 @@ namespace SelteRia.Report
                 WriteClientMessageForAjax(this.Master.Page, MessageType.Error, Resources.SelteRiaFace.SearchFail);
             }
         }
-        private string QueryData1()
+        private string SQLDataString()
         {
             try
             {
@@ -155,11 +155,9 @@ namespace SelteRia.Report
                     return null;
                 }
                 int workdays = 30;
-                string SDate_Days = txtStartDate.Text.Trim();
-                string EDate_Days = txtEndDate.Text.Trim();
-                DateTime d1 = Convert.ToDateTime(SDate_Days);
-                DateTime d2 = Convert.ToDateTime(EDate_Days);
-                if (d1.AddDays(workdays) < d2)
+                DateTime startDate = Convert.ToDateTime(txtStartDate.Text.Trim());
+                DateTime endDate = Convert.ToDateTime(txtEndDate.Text.Trim());
+                if (startDate.AddDays(workdays) < endDate)
                 {
                     WriteClientMessageForAjax(this.Master.Page, MessageType.Warning, "查询区间不得大于31天!");
                     return null;
@@ -169,8 +167,8 @@ namespace SelteRia.Report
                       from zz_productbymtypeqty_summary 
                       where Mtype is not null and
                        MType like '" + ddlMType.SelectedItem.Value.Replace("'", "''") + @"%'" +
-                        " and Create_day>='" + d1.ToString("yyyy/MM/dd") + "' " +
-                        " and Create_Day<='" + d2.ToString("yyyy/MM/dd") + "' " +
+                        " and Create_day>='" + startDate.ToString("yyyy/MM/dd") + "' " +
+                        " and Create_Day<='" + endDate.ToString("yyyy/MM/dd") + "' " +
                         " group by Create_day,Mtype ";       
 
                 return sql;
@@ -260,9 +258,8 @@ namespace SelteRia.Report
                 foreach (string file in filesArray)
                 {
                     //獲取檔名 包含后綴名
-                    string str = file;
 
-                    if (!str.Contains(userID))
+                    if (!file.Contains(userID))
                     {
                         continue;
                     }
@@ -361,7 +358,7 @@ namespace SelteRia.Report
         }
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
 
             if (sortExpression == gvData.Attributes["SortExpression"])
@@ -417,9 +414,9 @@ namespace SelteRia.Report
             try
             {
                 this.ddlMType.Items.Clear();
-                string sql0 = @"select  distinct p.MType 
+                string sql = @"select  distinct p.MType 
                         from zz_productbymtypeqty_summary p where p.MType is not null";
-                Session["ProductByMTypeQtySummary:Type"] = DBlayer.ExecuteQuery(sql0);
+                Session["ProductByMTypeQtySummary:Type"] = DBlayer.ExecuteQuery(sql);
                 ddlMType.DataSource = (DataTable)Session["ProductByMTypeQtySummary:Type"];
                 ddlMType.DataTextField = "MType";
                 ddlMType.DataValueField = "MType";
