@@ -165,9 +165,9 @@ namespace SelteRia.Report
                 WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.Message.MustInput, lbstartdate.Text);
                 return null;
             }
-            string d1, d2, sql;
-            d1 = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " 20:00:00";
-            d2 = Convert.ToDateTime(d1).AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
+            string startTime, endTime, sql;
+            startTime = Convert.ToDateTime(txtStartDate.Text.Trim()).AddDays(-1).ToString("yyyy/MM/dd") + " 20:00:00";
+            endTime = Convert.ToDateTime(startTime).AddDays(1).ToString("yyyy/MM/dd HH:mm:ss");
             sql = @"select
                                     to_char(create_date,'yyyy/MM/dd') day, 
                                     to_char(create_date,'HH24:mi:ss') time, 
@@ -183,7 +183,7 @@ namespace SelteRia.Report
                                     sdate,
                                     shift,
                                     wo from zz_vcmsingle_summary t
-                    where create_Date >= to_date('" + d1 + @"','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + d2 + @"','yyyy/MM/dd hh24:mi:ss') 
+                    where create_Date >= to_date('" + startTime + @"','yyyy/MM/dd hh24:mi:ss') and create_date < to_date('" + endTime + @"','yyyy/MM/dd hh24:mi:ss') 
                     and t.vcmcode like '%" + EscapeSql(txtvcmcode.Text.Trim()) + @"%' and t.plateno like '%" + EscapeSql(txtplateno.Text.Trim()) + @"%' and t.partno like '%" + EscapeSql(ddlMachineType.SelectedValue) + @"%' and t.gseo_pn like '%" + EscapeSql(txtGSEO_NO.Text.Trim()) + @"%' and t.customer like '%" + EscapeSql(txtcustomer.Text.Trim()) + @"%' and t.create_user like '%" + EscapeSql(txtEmpNo.Text.Trim()) + @"%'
                     and t.deptname like '%" + EscapeSql(ddlShiftGroup.SelectedItem.Value) + "%' and t.wo like '%" + EscapeSql(txtwo.Text.Trim()) + @"%' and t.shift like '%" + EscapeSql(ddlShift.SelectedItem.Value) + "%'";
 
@@ -334,7 +334,7 @@ namespace SelteRia.Report
         //排序
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             if (!IsSortableColumn(sortExpression)) return;
             string sortDir = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])
