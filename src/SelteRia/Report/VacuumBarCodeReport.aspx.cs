@@ -104,10 +104,10 @@ namespace SelteRia.Report
 
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
-            global::SelteRia.UserControl.GridPagingControl ctlProductInfoPaging = null;
+            global::SelteRia.UserControl.GridPagingControl pagingControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                ctlProductInfoPaging = (global::SelteRia.UserControl.GridPagingControl)sender;
+                pagingControl = (global::SelteRia.UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
             }
             else
@@ -190,16 +190,16 @@ namespace SelteRia.Report
             this.StartDate = this.txtStartDate.Text.Trim() + " " + ddlStartTime.SelectedValue.Trim() + ":00:00";
             this.EndDate = this.txtEndDate.Text.Trim() + " " + ddlEndTime.SelectedValue.Trim() + ":59:59";
 
-            DateTime date1 = Convert.ToDateTime(this.StartDate);
-            DateTime date2 = Convert.ToDateTime(this.EndDate);
+            DateTime startTime = Convert.ToDateTime(this.StartDate);
+            DateTime endTime = Convert.ToDateTime(this.EndDate);
 
-            if (date2 < date1)
+            if (endTime < startTime)
             {
                 this.WriteClientMessageForAjax(this.Master.Page, MessageType.WARNING, "结束时间不能大于开始时间!");
                 return null;
             }
 
-            if (date1.AddDays(1) < date2)
+            if (startTime.AddDays(1) < endTime)
             {
                 this.WriteClientMessageForAjax(this.Master.Page, MessageType.WARNING, "查询区间不得大于1天!");
                 return null;
@@ -340,7 +340,7 @@ namespace SelteRia.Report
         /// </summary>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string nowSortExpression = e.SortExpression.ToString();
+            string nowSortExpression = e.SortExpression;
             string sortDirection = "ASC";
 
             if (nowSortExpression == this.gvData.Attributes["SortExpression"])
@@ -359,8 +359,8 @@ namespace SelteRia.Report
         /// </summary>
         private void BindgvData()
         {
-            string sortExpression = this.gvData.Attributes["SortExpression"] as string;
-            string sortDirection = this.gvData.Attributes["SortDirection"] as string;
+            string sortExpression = this.gvData.Attributes["SortExpression"];
+            string sortDirection = this.gvData.Attributes["SortDirection"];
             if (!string.IsNullOrEmpty(sortExpression) && !string.IsNullOrEmpty(sortDirection))
             {
                 this.rowFilter = " order by " + string.Format("{0} {1}", sortExpression, sortDirection);
