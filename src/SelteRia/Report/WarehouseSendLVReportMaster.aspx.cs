@@ -104,9 +104,9 @@ namespace SelteRia.Report
             else
             {
                 wcSender = (WebControl)sender;
-                string pin_argument = wcSender.Attributes["CallbackArgument"];
+                string callbackArgument = wcSender.Attributes["CallbackArgument"];
 
-                switch (pin_argument)
+                switch (callbackArgument)
                 {
                     case "ImgBtnQuery":
                         this.QueryData(0);
@@ -152,8 +152,7 @@ namespace SelteRia.Report
                     Session["WarehouseSendLVReportMaster:gvData"] = dt;
                     gvData.DataSource = dt;
                     gvData.DataBind();
-                    int iCount = getTotalCount();
-                    lblQuantity.Text = string.Format("{0:#,##0}", iCount);
+                    lblQuantity.Text = string.Format("{0:#,##0}", getTotalCount());
 
                 }
                 else
@@ -218,13 +217,12 @@ namespace SelteRia.Report
             if (stor == ""||stor==null)
                 stor = " ORDER BY S.CREATE_DATE ";//预设排序
 
-            return sql.ToString();
+            return sql;
         }
 
         private string getSqlCondition()
         {
             StringBuilder strCondition = new System.Text.StringBuilder();
-            string strWh ="";
 
             //产品
             if (!string.IsNullOrEmpty(ddlProduct.SelectedValue.Trim()))
@@ -302,8 +300,7 @@ namespace SelteRia.Report
         {
             try
             {
-                int pageIndex = ucPaging.PageIndex;
-                this.QueryData(pageIndex);
+                this.QueryData(ucPaging.PageIndex);
 
             }
             catch (Exception ex)
@@ -432,14 +429,14 @@ namespace SelteRia.Report
         {
 
             //判断用户按得是哪一列
-            string ss = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
-            if (ss == gvData.Attributes["SortExpression"])
+            if (sortExpression == gvData.Attributes["SortExpression"])
             {
                 sortDirection = gvData.Attributes["SortDirection"].ToString() == sortDirection ? "DESC" : "ASC";
             }
             //将列名和排序顺序绑定在Attributes中
-            gvData.Attributes["SortExpression"] = ss;
+            gvData.Attributes["SortExpression"] = sortExpression;
             gvData.Attributes["SortDirection"] = sortDirection;
 
             //重新绑定数据
@@ -448,11 +445,9 @@ namespace SelteRia.Report
 
         private void BindgvData()
         {
-            DataTable dt;
             string sortExpression = gvData.Attributes["SortExpression"];
             string sortDirection = gvData.Attributes["SortDirection"];
 
-            dt = (DataTable)Session["WarehouseSendLVReportMaster:gvData"];
             if (!(string.IsNullOrEmpty(sortExpression) || string.IsNullOrEmpty(sortDirection)))
             {
                 stor = " ORDER BY " + string.Format("{0} {1}", sortExpression, sortDirection);
@@ -464,9 +459,7 @@ namespace SelteRia.Report
         private DataTable getResult(string sql)
         {
             
-            DataTable objDT = DBlayer.ExecuteQuery(sql);
-
-            return objDT;
+            return DBlayer.ExecuteQuery(sql);
         }
 
         //查询记录数量
