@@ -78,7 +78,7 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
 
-            WebControl asds = null;
+            WebControl ctrl = null;
             UserControl.GridPagingControl uctl = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
@@ -88,8 +88,8 @@ namespace SelteRia.Report
             }
             else
             {
-                asds = (WebControl)sender;
-                switch (asds.Attributes["CallbackArgument"])
+                ctrl = (WebControl)sender;
+                switch (ctrl.Attributes["CallbackArgument"])
                 {
                     case "ImgBtnQuery":
                         QueryData(0);
@@ -202,8 +202,7 @@ namespace SelteRia.Report
         {
             try
             {
-                int pageIndex = this.ucPaging.PageIndex;
-                QueryData(pageIndex);
+                QueryData(this.ucPaging.PageIndex);
                 BindgvData();
             }
             catch (Exception ex)
@@ -310,18 +309,16 @@ namespace SelteRia.Report
                 DataChartLot.ChartAreas[0].AxisY.StripLines.Add(sl);
 
                 DataTable dt = dv.Table.Clone();
-                string Hour = HourName;
-                string[] GetHour = Hour.Split(';');
 
-                foreach (string dTime in GetHour)
+                foreach (string dTime in HourName.Split(';'))
                 {
                     DataRow dr = dt.NewRow();
                     dr["dTIME"] = dTime;
-                    foreach (DataRow drr in dv.Table.Rows)
+                    foreach (DataRow row in dv.Table.Rows)
                     {
-                        if (drr["dTIME"].ToString() == dTime)
+                        if (row["dTIME"].ToString() == dTime)
                         {
-                            dr["qtynum"] = drr["qtynum"].ToString();
+                            dr["qtynum"] = row["qtynum"].ToString();
                             break;
                         }
                         else
@@ -359,7 +356,7 @@ namespace SelteRia.Report
         }
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string newSortField = e.SortExpression.ToString();
+            string newSortField = e.SortExpression;
             string newSortDirection = "ASC";
             if (newSortField == gvData.Attributes["SortExpression"])
             {
