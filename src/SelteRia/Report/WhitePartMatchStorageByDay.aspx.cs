@@ -129,12 +129,12 @@ namespace SelteRia.Report
                 return null;
             }
 
-            DateTime dt = Convert.ToDateTime(txtStartDate.Text.Trim());
-            dt = dt.AddDays(-1);
-            string _startDate = dt.ToString("yyyy/MM/dd") + " 20:00:00";
-            dt = Convert.ToDateTime(_startDate);
-            dt= dt.AddDays(1);
-            string _toDate = dt.ToString();
+            DateTime date = Convert.ToDateTime(txtStartDate.Text.Trim());
+            date = date.AddDays(-1);
+            string _startDate = date.ToString("yyyy/MM/dd") + " 20:00:00";
+            date = Convert.ToDateTime(_startDate);
+            date= date.AddDays(1);
+            string _toDate = date.ToString();
 
             string queryString = @"SELECT distinct substr(dateshift(create_date), 1, 8) day,
                             shiftgroup, 
@@ -284,23 +284,23 @@ and create_date < to_date('" + _toDate + @"','yyyy/MM/dd hh24:mi:ss')   and shif
         }
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string strField = e.SortExpression.ToString();
-            string strOrderByAsc = "ASC";
+            string strField = e.SortExpression;
+            string strDirection = "ASC";
             if (strField == gvData.Attributes["SortExpression"])
             {
-                strOrderByAsc = gvData.Attributes["SortDirection"].ToString() == strOrderByAsc ? "DESC" : "ASC";
+                strDirection = gvData.Attributes["SortDirection"].ToString() == strDirection ? "DESC" : "ASC";
             }
             gvData.Attributes["SortExpression"] = strField;
-            gvData.Attributes["SortDirection"] = strOrderByAsc;
+            gvData.Attributes["SortDirection"] = strDirection;
             this.BindgvData();
         }
         private void BindgvData()
         {
             string strField = gvData.Attributes["SortExpression"];
-            string strAscending = gvData.Attributes["SortDirection"];
-            if (!(string.IsNullOrEmpty(strField) || string.IsNullOrEmpty(strAscending)) && Regex.IsMatch(strField, @"^\w+$"))
+            string strDirection = gvData.Attributes["SortDirection"];
+            if (!(string.IsNullOrEmpty(strField) || string.IsNullOrEmpty(strDirection)) && Regex.IsMatch(strField, @"^\w+$"))
             {
-                this.rowFilter = " order by " + String.Format("{0} {1}", strField, strAscending);
+                this.rowFilter = " order by " + String.Format("{0} {1}", strField, strDirection);
             }
             QueryData(this.ucPaging.PageIndex);
         }
