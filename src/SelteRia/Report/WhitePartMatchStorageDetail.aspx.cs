@@ -84,7 +84,7 @@ namespace SelteRia.Report
         /// </summary>
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
-            WebControl c = null;
+            WebControl ctrl = null;
             SelteRia.UserControl.GridPagingControl pUCPaging = null;
             if (sender.GetType().ToString()
                 == "ASP.usercontrol_gridpagingcontrol_ascx")
@@ -94,9 +94,9 @@ namespace SelteRia.Report
             }
             else
             {
-                c = (WebControl)sender;//获取点击的控件
+                ctrl = (WebControl)sender;//获取点击的控件
                 
-                switch (c.Attributes["CallbackArgument"])
+                switch (ctrl.Attributes["CallbackArgument"])
                 {
                     case "ImgBtnQuery":
                         QueryData(0);
@@ -123,12 +123,12 @@ namespace SelteRia.Report
             {
                 dv.Clear();
                 pageSize = ddltopN.SelectedValue == "*" ? 10 : Convert.ToInt32(ddltopN.SelectedValue);
-                string strCondition =SQLDataString();
-                if (strCondition == null) return;
-                strCondition += rowFilter;
+                string strSql =SQLDataString();
+                if (strSql == null) return;
+                strSql += rowFilter;
                 TotalRecordCount = 0;
-                DataTable dt = rpsManage.QueryLikeCondition(strCondition, pageIndex, pageSize, out TotalRecordCount);
-                Session["WhitePartMatchStorageDetail:dtTotal"] = rpsManage.ABClearInOutQueryData(strCondition);
+                DataTable dt = rpsManage.QueryLikeCondition(strSql, pageIndex, pageSize, out TotalRecordCount);
+                Session["WhitePartMatchStorageDetail:dtTotal"] = rpsManage.ABClearInOutQueryData(strSql);
                 TotalPageCount = TotalRecordCount % pageSize == 0 ? TotalRecordCount / pageSize : TotalRecordCount / pageSize + 1;
 
                 if (dt != null)
@@ -341,7 +341,7 @@ lot2 ";
         /// </summary>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
 
             if (sortExpression == gvData.Attributes["SortExpression"])
