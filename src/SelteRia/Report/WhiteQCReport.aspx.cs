@@ -64,19 +64,19 @@ namespace SelteRia.Report
         /// </summary>
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
-            WebControl WebControl = null;
-            UserControl.GridPagingControl UserControl = null;
+            WebControl ctrl = null;
+            UserControl.GridPagingControl pagingControl = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                UserControl = (UserControl.GridPagingControl)sender;
+                pagingControl = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else
             {
-                WebControl = (WebControl)sender;
+                ctrl = (WebControl)sender;
 
-                switch (WebControl.Attributes["CallbackArgument"])
+                switch (ctrl.Attributes["CallbackArgument"])
                 {
                     case "ImgBtnQuery":
                         this.QueryData(0);
@@ -209,17 +209,17 @@ namespace SelteRia.Report
                        new_type --新旧机种
                   from zz_whiteqcreport_summary
                  where CREATE_DATE >=
-                       TO_DATE('" + SqlLiteral(txtStartDate.Text) + @" 20:00:00',
+                       TO_DATE('" + EscapeSql(txtStartDate.Text) + @" 20:00:00',
                                'yyyy/MM/dd hh24:mi:ss') - 1
                    AND CREATE_DATE <=
-                       TO_DATE('" + SqlLiteral(txtStartDate.Text) + @" 20:00:00',
+                       TO_DATE('" + EscapeSql(txtStartDate.Text) + @" 20:00:00',
                                'yyyy/MM/dd hh24:mi:ss')
-                   and gtai_no LIKE '" + SqlLiteral(ddlShootEqpName.SelectedValue) + @"%'
-                   and XUE_NO LIKE '%" + SqlLiteral(ddlFan_NO.SelectedValue) + @"%'
-                    and shift LIKE '%" + SqlLiteral(ddlShift.SelectedValue) + @"%'
+                   and gtai_no LIKE '" + EscapeSql(ddlShootEqpName.SelectedValue) + @"%'
+                   and XUE_NO LIKE '%" + EscapeSql(ddlFan_NO.SelectedValue) + @"%'
+                    and shift LIKE '%" + EscapeSql(ddlShift.SelectedValue) + @"%'
                    and G_TYPE like
-                       '%" + SqlLiteral(ddlEqpType.SelectedValue) + @"%'
-                   and mode_type like '%" + SqlLiteral(txtMouldNum.Text) + @"%'
+                       '%" + EscapeSql(ddlEqpType.SelectedValue) + @"%'
+                   and mode_type like '%" + EscapeSql(txtMouldNum.Text) + @"%'
                  group by substr(dateshift(CREATE_DATE), 1, 8),
                           gtai_no,
                           G_TYPE || '-' || XUE_NO || '*' || shcut_hole_num ||
@@ -239,7 +239,7 @@ namespace SelteRia.Report
         /// <summary>
         /// 转义SQL字符串中的单引号
         /// </summary>
-        private static string SqlLiteral(string value)
+        private static string EscapeSql(string value)
         {
             return value == null ? "" : value.Replace("'", "''");
         }
@@ -430,7 +430,7 @@ namespace SelteRia.Report
     /// </summary>     
     protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
     {
-        string sortExpression = e.SortExpression.ToString();
+        string sortExpression = e.SortExpression;
         string sortDirection = "ASC";
 
         // 如果一样的列点开，变序
@@ -454,7 +454,7 @@ namespace SelteRia.Report
             string sortDirection = gvData.Attributes["SortDirection"];
 
             if (!(string.IsNullOrEmpty(sortExpression) || string.IsNullOrEmpty(sortDirection))
-                && IsGridSortExpression(sortExpression)
+                && IsSortableColumn(sortExpression)
                 && (sortDirection == "ASC" || sortDirection == "DESC"))
             {
                 rowFilter = " order by " + string.Format("{0} {1}", sortExpression, sortDirection);
@@ -468,7 +468,7 @@ namespace SelteRia.Report
     /// <summary>
     /// 排序字段须为表格列定义的排序表达式
     /// </summary>
-    private bool IsGridSortExpression(string expression)
+    private bool IsSortableColumn(string expression)
     {
         foreach (DataControlField field in gvData.Columns)
         {
