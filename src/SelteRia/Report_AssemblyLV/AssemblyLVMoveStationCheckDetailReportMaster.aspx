@@ -46,7 +46,7 @@
                         <ContentTemplate>
                             <div id="Div1" runat="server">
                                 <asp:GridView ID="gvData" runat="server" AutoGenerateColumns="false" AllowSorting="true"
-                                    OnRowCreated="gvData_RowCreated1" OnRowDataBound="gvData_RowDataBound" OnSorting="gvData_Sorting" OnPageIndexChanging="gvData_PageIndexChanging">
+                                    OnRowCreated="gvData_RowCreated" OnRowDataBound="gvData_RowDataBound" OnSorting="gvData_Sorting" OnPageIndexChanging="gvData_PageIndexChanging">
                                     <Columns>
                                         <asp:BoundField DataField="LVBarCode" HeaderText="LV条码" SortExpression="LVBarCode" />
                                         <asp:BoundField DataField="userName" HeaderText="作业人员" SortExpression="userName" />

@@ -155,8 +155,7 @@ namespace SelteRia.Report_AssemblyLV
                         gvNGData.Dispose();
                         gvNGData.DataSource = dt;
                         gvNGData.DataBind();
-                        int ggv = gvNGData.Columns.Count;
-                        gvNGData.Columns[ggv - 1].Visible = false;
+                        gvNGData.Columns[gvNGData.Columns.Count - 1].Visible = false;
                         gvNGData.Visible = true;
                         gvTab.Visible = false;
                         gvNGTab.Visible = true;
@@ -166,19 +165,19 @@ namespace SelteRia.Report_AssemblyLV
                         lblSuPiQty.Visible = true;
                     }
 
-                    string[] strQution = getTotalCount();
+                    string[] quantities = getTotalCount();
                     if (rbtResult.Text.Trim() == "OK")
                     {
-                        lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(strQution[0] == "" ? "0" : strQution[0]));
+                        lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(quantities[0] == "" ? "0" : quantities[0]));
                     }
                     else
                     {
-                        lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(strQution[0] == "" ? "0" : strQution[0]));
-                        lblTiltQty.Text = string.Format("Tilt不良数量:{0:#,##0}PCS", int.Parse(strQution[1] == "" ? "0" : strQution[1]));
-                        lblCharacterQty.Text = string.Format("特性不良数量:{0:#,##0}PCS", int.Parse(strQution[2] == "" ? "0" : strQution[2]));
+                        lblQuantity.Text = string.Format("{0:#,##0}", int.Parse(quantities[0] == "" ? "0" : quantities[0]));
+                        lblTiltQty.Text = string.Format("Tilt不良数量:{0:#,##0}PCS", int.Parse(quantities[1] == "" ? "0" : quantities[1]));
+                        lblCharacterQty.Text = string.Format("特性不良数量:{0:#,##0}PCS", int.Parse(quantities[2] == "" ? "0" : quantities[2]));
 
-                        lblAppearQty.Text = string.Format("外觀不良数量:{0:#,##0}PCS", int.Parse(strQution[4] == "" ? "0" : strQution[4]));
-                        lblSuPiQty.Text = string.Format("锁配不良数量:{0:#,##0}PCS", int.Parse(strQution[3] == "" ? "0" : strQution[3]));
+                        lblAppearQty.Text = string.Format("外觀不良数量:{0:#,##0}PCS", int.Parse(quantities[4] == "" ? "0" : quantities[4]));
+                        lblSuPiQty.Text = string.Format("锁配不良数量:{0:#,##0}PCS", int.Parse(quantities[3] == "" ? "0" : quantities[3]));
                     }
 
                 }
@@ -203,7 +202,7 @@ namespace SelteRia.Report_AssemblyLV
         }
         private string SQLDataString()
         {
-            string SQL, tempResult;
+            string SQL;
 
             if (txtQueryDate.Text.Trim().Replace("'", "").Length == 0)
             {
@@ -213,7 +212,7 @@ namespace SelteRia.Report_AssemblyLV
 
             try
             {
-                DateTime beginDate = DateTime.Parse(txtQueryDate.Text);
+                DateTime.Parse(txtQueryDate.Text);
             }
             catch (System.Exception)
             {
@@ -221,7 +220,6 @@ namespace SelteRia.Report_AssemblyLV
                 return null;
             }
             SQL = string.Empty;
-            tempResult = rbtResult.Text.Trim();
             if (rbtResult.Text.Trim() == "OK")
             {
                 SQL = @"select LVBarCode,userName,create_date,product,shift, department ,
@@ -244,24 +242,23 @@ namespace SelteRia.Report_AssemblyLV
 
             SQL += condition;
             if (stor == "" || stor == null) { stor = " ORDER BY CREATE_DATE "; }
-            return SQL.ToString();
+            return SQL;
         }
         private string getSqlCondition()
         {
             StringBuilder strCondition = new StringBuilder();
-            string bbgValues = string.Empty;
-            string s1 = string.Empty;
-            string s2 = string.Empty;
+            string startTime = string.Empty;
+            string endTime = string.Empty;
 
 
             var d = Convert.ToDateTime(txtQueryDate.Text);
             d = d.AddDays(-1);
-            string befor = d.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
-            string current = d.AddDays(1).ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            string previousDate = d.ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
+            string queryDate = d.AddDays(1).ToString("yyyy-MM-dd", System.Globalization.DateTimeFormatInfo.InvariantInfo);
             if (!string.IsNullOrEmpty(ddlProduct.SelectedValue.Trim()))
             {
-                var producct = ddlProduct.SelectedItem.Text.Trim().Replace("'", "''");
-                strCondition.AppendFormat(" {0} product ='{1}' " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", producct);
+                var product = ddlProduct.SelectedItem.Text.Trim().Replace("'", "''");
+                strCondition.AppendFormat(" {0} product ='{1}' " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", product);
             }
 
             if (!string.IsNullOrEmpty(txtTeam.Text.Trim()))
@@ -278,29 +275,29 @@ namespace SelteRia.Report_AssemblyLV
 
             if (!string.IsNullOrEmpty(txtLVBarCode.Text.Trim()))
             {
-                string bbgCode = txtLVBarCode.Text.Trim().ToUpper().Replace("'", "");
-                strCondition.AppendFormat(" {0} LVBarCode LIKE '{1}%' " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", bbgCode);
+                string lvBarCode = txtLVBarCode.Text.Trim().ToUpper().Replace("'", "");
+                strCondition.AppendFormat(" {0} LVBarCode LIKE '{1}%' " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", lvBarCode);
             }
 
             if (ddlWorkType.SelectedValue == "1")
             {
-                bbgValues = current + " 08:00:00";
-                s1 = current + " 20:00:00";
+                startTime = queryDate + " 08:00:00";
+                endTime = queryDate + " 20:00:00";
             }
             else if (ddlWorkType.SelectedValue == "2")
             {
-                bbgValues = befor + " 20:00:00";
-                s1 = current + " 08:00:00";
+                startTime = previousDate + " 20:00:00";
+                endTime = queryDate + " 08:00:00";
             }
             else
             {
-                bbgValues = befor + " 20:00:00";
-                s1 = current + " 20:00:00";
+                startTime = previousDate + " 20:00:00";
+                endTime = queryDate + " 20:00:00";
             }
             if (ddlWorkType.SelectedValue != string.Empty && ddlWorkType.SelectedValue != null)
             {
-                strCondition.AppendFormat(" {0} CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", bbgValues);
-                strCondition.AppendFormat(" {0} CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", s1);
+                strCondition.AppendFormat(" {0} CREATE_DATE >= TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS') " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", startTime);
+                strCondition.AppendFormat(" {0} CREATE_DATE < TO_DATE('{1}','YYYY-MM-DD HH24:MI:SS')  " + Environment.NewLine, strCondition.Length > 0 ? "AND" : "WHERE", endTime);
             }
            
             return strCondition.ToString();
@@ -434,7 +431,7 @@ namespace SelteRia.Report_AssemblyLV
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            String strSortExpression = e.SortExpression.ToString();
+            String strSortExpression = e.SortExpression;
             String strSortDirection = "ASC";
             if (strSortExpression == gvData.Attributes["SortExpression"])
             {
@@ -469,15 +466,14 @@ namespace SelteRia.Report_AssemblyLV
         private DataTable getResult(string sql)
         {
             // 取資料
-            DataTable table = DBlayer.ExecuteQuery(sql);
-            return table;
+            return DBlayer.ExecuteQuery(sql);
         }
         private string[] getTotalCount()
         {
 
-            var bun = false;
+            var isNG = false;
             string sql = string.Empty;
-            string[] qut = new string[5];
+            string[] quantities = new string[5];
             if (rbtResult.Text.Trim() == "OK")
             {
                
@@ -489,7 +485,7 @@ namespace SelteRia.Report_AssemblyLV
                 sql += @"SELECT sum(titleqty) titleqty,sum(charcterQty) charcterQty,sum(supeiqty)supeiqty,sum(appearqty)appearqty,
                 SUM(TITLEQTY)+SUM(CHARCTERQTY)+SUM(SUPEIQTY)+SUM(APPEARQTY) QUANTITY 
                 from  ZZ_AS_Move_STATION_SUMMARY WHERE ((titleQty+charcterQty+supeiQty+appearQty)!=0 OR (NGBARCODE) IS NOT NULL)";
-                bun = true;
+                isNG = true;
             }
 
             string condition = getSqlCondition();
@@ -501,20 +497,20 @@ namespace SelteRia.Report_AssemblyLV
             sql += condition;
 
             DataTable dt = getResult(sql);
-            if (dt != null && dt.Rows.Count != 0 && !bun)
+            if (dt != null && dt.Rows.Count != 0 && !isNG)
             {
-                qut[0] = dt.Rows[0]["QUANTITY"].ToString();
+                quantities[0] = dt.Rows[0]["QUANTITY"].ToString();
             }
-            else if (dt != null && dt.Rows.Count != 0 && bun)
+            else if (dt != null && dt.Rows.Count != 0 && isNG)
             {
 
-                qut[0] = dt.Rows[0]["QUANTITY"].ToString();
-                qut[1] = dt.Rows[0]["titleqty"].ToString();
-                qut[2] = dt.Rows[0]["charcterQty"].ToString();
-                qut[3] = dt.Rows[0]["supeiqty"].ToString();
-                qut[4] = dt.Rows[0]["appearqty"].ToString();
+                quantities[0] = dt.Rows[0]["QUANTITY"].ToString();
+                quantities[1] = dt.Rows[0]["titleqty"].ToString();
+                quantities[2] = dt.Rows[0]["charcterQty"].ToString();
+                quantities[3] = dt.Rows[0]["supeiqty"].ToString();
+                quantities[4] = dt.Rows[0]["appearqty"].ToString();
             }
-            return qut;
+            return quantities;
         }
 
         private void BindProduct()
@@ -591,7 +587,7 @@ namespace SelteRia.Report_AssemblyLV
         }
         protected void gvNGData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            String strSortExpression = e.SortExpression.ToString();
+            String strSortExpression = e.SortExpression;
             String strSortDirection = "ASC";
             if (strSortExpression == gvData.Attributes["SortExpression"])
             {
@@ -603,7 +599,7 @@ namespace SelteRia.Report_AssemblyLV
             BindgvData();
         }
 
-        protected void gvData_RowCreated1(object sender, GridViewRowEventArgs e)
+        protected void gvData_RowCreated(object sender, GridViewRowEventArgs e)
         {
             try
             {
