@@ -168,8 +168,7 @@ namespace SelteRia.Report_AssemblyLV
                     gvData.DataSource = dt;
                     gvData.DataBind();
 
-                    decimal querycount = getTotalCount();
-                    lblCount.Text = querycount.ToString();
+                    lblCount.Text = getTotalCount().ToString();
                 }
                 else
                 {
@@ -366,14 +365,14 @@ namespace SelteRia.Report_AssemblyLV
                 string[] list = Directory.GetFileSystemEntries(dir);
                 for (int j = 0; j < list.Length; j++)
                 {
-                    string filePath = list[j].ToString();
+                    string filePath = list[j];
                     if (!filePath.Contains(userID)) continue;
                     if (File.Exists(filePath))
                     {
-                        FileInfo attributes = new FileInfo(filePath);
-                        if (attributes.Attributes.ToString().IndexOf("Readonly") != 1)
+                        FileInfo fileInfo = new FileInfo(filePath);
+                        if (fileInfo.Attributes.ToString().IndexOf("Readonly") != 1)
                         {
-                            attributes.Attributes = FileAttributes.Normal;
+                            fileInfo.Attributes = FileAttributes.Normal;
                         }
                         File.Delete(filePath);
                     }
@@ -408,7 +407,7 @@ namespace SelteRia.Report_AssemblyLV
         #region [gvData_Soting datagird 排序]
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string strFieldName = e.SortExpression.ToString();
+            string strFieldName = e.SortExpression;
             //设置排序方式为"升序"
             string sortDirection = "ASC";
             if (strFieldName == gvData.Attributes["SortExpression"])
@@ -429,7 +428,7 @@ namespace SelteRia.Report_AssemblyLV
             DataTable dt = (DataTable)Session["AssemblyLVtoQReport:gvData"];
 
             if (!(string.IsNullOrEmpty(SortExpression) || string.IsNullOrEmpty(SortDirection))
-                && IsColumnSortExpression(SortExpression)
+                && IsSortableColumn(SortExpression)
                 && (SortDirection == "ASC" || SortDirection == "DESC"))
             {
                 stor = " ORDER BY " + string.Format("{0} {1}", SortExpression, SortDirection);
@@ -437,7 +436,7 @@ namespace SelteRia.Report_AssemblyLV
             QueryData(ucPaging.PageIndex); //通过查询SQL的变化来保证查询的是前台转化之后的SQL，然后获取SQL
         }
 
-        private bool IsColumnSortExpression(string expression)
+        private bool IsSortableColumn(string expression)
         {
             foreach (DataControlField column in gvData.Columns)
             {
@@ -511,15 +510,15 @@ namespace SelteRia.Report_AssemblyLV
 
         private void BindGSEOPN(string product = null, string customer = null)
         {
-            var str = new StringBuilder(@"SELECT DISTINCT GSEO_PARTNO
+            var strSql = new StringBuilder(@"SELECT DISTINCT GSEO_PARTNO
                               FROM ZZ_PARTNO_CATEGORY_CUSTPN
                              WHERE TYPE='VCM'");
             if (!string.IsNullOrEmpty(product))
-                str.AppendFormat(" AND PARTNO_CATEGORY_SID='{0}'", product.Replace("'", "''"));
+                strSql.AppendFormat(" AND PARTNO_CATEGORY_SID='{0}'", product.Replace("'", "''"));
             if (!string.IsNullOrEmpty(customer))
-                str.AppendFormat(" AND CUSTOMERS='{0}'", customer.Replace("'", "''"));
+                strSql.AppendFormat(" AND CUSTOMERS='{0}'", customer.Replace("'", "''"));
 
-            var dt = DBlayer.ExecuteQuery(str.ToString());
+            var dt = DBlayer.ExecuteQuery(strSql.ToString());
             if (dt == null || dt.Rows.Count == 0)
             {
                 ddlGSEOPN.Items.Clear();
@@ -619,8 +618,7 @@ namespace SelteRia.Report_AssemblyLV
 
                 DateTime queryDate = Convert.ToDateTime(txtQueryDate.Text);
                 string dateToday = queryDate.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
-                DateTime dt1 = queryDate.AddDays(-1);
-                string dateYesterday=dt1.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
+                string dateYesterday=queryDate.AddDays(-1).ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
 
                 string workType = ddlWorkType.SelectedValue.Trim();
 
