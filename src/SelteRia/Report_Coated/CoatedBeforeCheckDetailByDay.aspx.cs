@@ -219,7 +219,7 @@ namespace SelteRia.Report_Coated
             string endTime = string.Empty;
             DateTime startDay = Convert.ToDateTime(txtStartDate.Text);
             string startDate = startDay.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
-            DateTime previousDay = startDay.AddDays(-1d);
+            DateTime previousDay = startDay.AddDays(-1);
             string previousDate = previousDay.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
             if (ddlWorkType.SelectedValue == "1")
             {
@@ -339,8 +339,8 @@ namespace SelteRia.Report_Coated
 
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
-            if (!IsColumnSortExpression(sortExpression))
+            string sortExpression = e.SortExpression;
+            if (!IsSortableColumn(sortExpression))
             {
                 return;
             }
@@ -354,7 +354,7 @@ namespace SelteRia.Report_Coated
             BindgvData();
         }
 
-        private bool IsColumnSortExpression(string sortExpression)
+        private bool IsSortableColumn(string sortExpression)
         {
             foreach (DataControlField column in gvData.Columns)
             {
@@ -487,10 +487,6 @@ select
                     gvData.Columns[i + 4].Visible = false;
                 }
             }
-        }
-
-        public CoatedBeforeCheckDetailByDay()
-        {
         }
     }
 }
