@@ -87,12 +87,12 @@ namespace SelteRia.Report_Coated
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl webControl = null;
-            SelteRia.UserControl.GridPagingControl ucPaging = null;
+            SelteRia.UserControl.GridPagingControl pagingControl = null;
 
             //如果发起回调的是控件数据分页的此控件
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                ucPaging = (SelteRia.UserControl.GridPagingControl)sender;
+                pagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             //将回调事件发起的控件实例，赋于WebControl
@@ -163,8 +163,7 @@ namespace SelteRia.Report_Coated
 
         private string SQLDataString()
         {
-            bool b = dateValidator();
-            if (!b)
+            if (!dateValidator())
             {
                 return null;
             }
@@ -221,11 +220,9 @@ namespace SelteRia.Report_Coated
         FN_Get_User_Department(create_user)   DEPARTMENT       
      from ZZ_COATED_RECORD A WHERE A.TYPE='Before'";
             //加查询条件
-            string condition = getSqlCondition();
-
-            mfgSQL += condition;
+            mfgSQL += getSqlCondition();
             stor = (stor == "" || stor == null) ? " ORDER BY TO_CHAR(create_date,'YYYY-MM-DD HH24')" : stor;
-            return mfgSQL.ToString();
+            return mfgSQL;
         }
 
         /// <summary>
@@ -248,18 +245,18 @@ namespace SelteRia.Report_Coated
                 }
                 if (ddlDepartment.SelectedValue != string.Empty && ddlDepartment.SelectedValue != null)
                 {
-                    string scode = ddlDepartment.SelectedValue.Trim().Replace("'", "");
-                    sqlWhere.AppendFormat(" {0} FN_Get_User_Department(create_user) LIKE '{1}%' " + Environment.NewLine, "AND", scode);
+                    string department = ddlDepartment.SelectedValue.Trim().Replace("'", "");
+                    sqlWhere.AppendFormat(" {0} FN_Get_User_Department(create_user) LIKE '{1}%' " + Environment.NewLine, "AND", department);
                 }
                 if (ddllens_NO.SelectedValue != string.Empty && ddllens_NO.SelectedValue != null)
                 {
-                    string scode = ddllens_NO.SelectedValue.Trim().Replace("'", "");
-                    sqlWhere.AppendFormat(" {0} lens_NO LIKE '{1}%' " + Environment.NewLine, "AND", scode);
+                    string lensNo = ddllens_NO.SelectedValue.Trim().Replace("'", "");
+                    sqlWhere.AppendFormat(" {0} lens_NO LIKE '{1}%' " + Environment.NewLine, "AND", lensNo);
                 }
                 if (txtPair.Text != string.Empty && txtPair.Text != null)
                 {
-                    string sPart_no = txtPair.Text.Trim().Replace("'", "");
-                    sqlWhere.AppendFormat(" {0} PAIR LIKE '{1}%' " + Environment.NewLine, "AND", sPart_no);
+                    string pair = txtPair.Text.Trim().Replace("'", "");
+                    sqlWhere.AppendFormat(" {0} PAIR LIKE '{1}%' " + Environment.NewLine, "AND", pair);
                 }
                 if (txtcreate_user.Text != string.Empty && txtcreate_user.Text != null)
                 {
@@ -304,8 +301,7 @@ namespace SelteRia.Report_Coated
         {
             try
             {
-                DataControlRowType rowType = e.Row.RowType;
-                switch (rowType)
+                switch (e.Row.RowType)
                 {
                     case DataControlRowType.DataRow:
                         e.Row.Attributes.Add("onmouseover", "SetNewStyle(this);");
@@ -400,7 +396,7 @@ namespace SelteRia.Report_Coated
         /// <param name="e"></param>
         protected void gvData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            string sortExpression = e.SortExpression.ToString();
+            string sortExpression = e.SortExpression;
             string sortDirection = "ASC";
             if (sortExpression == gvData.Attributes["SortExpression"])
             {
@@ -428,7 +424,7 @@ namespace SelteRia.Report_Coated
             DataTable dt = (DataTable)this.Session["CoatedBeforeCheckDetailMaster:gvData"];
 
             if (!string.IsNullOrEmpty(sExpression) && !string.IsNullOrEmpty(sDirection)
-                && isGridSortExpression(sExpression) && (sDirection == "ASC" || sDirection == "DESC"))
+                && IsSortableColumn(sExpression) && (sDirection == "ASC" || sDirection == "DESC"))
             {
                 stor = " ORDER BY " + string.Format("{0} {1}", sExpression, sDirection);
             }
@@ -442,25 +438,23 @@ namespace SelteRia.Report_Coated
         /// <returns></returns>
         private DataTable getResult(string sql)
         {
-            DataTable dt = DBlayer.ExecuteQuery(sql);
-            return dt;
+            return DBlayer.ExecuteQuery(sql);
         }
         private string[] getTotalCount()
         {
             string sql = string.Empty;
-            string[] str = new string[4];
+            string[] totals = new string[4];
             sql += string.Format(@"select sum(quantity) quantity from (
             select sum(quantity) quantity,create_user ,create_date,LENS_NO,PART_TYPE,PAIR,
             FN_Get_User_Department(create_user)   DEPARTMENT 
             from zz_coated_record  WHERE TYPE='Before' group by create_user,create_date,LENS_NO,PART_TYPE,PAIR,FN_Get_User_Department(create_user))");
-            string condition = getSqlConditionB();
-            sql += condition;
+            sql += getSqlConditionB();
             DataTable dt = getResult(sql);
             if (dt != null && dt.Rows.Count != 0)
             {
-                str[0] = dt.Rows[0]["quantity"].ToString();
+                totals[0] = dt.Rows[0]["quantity"].ToString();
             }
-            return str;
+            return totals;
         }
 
         #endregion
@@ -538,9 +532,9 @@ namespace SelteRia.Report_Coated
 
             string startDate = txtStartDate.Text + " " + ddlStartTime.SelectedValue + ":00:00";
             string endDate = txtEndDate.Text + " " + ddlEndTime.SelectedValue + ":00:00";
-            DateTime date1 = DateTime.Parse(startDate);
-            DateTime date2 = DateTime.Parse(endDate);
-            if ((date2 - date1).TotalHours <= 0)
+            DateTime startTime = DateTime.Parse(startDate);
+            DateTime endTime = DateTime.Parse(endDate);
+            if ((endTime - startTime).TotalHours <= 0)
             {
                 WriteClientMessageForAjax(Master.Page, MessageType.Information, "结束时间必须大于开始时间");
                 return false;
@@ -596,7 +590,6 @@ select
             //反白掉首列对应的列
             for (int i = 0; i < dt.Columns.Count; i++)
             {
-                string str = dt.Columns[i].ToString();
                 if (dt.Rows[0][i].ToString() == "0")
                 {
                     gvData.Columns[i + 10].Visible = false;
@@ -619,18 +612,18 @@ select
                 }
                 if (ddlDepartment.SelectedValue != string.Empty && ddlDepartment.SelectedValue != null)
                 {
-                    string scode = ddlDepartment.SelectedValue.Trim().Replace("'", "");
-                    sqlWhere.AppendFormat(" {0} FN_Get_User_Department(create_user) LIKE '{1}%' " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", scode);
+                    string department = ddlDepartment.SelectedValue.Trim().Replace("'", "");
+                    sqlWhere.AppendFormat(" {0} FN_Get_User_Department(create_user) LIKE '{1}%' " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", department);
                 }
                 if (ddllens_NO.SelectedValue != string.Empty && ddllens_NO.SelectedValue != null)
                 {
-                    string scode = ddllens_NO.SelectedValue.Trim().Replace("'", "");
-                    sqlWhere.AppendFormat(" {0} lens_NO LIKE '{1}%' " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", scode);
+                    string lensNo = ddllens_NO.SelectedValue.Trim().Replace("'", "");
+                    sqlWhere.AppendFormat(" {0} lens_NO LIKE '{1}%' " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", lensNo);
                 }
                 if (txtPair.Text != string.Empty && txtPair.Text != null)
                 {
-                    string sPart_no = txtPair.Text.Trim().Replace("'", "");
-                    sqlWhere.AppendFormat(" {0} PAIR LIKE '{1}%' " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", sPart_no);
+                    string pair = txtPair.Text.Trim().Replace("'", "");
+                    sqlWhere.AppendFormat(" {0} PAIR LIKE '{1}%' " + Environment.NewLine, sqlWhere.Length > 0 ? "AND" : "WHERE", pair);
                 }
                 if (txtcreate_user.Text != string.Empty && txtcreate_user.Text != null)
                 {
@@ -658,7 +651,7 @@ select
             return value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
-        private bool isGridSortExpression(string expression)
+        private bool IsSortableColumn(string expression)
         {
             foreach (DataControlField field in gvData.Columns)
             {
