@@ -143,10 +143,8 @@ namespace SelteRia.Report
             #region 分页按钮
 
             WebControl wc = null;
-            UserControl.GridPagingControl uc = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                uc = (UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
             }
             else

@@ -91,11 +91,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             System.Web.UI.WebControls.WebControl control = null;
-            UserControl.GridPagingControl pagingControl = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pagingControl = (UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
             }
             else

@@ -100,11 +100,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl control = null;
-            SelteRia.UserControl.GridPagingControl ucPagingObj = null;
             // 判断控件类型
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                ucPagingObj = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

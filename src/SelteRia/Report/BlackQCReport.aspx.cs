@@ -56,10 +56,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             System.Web.UI.WebControls.WebControl ctrl = null;
-            UserControl.GridPagingControl pagingControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pagingControl = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

@@ -79,11 +79,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, System.EventArgs e)
         {
             WebControl tmpWebControl = null;
-            SelteRia.UserControl.GridPagingControl tmpPagingControl = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                tmpPagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

@@ -154,10 +154,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl control = null;
-            GridPagingControl pagingControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pagingControl = (GridPagingControl)sender;
                 onDataTableMovePaged();
                 return;
             }

@@ -67,11 +67,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             System.Web.UI.WebControls.WebControl ctrl = null;//记录按哪个按钮可以返回是那个按钮的ID
-            SelteRia.UserControl.GridPagingControl PageCtrl = null;//记录按哪个按钮可以返回是那个按钮的ID
             //用于判断
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                PageCtrl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
 
             }

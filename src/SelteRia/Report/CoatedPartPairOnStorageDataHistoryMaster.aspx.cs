@@ -112,12 +112,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wc = null;
-            GridPagingControl gpc = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                gpc = (GridPagingControl)sender;
-
                 onDataTableMovePaged();//執行分頁查詢
 
             }

@@ -428,10 +428,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl control = null;
-            SelteRia.UserControl.GridPagingControl pagingControl = null;
             if (sender.GetType().ToString().Equals("ASP.usercontrol_gridpagingcontrol_ascx"))
             {
-                pagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

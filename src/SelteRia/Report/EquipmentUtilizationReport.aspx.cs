@@ -67,10 +67,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl webControl = null;
-            GridPagingControl pageControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pageControl = (GridPagingControl)sender;
                 onDataTableMovePaged();
                 return;
             }

@@ -85,10 +85,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wc = null;
-            UserControl.GridPagingControl ucgpc = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                ucgpc = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

@@ -53,8 +53,8 @@ namespace SelteRia.Report
 
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
-            WebControl wc = null; GridPagingControl pagingControl = null;
-            if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx") { pagingControl = (GridPagingControl)sender; onDataTableMovePaged(); }
+            WebControl wc = null;
+            if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx") { onDataTableMovePaged(); }
             else
             {
                 wc = (WebControl)sender;

@@ -102,11 +102,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wControl = null;
-            GridPagingControl gridPaging = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                gridPaging = (GridPagingControl)sender;
                 this.onDataTableMovePaged();
 
             }

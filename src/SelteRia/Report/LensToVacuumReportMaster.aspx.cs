@@ -77,11 +77,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl WC = null;
-            UserControl.GridPagingControl gridpagingcontrol = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                gridpagingcontrol = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

@@ -52,11 +52,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(Object sender, EventArgs e)
         {
             WebControl WCC = null;
-            SelteRia.UserControl.GridPagingControl myPagingControl = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                myPagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
                 return;
             }

@@ -77,7 +77,6 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             System.Web.UI.WebControls.WebControl ctrl = null;
-            SelteRia.UserControl.GridPagingControl gridPagingControl = null;
 
 
 
@@ -110,7 +109,6 @@ namespace SelteRia.Report
             }
             else
             {
-                gridPagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
 
             }

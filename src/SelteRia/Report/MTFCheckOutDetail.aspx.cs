@@ -59,10 +59,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wc = null;
-            SelteRia.UserControl.GridPagingControl uc = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                uc = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
 
             }

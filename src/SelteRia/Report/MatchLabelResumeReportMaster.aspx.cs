@@ -102,10 +102,8 @@ namespace SelteRia.Report
                     throw new Exception("输入的大传票格式不正确！");
                 }
                 WebControl wc = null;
-                UserControl.GridPagingControl ppb = null;
                 if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
                 {
-                    ppb = (UserControl.GridPagingControl)sender;
                     onDataTableMovePaged();
                 }
                 else

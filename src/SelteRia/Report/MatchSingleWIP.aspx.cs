@@ -95,10 +95,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wctl = null;
-            GridPagingControl gpc = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                gpc = (GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

@@ -97,10 +97,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl controlSource = null;
-            GridPagingControl grid = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                grid = (GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

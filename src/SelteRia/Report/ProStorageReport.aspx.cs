@@ -55,12 +55,10 @@ namespace SelteRia.Report
         {
 
             WebControl myControl = null;
-            UserControl.GridPagingControl pagingControl = null;
 
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pagingControl = (UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
             }
             else

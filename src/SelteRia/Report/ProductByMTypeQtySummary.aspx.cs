@@ -57,13 +57,11 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wcontrol = null;
-            UserControl.GridPagingControl gridPage = null;
 
             #region 判断Event是否来自UserControl
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
                 //事件发送者是UserControl：GridPagingControl
-                gridPage = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

@@ -93,10 +93,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl ctrl = null;
-            GridPagingControl pagingCtrl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pagingCtrl = (GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

@@ -104,10 +104,8 @@ namespace SelteRia.Report
 
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
-            global::SelteRia.UserControl.GridPagingControl pagingControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pagingControl = (global::SelteRia.UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
             }
             else

@@ -94,11 +94,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wcSender = null;
-            SelteRia.UserControl.GridPagingControl pageSender = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pageSender = (SelteRia.UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();//控制分页
             }
             else

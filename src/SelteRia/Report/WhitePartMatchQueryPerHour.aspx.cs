@@ -79,11 +79,9 @@ namespace SelteRia.Report
         {
 
             WebControl ctrl = null;
-            UserControl.GridPagingControl uctl = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                uctl = (UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

@@ -57,10 +57,8 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wc = null;
-            UserControl.GridPagingControl ucGridPaging = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                ucGridPaging = (UserControl.GridPagingControl)sender;
                 this.onDataTableMovePaged();
             }
             else

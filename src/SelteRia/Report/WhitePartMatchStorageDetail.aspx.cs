@@ -85,11 +85,9 @@ namespace SelteRia.Report
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl ctrl = null;
-            SelteRia.UserControl.GridPagingControl pUCPaging = null;
             if (sender.GetType().ToString()
                 == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pUCPaging = (SelteRia.UserControl.GridPagingControl)sender;//获取点击的控件
                 onDataTableMovePaged();//通过翻页控件做刷新查询
             }
             else

@@ -83,11 +83,9 @@ namespace SelteRia.Report_AssemblyLV
         {
 
             WebControl wc = null;
-            SelteRia.UserControl.GridPagingControl ucPage = null;
 
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                ucPage = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

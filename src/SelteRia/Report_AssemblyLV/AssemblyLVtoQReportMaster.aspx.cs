@@ -102,10 +102,8 @@ namespace SelteRia.Report_AssemblyLV
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl wbc = null;
-            SelteRia.UserControl.GridPagingControl pagingControl = null;
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")//对分页控件操作
             {
-                pagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             else

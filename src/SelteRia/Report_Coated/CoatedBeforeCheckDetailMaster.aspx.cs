@@ -87,12 +87,10 @@ namespace SelteRia.Report_Coated
         protected void UpdatePanel1_AJAXRefresh(object sender, EventArgs e)
         {
             WebControl webControl = null;
-            SelteRia.UserControl.GridPagingControl pagingControl = null;
 
             //如果发起回调的是控件数据分页的此控件
             if (sender.GetType().ToString() == "ASP.usercontrol_gridpagingcontrol_ascx")
             {
-                pagingControl = (SelteRia.UserControl.GridPagingControl)sender;
                 onDataTableMovePaged();
             }
             //将回调事件发起的控件实例，赋于WebControl
