@@ -404,7 +404,7 @@ namespace SelteRia.Report
                 {
                     if (TabContainer1.ActiveTabIndex == 0)
                     {
-                        string strPath = "";
+                        string message = "";
                         GridView gvExport = gvData;
                         gvExport.AllowPaging = false;
 
@@ -419,7 +419,7 @@ namespace SelteRia.Report
                         gvExport.DataSource = dtData;
                         gvExport.DataBind();
 
-                        if (ExcelUtil.SaveToExcel(fileNameForData, gvExport, Response, out strPath))
+                        if (ExcelUtil.SaveToExcel(fileNameForData, gvExport, Response, out message))
                         {
                             WriteClientMessageForAjax(Master.Page, MessageType.Success, Resources.SelteRiaFace.ExportSuccess);
                         }
@@ -432,8 +432,8 @@ namespace SelteRia.Report
                     {
                         string[] picPath;
                         picPath = new string[]{HttpRuntime.AppDomainAppPath + "ReportImages\\" + userID + "_" + numChartLotName};
-                        string strPath = "";
-                        if (ExcelUtil.SaveToExcel(fileNameForChart, picPath, Response, out strPath))
+                        string message = "";
+                        if (ExcelUtil.SaveToExcel(fileNameForChart, picPath, Response, out message))
                         {
                             WriteClientMessageForAjax(Master.Page, MessageType.Success, Resources.SelteRiaFace.ExportSuccess);
                         }

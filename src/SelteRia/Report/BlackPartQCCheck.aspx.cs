@@ -233,12 +233,12 @@ namespace SelteRia.Report
         {
             try
             {
-                string Path = "";
+                string message = "";
                 GridView gv = gvData;
                 gv.AllowPaging = false;
                 gv.DataSource = (DataTable)Session["BlackPartQCCheck:dtTotal"];
                 gv.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, gv, Response, out Path))
+                if (ExcelUtil.SaveToExcel(fileName, gv, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, Fenreno.BLL.MessageType.Information, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -278,12 +278,12 @@ namespace SelteRia.Report
         {
             try
             {
-                string path = "";
+                string message = "";
                 GridView gridView = this.gvData;              
                 gridView.AllowPaging = false;
                 gridView.DataSource = (DataTable)Session["BlackQCReport:dtTotal"];
                 gridView.DataBind();
-                if (Fenreno.BLL.ExcelUtil.SaveToExcel(this.fileName, gridView, this.Response, out path))
+                if (Fenreno.BLL.ExcelUtil.SaveToExcel(this.fileName, gridView, this.Response, out message))
                 {                  
                     this.WriteClientMessageForAjax(base.Master.Page, Fenreno.BLL.MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                 }

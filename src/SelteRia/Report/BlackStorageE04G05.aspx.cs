@@ -270,12 +270,12 @@ namespace SelteRia.Report
         {
             try
             {
-                string fPath = "";
+                string message = "";
                 GridView gvData = this.gvData;
                 gvData.AllowPaging = false;
                 gvData.DataSource = (DataTable)Session["BlackStorageE04G05:dtTotal"];
                 gvData.DataBind();
-                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, gvData, Response, out fPath))
+                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, gvData, Response, out message))
                 {
                     WriteClientMessageForAjax(this.Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -291,7 +291,7 @@ namespace SelteRia.Report
             }
             try
             {
-                string realFileName = "";
+                string message = "";
                 GridView gvExportToExcel = this.gvData;
                 gvExportToExcel.AllowPaging = false;
                 {
@@ -305,7 +305,7 @@ namespace SelteRia.Report
                     gvExportToExcel.DataBind();
                    
                 }
-                if (ExcelUtil.SaveToExcel(fileName, gvExportToExcel, Response, out realFileName))
+                if (ExcelUtil.SaveToExcel(fileName, gvExportToExcel, Response, out message))
                 {
                     this.WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
                 }

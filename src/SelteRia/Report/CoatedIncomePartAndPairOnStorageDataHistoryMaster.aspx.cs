@@ -464,7 +464,7 @@ namespace SelteRia.Report
             }
             try
             {
-                string strTitle = "";
+                string message = "";
                 GridView gvDataE1 = new GridView();
                 if (ddlMATCHorSet.Text == "配对")
                 {
@@ -483,7 +483,7 @@ namespace SelteRia.Report
                 }
                 gvDataE1.DataSource = ds;
                 gvDataE1.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, gvDataE1, base.Response, out strTitle))
+                if (ExcelUtil.SaveToExcel(fileName, gvDataE1, base.Response, out message))
                 {
                     this.WriteClientMessageForAjax(Master.Page, MessageType.WarningBox, Resources.SelteRiaFace.ExportSuccess);
                 }

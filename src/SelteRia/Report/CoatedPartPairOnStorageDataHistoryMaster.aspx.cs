@@ -345,7 +345,7 @@ namespace SelteRia.Report
             }
             try
             {
-                String fullPath = "";
+                String message = "";
 
                 GridView gv = gvData;
                 gv.AllowPaging = false;
@@ -360,7 +360,7 @@ namespace SelteRia.Report
                 gv.DataSource = dt;
                 gv.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileName, gv, Response, out fullPath))
+                if (ExcelUtil.SaveToExcel(fileName, gv, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.E_MES02, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -215,12 +215,12 @@ namespace SelteRia.Report
         {
             try
             {
-                string pathFileName = "";
+                string message = "";
                 GridView excelGridView = gvData;
                 excelGridView.AllowPaging = false;
                 excelGridView.DataSource = (DataTable)Session["CoatedQCByDay:dtTotal"];
                 excelGridView.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, excelGridView, this.Response, out pathFileName))
+                if (ExcelUtil.SaveToExcel(fileName, excelGridView, this.Response, out message))
                 {
                     WriteClientMessageForAjax(base.Master.Page, MessageType.Attention, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -272,7 +272,7 @@ namespace SelteRia.Report
             }
             try
             {
-                string FileNamenew = "";
+                string message = "";
                 GridView gridView = gvData;
                 gridView.AllowPaging = false;
                 DataTable dataTable = rpsManage.ABClearInOutQueryData(toExcelSQL);
@@ -283,7 +283,7 @@ namespace SelteRia.Report
                 }
                 gridView.DataSource = dataTable;
                 gridView.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, gridView, Response, out FileNamenew))
+                if (ExcelUtil.SaveToExcel(fileName, gridView, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -339,7 +339,7 @@ namespace SelteRia.Report
 
             try
             {
-                string filePath = "";
+                string message = "";
 
                 GridView gv = this.gvData;
                 gv.AllowPaging = false;
@@ -356,7 +356,7 @@ namespace SelteRia.Report
                 gv.DataBind();
 
                 //-------导出excel-------------------------
-                if (ExcelUtil.SaveToExcel(fileName, gv, Response, out filePath))
+                if (ExcelUtil.SaveToExcel(fileName, gv, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Waring, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -341,7 +341,7 @@ namespace SelteRia.Report
             {
                 try
                 {
-                    string file = "";
+                    string message = "";
                     GridView gvExport = gvData;
                     gvExport.AllowPaging = false;
                     DataTable dt = rpsManage.ABClearInOutQueryData(toExcelSQL);
@@ -352,7 +352,7 @@ namespace SelteRia.Report
                     }
                     gvExport.DataSource = dt;
                     gvExport.DataBind();
-                    if (ExcelUtil.SaveToExcel(fileName, gvExport, this.Response, out file))
+                    if (ExcelUtil.SaveToExcel(fileName, gvExport, this.Response, out message))
                         base.WriteClientMessageForAjax(Master.Page, MessageType.Warning, SelteRiaFace.ExportSuccess);
                     else
                         base.WriteClientMessageForAjax(Master.Page, MessageType.Warning, SelteRiaFace.ExportFail);

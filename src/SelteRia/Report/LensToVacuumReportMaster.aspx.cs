@@ -303,7 +303,7 @@ namespace SelteRia.Report
             {
                 try
                 {
-                    string destFile = "";
+                    string message = "";
 
                     GridView dg = gvData;
                     dg.AllowPaging = false;
@@ -318,7 +318,7 @@ namespace SelteRia.Report
                         dg.DataSource = dt;
                         dg.DataBind();
                     }
-                    if (ExcelUtil.SaveToExcel(fileName, dg, Response, out destFile))
+                    if (ExcelUtil.SaveToExcel(fileName, dg, Response, out message))
                     {
                          WriteClientMessageForAjax(Master.Page, MessageType.Alert, Resources.SelteRiaFace.ExportSuccess);
                     }

@@ -235,12 +235,12 @@ namespace SelteRia.Report
             try
             {
                 //设置导出Excel文件的路径
-                string exportFile = "";
+                string message = "";
                 GridView gv = gvData;
                 gv.AllowPaging = false;
                 gv.DataSource = (DataTable)Session["MTFCheckOutDetail:dtTotal"];
                 gv.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, gv, this.Response, out exportFile))
+                if (ExcelUtil.SaveToExcel(fileName, gv, this.Response, out message))
                 {
                     this.WriteClientMessageForAjax(this.Master.Page, Fenreno.BLL.MessageType.Debug, Resources.SelteRiaFace.ExportSuccess);
                     return;

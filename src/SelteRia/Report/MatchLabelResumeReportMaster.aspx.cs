@@ -530,7 +530,7 @@ namespace SelteRia.Report
             {
                 try
                 {
-                    string FileFullName = "";
+                    string message = "";
                     gv.AllowPaging = false;
                     DataTable src = getResult(sql);
                     if (src.Rows.Count == 0)
@@ -540,7 +540,7 @@ namespace SelteRia.Report
                     }
                     gv.DataSource = src;
                     gv.DataBind();
-                    if (ExcelUtil.SaveToExcel(fileName, gv, base.Response, out FileFullName))
+                    if (ExcelUtil.SaveToExcel(fileName, gv, base.Response, out message))
                     {
                         WriteClientMessageForAjax(Master.Page, MessageType.Infomation, SelteRiaFace.ExportSuccess);
                     }

@@ -351,7 +351,7 @@ namespace SelteRia.Report
             }
             try
             {
-                string filename = "";
+                string message = "";
                 GridView _gridView = gvData;
                 _gridView.AllowPaging = false;
                 DataTable dt = rpsManage.ABClearInOutQueryData(toExcelSQL);
@@ -362,7 +362,7 @@ namespace SelteRia.Report
                 }
                 _gridView.DataSource = dt;
                 _gridView.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, _gridView, Response, out filename))
+                if (ExcelUtil.SaveToExcel(fileName, _gridView, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.ValidateInput, Resources.SelteRiaFace.ExportSuccess);
                 }

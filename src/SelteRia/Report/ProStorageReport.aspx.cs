@@ -217,12 +217,12 @@ namespace SelteRia.Report
         {
             try
             {
-                String FilePath = "";
+                String message = "";
                 System.Web.UI.WebControls.GridView dgimp = this.gvData;
                 dgimp.AllowPaging = false;
                 dgimp.DataSource = (DataTable)Session["ProStorageReport:dtTotal"];
                 dgimp.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, dgimp, Response, out FilePath))
+                if (ExcelUtil.SaveToExcel(fileName, dgimp, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.INFO, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -269,12 +269,12 @@ namespace SelteRia.Report
             try
             {
                 //从Table对象构建到Excel
-                string filePath = "";
+                string message = "";
                 GridView new_gvData = this.gvData;
                 new_gvData.AllowPaging = false;
                 new_gvData.DataSource = (DataTable)Session["VCMSingleLensDetail:dtTotal"];
                 new_gvData.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, new_gvData, Response, out filePath))
+                if (ExcelUtil.SaveToExcel(fileName, new_gvData, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
                 }

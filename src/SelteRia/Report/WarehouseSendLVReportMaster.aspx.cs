@@ -352,7 +352,7 @@ namespace SelteRia.Report
             }
             try
             {
-                string outFileName = "";
+                string message = "";
                 GridView toexcelGridView = this.gvData;
                 toexcelGridView.AllowPaging = false;
                 DataTable toExcelTable = rpsManage.ABClearInOutQueryData(toExcelSQL);
@@ -364,7 +364,7 @@ namespace SelteRia.Report
                 toexcelGridView.DataSource = toExcelTable;
                 toexcelGridView.DataBind();
 
-                if (ExcelUtil.SaveToExcel(fileName, toexcelGridView, Response, out outFileName))
+                if (ExcelUtil.SaveToExcel(fileName, toexcelGridView, Response, out message))
                     WriteClientMessageForAjax(Master.Page, MessageType.Attention, SelteRiaFace.ExportSuccess);
                 else
                     WriteClientMessageForAjax(Master.Page, MessageType.Attention, SelteRiaFace.ExportFail);

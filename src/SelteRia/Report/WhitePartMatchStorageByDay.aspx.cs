@@ -214,13 +214,13 @@ and create_date < to_date('" + _toDate + @"','yyyy/MM/dd hh24:mi:ss')   and shif
 
             try
             {
-                string iniPath = "";
+                string message = "";
                 GridView _gv = this.gvData;
                 _gv.AllowPaging = false;
               
                 _gv.DataSource = (DataTable)Session["WhitePartMatchStorageByDay:dtTotal"];
                 _gv.DataBind();
-                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, _gv, Response, out iniPath))
+                if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, _gv, Response, out message))
                 {                 
                     base.WriteClientMessageForAjax(Master.Page, MessageType.Warning, Resources.SelteRiaFace.ExportSuccess);
                 }

@@ -270,12 +270,12 @@ lot2 ";
         {
             try
             {
-                string path = "";
+                string message = "";
                 GridView gvExport = gvData;
                 gvExport.AllowPaging = false;
                 gvExport.DataSource = (DataTable)Session["WhitePartMatchStorageDetail:dtTotal"];
                 gvExport.DataBind();
-                if (ExcelUtil.SaveToExcel(fileName, gvExport, Response, out path))
+                if (ExcelUtil.SaveToExcel(fileName, gvExport, Response, out message))
                 {
                     WriteClientMessageForAjax(Master.Page, MessageType.Notice, SelteRiaFace.ExportSuccess);
                 }

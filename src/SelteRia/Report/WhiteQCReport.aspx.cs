@@ -344,14 +344,14 @@ namespace SelteRia.Report
         try
         {
            
-            string excelPath = "";
+            string message = "";
             GridView excelGridView = gvData;
             excelGridView.AllowPaging = false;
             excelGridView.DataSource = (DataTable)this.Session["WhiteQCReport:dtTotal"];
            
             excelGridView.DataBind();
             //有資料restult = true
-            if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, excelGridView, base.Response, out excelPath))
+            if (Fenreno.BLL.ExcelUtil.SaveToExcel(fileName, excelGridView, base.Response, out message))
             {
                
                 base.WriteClientMessageForAjax(base.Master.Page, MessageType.Info, Resources.SelteRiaFace.ExportSuccess);
